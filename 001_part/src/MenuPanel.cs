@@ -813,7 +813,7 @@ public partial class AppUtilities
 
 }
 
-public class MessageDialog : Form
+public partial class MessageDialog : Form
 
 {
 

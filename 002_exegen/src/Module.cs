@@ -5,7 +5,7 @@ using dll_prx;
 internal class Module {
 	[System.Reflection.Obfuscation(Feature="default")]
 	[STAThread]
-	internal static int main(System.String[] args) {
+	internal static int Main(System.String[] args) {
 		int ret_val = 0;
 		Application.EnableVisualStyles();
 		Application.SetCompatibleTextRenderingDefault(false);

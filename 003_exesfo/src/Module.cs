@@ -6,7 +6,7 @@ using exe_sfo;
 internal class Module
 {
 	[STAThread]
-	internal static int main(string[] args)
+	internal static int Main(string[] args)
 	{
 		int result = 0;
 		Application.EnableVisualStyles();

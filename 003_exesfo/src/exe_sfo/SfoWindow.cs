@@ -91,11 +91,11 @@ namespace exe_sfo
 				mitemAbout.Image = Icon.ToBitmap();	// About でも同じアイコンを使う
 
 				// mainView 初期化
-				mainView.initialize(panel, mitemCommand, toolStrip1, toolStrip2, menuStrip1);
+				mainView.BindDropTargets(panel, mitemCommand, toolStrip1, toolStrip2, menuStrip1);
 				// Subscribed before doNewSfo and doOpenSfo run, so edits raised while the view
 				// loads also reach onModified.
-				mainView.EvModified += new EventHandler(onModified);
-				mainView.EvDragAndDropped += new System.Windows.Forms.DragEventHandler(dragAndDropped);
+				mainView.Changed += new EventHandler(onModified);
+				mainView.FileDropped += new System.Windows.Forms.DragEventHandler(dragAndDropped);
 
 				// フォームを調整
 				mitemFile.DropDownItems.Remove(toolStripSeparator1);	// 区切りの横棒
@@ -237,7 +237,7 @@ namespace exe_sfo
 		protected void doNewSfo()
 		{
 			if (!askIfDirty()) return;
-			mainView.newSfo(1024);
+			mainView.LoadParams(1024);
 			mFileName = null;
 			this.clearDirty();
 		}
@@ -290,7 +290,7 @@ namespace exe_sfo
 			}
 
 			// GUI から GuiData へ読み取る
-			if (!mainView.checkInputField()) return false;
+			if (!mainView.ValidateParams()) return false;
 			if (0 != mainView.saveSfo(fname, fmt))
 			{
 				MessageBox.Show(AppUtil.fileSaveFailedMsgString(fname),
@@ -326,7 +326,7 @@ namespace exe_sfo
 				// All fields are checked only for a file the user chose explicitly.
 				doAllFields = true;
 			}
-			mainView.checkSfo(fname, doAllFields);
+			mainView.OpenEditor(fname, doAllFields);
 		}
 
 		/// <summary>
@@ -876,7 +876,7 @@ namespace exe_sfo
 
 		private void buttonHelp_Click(object sender, System.EventArgs e)
 		{
-			mainView.dispUsrGuideByTsItem();
+			mainView.SelectCategory();
 		}
 
 		private void SfoWindow_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)

@@ -1,0 +1,158 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using dll_prx;
+using exe_sfo;
+using Xunit;
+
+public class SfoEditorTests : IDisposable
+{
+	private readonly SfoWindow window;
+	private readonly SfoMainView view;
+	private readonly string dir = Path.Combine(Path.GetTempPath(), "sfo-tests-" + Guid.NewGuid().ToString("N"));
+
+	// The program's own start, run once: Module.Main with its start-up, the window closed as
+	// soon as it is idle, after the title and the list were read.
+	private static string startTitle;
+	private static string[] startList;
+
+	static SfoEditorTests()
+	{
+		EventHandler idle = null;
+		idle = (s, e) =>
+		{
+			Application.Idle -= idle;
+			Form main = Application.OpenForms[0];
+			startTitle = main.Text;
+			startList = Find<ListView>(main).Single().Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[4].Text).OrderBy(t => t).ToArray();
+			main.Close();
+		};
+		Application.Idle += idle;
+		Assert.Equal(0, AppDomain.CurrentDomain.ExecuteAssembly(typeof(SfoWindow).Assembly.Location));
+	}
+
+	public SfoEditorTests()
+	{
+		Directory.CreateDirectory(dir);
+		Assert.Equal(0, AppUtil.initApp(0uL));
+		window = new SfoWindow(null);
+		view = Find<SfoMainView>(window).Single();
+	}
+
+	public void Dispose()
+	{
+		window.Dispose();
+		AppUtil.finiApp();
+		Directory.Delete(dir, true);
+	}
+
+	internal static System.Collections.Generic.IEnumerable<T> Find<T>(Control root) where T : Control
+	{
+		foreach (Control c in root.Controls)
+		{
+			if (c is T t)
+				yield return t;
+			foreach (T inner in Find<T>(c))
+				yield return inner;
+		}
+	}
+
+	private ListView List => Find<ListView>(view).Single();
+
+	private string Value(string key)
+	{
+		ListViewItem item = List.Items[key];
+		return item?.SubItems[4].Text;
+	}
+
+	private void SetValue(string key, string value)
+	{
+		typeof(SfoMainView).GetMethod("SetValue", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { key, value });
+	}
+
+	private Panel Page => (Panel)typeof(SfoMainView).GetField("DropPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+
+	[Fact]
+	public void StartsWithNewApplicationParamFile()
+	{
+		Assert.Equal("Param File Editor", startTitle);
+		Assert.Contains("CATEGORY=gd", startList);
+		Assert.Contains("FORMAT=obs", startList);
+		Assert.Contains("VERSION=01.00", startList);
+		Assert.Equal("int32", List.Items["ATTRIBUTE"].SubItems[2].Text);
+	}
+
+	[Fact]
+	public void SavedFileOpensWithSameKeysAndValues()
+	{
+		SetValue("TITLE", "My title\r\nsecond line");
+		SetValue("ATTRIBUTE", "4097");
+		string file = Path.Combine(dir, "param.sfo");
+		Assert.Equal(0, view.saveSfo(file, "sfo"));
+		string[] saved = List.Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[4].Text).OrderBy(t => t).ToArray();
+
+		view.LoadParams(1088);
+		Assert.Equal("gp", Value("CATEGORY"));
+		Assert.Equal(0, view.loadSfo(file));
+		Assert.Equal(saved, List.Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[4].Text).OrderBy(t => t).ToArray());
+		byte[] bytes = File.ReadAllBytes(file);
+		Assert.Contains("My title\nsecond line\0", System.Text.Encoding.UTF8.GetString(bytes));
+	}
+
+	[Fact]
+	public void OverLongTextAndForeignFileAreRefused()
+	{
+		SetValue("TITLE_ID", new string('X', 20));
+		Assert.NotEqual(0, view.saveSfo(Path.Combine(dir, "long.sfo"), "sfo"));
+		string other = Path.Combine(dir, "other.sfo");
+		File.WriteAllText(other, "not a parameter file");
+		Assert.NotEqual(0, view.loadSfo(other));
+		Assert.Equal("gd", Value("CATEGORY"));
+	}
+
+	[Fact]
+	public void CheckerListsOverLongAndInvalidValues()
+	{
+		string good = Path.Combine(dir, "good.sfo");
+		Assert.Equal(0, view.saveSfo(good, "sfo"));
+		using (MessageDialog dialog = new MessageDialog())
+		{
+			Assert.Equal(0, dialog.Setup(good, 0x00060001, 64, 0));
+		}
+		SfoFile sfo = SfoFile.Read(good);
+		sfo.Entries.Single(e => e.Key == "TITLE_ID").MaxLength = 40;
+		sfo.Entries.Single(e => e.Key == "TITLE_ID").Length = 30;
+		sfo.Entries.Single(e => e.Key == "TITLE_ID").Data = new byte[40];
+		sfo.Entries.Single(e => e.Key == "APP_VER").Data = new byte[] { 0xff, 0xfe, 0 };
+		sfo.Entries.Single(e => e.Key == "APP_VER").Length = 3;
+		string bad = Path.Combine(dir, "bad.sfo");
+		sfo.Write(bad);
+		using (MessageDialog dialog = new MessageDialog())
+		{
+			Assert.Equal(2, dialog.Setup(bad, 0x00060001, 64, 0));
+			string text = Find<TextBox>(dialog).Single().Text;
+			Assert.Contains("TITLE_ID", text);
+			Assert.Contains("APP_VER", text);
+		}
+		File.WriteAllBytes(bad, new byte[] { 1, 2, 3 });
+		using (MessageDialog dialog = new MessageDialog())
+		{
+			Assert.Equal(1, dialog.Setup(bad, 0x00060001, 64, 0));
+		}
+	}
+
+	[Fact]
+	public void AttributeBoxChangesAttributeValue()
+	{
+		window.Show();
+		ToolStripButton app = Find<ToolStrip>(window).SelectMany(s => s.Items.OfType<ToolStripButton>()).Single(b => b.Text == "Application");
+		app.PerformClick();
+		CheckBox box = Find<CheckBox>(Page).Single(c => c.Name == "BIT:01:ATTRIBUTE");
+		box.Checked = true;
+		Assert.Equal("2", Value("ATTRIBUTE"));
+		box.Checked = false;
+		Assert.Equal("0", Value("ATTRIBUTE"));
+	}
+}
