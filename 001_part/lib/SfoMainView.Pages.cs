@@ -148,6 +148,28 @@ public partial class SfoMainView
 		this.suppressEvents = false;
 	}
 
+	/// <summary>Asks for a text; null when cancelled.</summary>
+	private string PromptText(string caption, string text)
+	{
+		using (Form form = new Form())
+		{
+			TextBox tb = new TextBox();
+			tb.Multiline = text.Contains("\n");
+			tb.SetBounds(8, 8, 300, tb.Multiline ? 80 : 20);
+			tb.Text = text;
+			Button ok = new Button();
+			ok.Text = "OK";
+			ok.DialogResult = DialogResult.OK;
+			ok.SetBounds(233, tb.Bottom + 8, 75, 23);
+			form.Text = caption;
+			form.FormBorderStyle = FormBorderStyle.FixedDialog;
+			form.ClientSize = new Size(316, ok.Bottom + 8);
+			form.Controls.AddRange(new Control[] { tb, ok });
+			form.AcceptButton = ok;
+			return form.ShowDialog(this) == DialogResult.OK ? tb.Text : null;
+		}
+	}
+
 	private int AddLabel(string text, int y)
 	{
 		Label label = new Label();

@@ -575,6 +575,21 @@ public partial class SfoMainView : UserControl
 	//
 	protected void OnFlagChanged(bool edit_existing)
 	{
+		if ( edit_existing ) {
+			if ( lview.SelectedItems.Count != 1 )
+				return;
+			string key = lview.SelectedItems[0].Text;
+			string val = PromptText(key, this.GetValue(key));
+			if ( val != null )
+				this.SetValue(key, val);
+		} else {
+			string key = PromptText("Key", "");
+			if ( key == null || key.Length == 0 )
+				return;
+			this.AddItemWithoutValue(key, this.GetCategoryCode());
+			this.RebuildMenus();
+		}
+		this.ShowParamPage((string)this.DropPanel.Tag);
 	}
 	//  Radio Related
 	protected void SelectCategoryItem(string present)
