@@ -93,10 +93,11 @@ public class SfoEditorTests : IDisposable
 		Assert.Equal(0, view.saveSfo(file, "sfo"));
 		string[] saved = List.Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[4].Text).OrderBy(t => t).ToArray();
 
-		view.LoadParams(1088);
-		Assert.Equal("gp", Value("CATEGORY"));
-		Assert.Equal(0, view.loadSfo(file));
-		Assert.Equal(saved, List.Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[4].Text).OrderBy(t => t).ToArray());
+		using (SfoWindow opened = new SfoWindow(file))
+		{
+			Assert.EndsWith("param.sfo", opened.Text);
+			Assert.Equal(saved, Find<ListView>(opened).Single().Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[4].Text).OrderBy(t => t).ToArray());
+		}
 		byte[] bytes = File.ReadAllBytes(file);
 		Assert.Contains("My title\nsecond line\0", System.Text.Encoding.UTF8.GetString(bytes));
 	}
@@ -154,5 +155,34 @@ public class SfoEditorTests : IDisposable
 		Assert.Equal("2", Value("ATTRIBUTE"));
 		box.Checked = false;
 		Assert.Equal("0", Value("ATTRIBUTE"));
+	}
+
+	private ToolStripItem StripItem(string text) =>
+		Find<ToolStrip>(window).SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(b => b.Text == text);
+
+	[Fact]
+	public void AddedLanguageGetsItsOwnTitle()
+	{
+		window.Show();
+		StripItem("Title Text").PerformClick();
+		((ToolStripDropDownButton)StripItem("Add/Delete Languages")).DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == Languages.Name(2)).PerformClick();
+		Assert.Equal("", Value("TITLE_02"));
+		StripItem("Title Text").PerformClick();
+		StripItem(Languages.Name(2)).PerformClick();
+		TextBox title = Find<TextBox>(Page).Single();
+		Assert.Equal("TITLE_02", title.Name);
+		title.Text = "Titre";
+		Assert.Equal("Titre", Value("TITLE_02"));
+		Assert.Equal("", Value("TITLE"));
+	}
+
+	[Fact]
+	public void ContentIdFillsTitleId()
+	{
+		window.Show();
+		StripItem("Basic\nSettings").PerformClick();
+		Find<TextBox>(Page).Single(t => t.Name == "CONTENT_ID").Text = "UP0000-ABCD12345_00-0000000000000000";
+		Assert.Equal("ABCD12345", Value("TITLE_ID"));
+		Assert.Equal("ABCD12345", Find<TextBox>(Page).Single(t => t.Name == "TITLE_ID").Text);
 	}
 }
