@@ -4,13 +4,9 @@ using System.Windows.Forms;
 
 public static class HelpViewer
 {
-	/// <summary>The last file and topic asked for, as "file#topic".</summary>
-	public static string LastRequest;
-
 	public static void ShowTopic(string file, int topicId)
 	{
-		LastRequest = file.Replace('\\', '/') + "#" + topicId;
-		MessageBox.Show("The help viewer is not available here.\r\nFile: " + LastRequest.Split('#')[0]
+		MessageBox.Show("The help viewer is not available here.\r\nFile: " + file.Replace('\\', '/')
 			+ "\r\nTopic: " + topicId, AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
 	}
 }

@@ -242,10 +242,16 @@ public static class CgiMain
 	/// </summary>
 	private static List<Category> OfferedCategories()
 	{
-		bool ext = IsExtCategoryEnabled();
-		bool opt = IsOptionalCategoryEnabled();
-		return new List<Category>(Array.FindAll(categories, c =>
-			(c.Code != 1030 && c.Code != 1094 || opt) && (!(c.Code >= 1025 && c.Code <= 1029 || c.Code >= 1089 && c.Code <= 1093 || IsGameExtCategory(c.Code)) || ext)));
+		return new List<Category>(Array.FindAll(categories, IsOffered));
+	}
+
+	private static bool IsOffered(Category c)
+	{
+		if (c.Code == 1030 || c.Code == 1094)
+			return IsOptionalCategoryEnabled();
+		if (c.Code >= 1025 && c.Code <= 1029 || c.Code >= 1089 && c.Code <= 1093 || IsGameExtCategory(c.Code))
+			return IsExtCategoryEnabled();
+		return true;
 	}
 
 	public static string[] GetCategoryLabels()

@@ -34,14 +34,11 @@ public partial class MessageDialog
 
 	private static void CheckParamFile(string file, List<string> findings)
 	{
-		SfoFile sfo;
-		try
+		string error;
+		SfoFile sfo = SfoFile.TryRead(file, out error);
+		if (sfo == null)
 		{
-			sfo = SfoFile.Read(file);
-		}
-		catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException || e is ArgumentException)
-		{
-			findings.Add("Unreadable file: " + e.Message);
+			findings.Add("Unreadable file: " + error);
 			return;
 		}
 		foreach (SfoFile.Entry e in sfo.Entries)
@@ -56,7 +53,7 @@ public partial class MessageDialog
 			{
 				findings.Add(string.Format("{0}: format {1}, expected {2}", e.Key, CgiMain.FormatToString(e.Format), CgiMain.FormatToString(format)));
 			}
-			else if (e.Length > CgiMain.KeyToMaxLength(e.Key, 0) || e.MaxLength > CgiMain.KeyToMaxLength(e.Key, 0) && format == CgiMain.FormatInt32)
+			else if (e.Length > CgiMain.KeyToMaxLength(e.Key, 0))
 			{
 				findings.Add(string.Format("{0}: {1} bytes, at most {2}", e.Key, e.Length, CgiMain.KeyToMaxLength(e.Key, 0)));
 			}

@@ -48,22 +48,6 @@ public static unsafe partial class NativeMethods
 		return text;
 	}
 
-	public static string GetMessageString(uint id)
-	{
-		return LoadResourceString(id);
-	}
-
-	/// <summary>
-	/// The one assertion trap: a state the code holds impossible.
-	/// </summary>
-	public static void Assert(int condition, int code)
-	{
-		if (condition == 0)
-		{
-			throw new InvalidOperationException(string.Format("Internal error (0x{0:X8})", code));
-		}
-	}
-
 	public static UserSettings* GetSettings()
 	{
 		if (settings == null)

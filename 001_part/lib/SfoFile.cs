@@ -70,6 +70,21 @@ public class SfoFile
 		return true;
 	}
 
+	/// <summary>Reads a parameter file; null, with the reason, when it can't be read or is not one.</summary>
+	public static SfoFile TryRead(string path, out string error)
+	{
+		error = null;
+		try
+		{
+			return Read(path);
+		}
+		catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException || e is ArgumentException)
+		{
+			error = e.Message;
+			return null;
+		}
+	}
+
 	public static SfoFile Read(string path)
 	{
 		byte[] b = File.ReadAllBytes(path);

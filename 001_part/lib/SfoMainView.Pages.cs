@@ -10,12 +10,9 @@ public partial class SfoMainView
 	/// <summary>Opens a parameter file into the list; 0 on success, -1 when it is not one.</summary>
 	public int loadSfo(string fname)
 	{
-		SfoFile sfo;
-		try
-		{
-			sfo = SfoFile.Read(fname);
-		}
-		catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException || e is ArgumentException)
+		string error;
+		SfoFile sfo = SfoFile.TryRead(fname, out error);
+		if (sfo == null)
 		{
 			return -1;
 		}
