@@ -80,6 +80,7 @@ public partial class SfoMainView : UserControl
 		this.lview.UseCompatibleStateImageBehavior = false;
         this.lview.View = System.Windows.Forms.View.Details;
 		this.lview.ItemActivate += new EventHandler(this.lview_ItemActivated);
+		this.lview.ContextMenuStrip = this.cmenu;
 		//
 		// h_key
 		//
