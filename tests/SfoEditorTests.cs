@@ -13,28 +13,9 @@ public class SfoEditorTests : IDisposable
 	private readonly SfoMainView view;
 	private readonly string dir = Path.Combine(Path.GetTempPath(), "sfo-tests-" + Guid.NewGuid().ToString("N"));
 
-	// The program's own start, run once: Module.Main with its start-up, the window closed as
-	// soon as it is idle, after the title and the list were read.
-	private static string startTitle;
-	private static string[] startList;
-
-	static SfoEditorTests()
-	{
-		EventHandler idle = null;
-		idle = (s, e) =>
-		{
-			Application.Idle -= idle;
-			Form main = Application.OpenForms[0];
-			startTitle = main.Text;
-			startList = Find<ListView>(main).Single().Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[4].Text).OrderBy(t => t).ToArray();
-			main.Close();
-		};
-		Application.Idle += idle;
-		Assert.Equal(0, AppDomain.CurrentDomain.ExecuteAssembly(typeof(SfoWindow).Assembly.Location));
-	}
-
 	public SfoEditorTests()
 	{
+		Programs.Start();
 		Directory.CreateDirectory(dir);
 		Assert.Equal(0, AppUtil.initApp(0uL));
 		window = new SfoWindow(null);
@@ -77,10 +58,10 @@ public class SfoEditorTests : IDisposable
 	[Fact]
 	public void StartsWithNewApplicationParamFile()
 	{
-		Assert.Equal("Param File Editor", startTitle);
-		Assert.Contains("CATEGORY=gd", startList);
-		Assert.Contains("FORMAT=obs", startList);
-		Assert.Contains("VERSION=01.00", startList);
+		Assert.Equal("Param File Editor", Programs.SfoTitle);
+		Assert.Contains("CATEGORY=gd", Programs.SfoList);
+		Assert.Contains("FORMAT=obs", Programs.SfoList);
+		Assert.Contains("VERSION=01.00", Programs.SfoList);
 		Assert.Equal("int32", List.Items["ATTRIBUTE"].SubItems[2].Text);
 	}
 

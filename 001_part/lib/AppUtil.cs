@@ -19,6 +19,13 @@ namespace dll_prx
 		public static string fileOpenFailedMsgString(string path) { return AppUtilities.GetFormattedResource(path); }
 		public static string fileSaveFailedMsgString(string path) { return AppUtilities.GetFormattedSdkMessage(path); }
 		public static void dispUsrGuide(int id) { AppUtilities.ShowHelp(id); }
+		public static string isoImageNameBd50() { return AppUtilities.GetIsoSingleDiscLabel(); }
+		public static string isoImageNameBd5050() { return AppUtilities.GetIsoMultiDiscLabel(); }
+		public static string isoImageNameBd505050() { return AppUtilities.GetIsoMultiDisc3BdLabel(); }
+		public static string isoImageNameBd50CompilationDisc() { return AppUtilities.GetIsoCompilationLabel(); }
+		public static bool enable3Iso() { return AppUtilities.IsConfigured(); }
+		public static bool enableBd50XxRema() { return AppUtilities.IsFeatureAvailable(); }
+		public static bool enableDigiXL() { return AppUtilities.IsPrimaryEnabled(); }
 	}
 
 	/// <summary>

@@ -4,11 +4,16 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// The edition settings record GetSettings hands out; its bits are the feature gates.
+/// The per-user settings record GetSettings hands out: the feature gates' bits and the package
+/// generator's proxy and reminder settings.
 /// </summary>
-public struct UserSettings
+public unsafe struct UserSettings
 {
 	public uint Features;
+	public int ProxyMode;
+	public int ProxyPort;
+	public bool FileCompressionReminder;
+	public fixed char ProxyAddress[256];
 }
 
 /// <summary>
@@ -48,12 +53,29 @@ public static unsafe partial class NativeMethods
 		return text;
 	}
 
+	public static string GetMessageString(uint id)
+	{
+		return LoadResourceString(id);
+	}
+
+	/// <summary>
+	/// The one assertion trap: a state the code holds impossible.
+	/// </summary>
+	public static void Assert(int condition, int code)
+	{
+		if (condition == 0)
+		{
+			throw new InvalidOperationException(string.Format("Internal error (0x{0:X8})", code));
+		}
+	}
+
 	public static UserSettings* GetSettings()
 	{
 		if (settings == null)
 		{
 			settings = (UserSettings*)Marshal.AllocHGlobal(sizeof(UserSettings));
-			settings->Features = 0;
+			*settings = new UserSettings();
+			settings->ProxyPort = -1;
 		}
 		return settings;
 	}

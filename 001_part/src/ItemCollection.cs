@@ -34,6 +34,10 @@ public class ItemCollection
 		return func_result;
     }
 
+    public virtual int Add(TreeItem value)
+    {
+		return Entries.Add(value);
+    }
     public virtual void Insert(int index, TreeItem value)
     {
 		Entries.Insert(index, value);

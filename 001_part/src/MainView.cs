@@ -2775,7 +2775,7 @@ public partial class MainView : UserControl
         this.chunkViewLeft.UseCompatibleStateImageBehavior = false;
         this.chunkViewLeft.View = System.Windows.Forms.View.Details;
         this.chunkViewLeft.VirtualMode = true;
-        this.chunkViewLeft._Deleted = null;
+        this.chunkViewLeft.ItemDeleted = null;
         this.chunkViewLeft.Leave += new System.EventHandler(this.chunkView_Leave);
         this.chunkViewLeft.Enter += new System.EventHandler(this.chunkView_Enter);
         this.chunkViewLeft.DragDrop += new System.Windows.Forms.DragEventHandler(this.chunkView_DragDrop);
@@ -2901,7 +2901,7 @@ public partial class MainView : UserControl
         this.chunkViewRight.UseCompatibleStateImageBehavior = false;
         this.chunkViewRight.View = System.Windows.Forms.View.Details;
         this.chunkViewRight.VirtualMode = true;
-        this.chunkViewRight._Deleted = null;
+        this.chunkViewRight.ItemDeleted = null;
         this.chunkViewRight.Leave += new System.EventHandler(this.chunkView_Leave);
         this.chunkViewRight.Enter += new System.EventHandler(this.chunkView_Enter);
         this.chunkViewRight.DragDrop += new System.Windows.Forms.DragEventHandler(this.chunkView_DragDrop);

@@ -42,7 +42,7 @@ namespace exe_gen {
             this.toolStripContainer1 = new System.Windows.Forms.ToolStripContainer();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.panelProj = new System.Windows.Forms.Panel();
-            this.mainView = new dll_prx.GenMainView();
+            this.mainView = new MainView();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.mitemFile = new System.Windows.Forms.ToolStripMenuItem();
             this.mitemNewProj = new System.Windows.Forms.ToolStripMenuItem();
@@ -893,9 +893,9 @@ namespace exe_gen {
                 return;
             }
 
-            mainView.setFileName(null);
+            mainView.SetAltPath(null);
             clearDirty();
-            mainView.setProjInfo(false);
+            mainView.RefreshContents(false);
         }
 
         private void mitemExportChunkDef_Click(object sender, System.EventArgs e) {
@@ -906,7 +906,7 @@ namespace exe_gen {
             }
 
             string fname = sfdProjFile.FileName;
-            mainView.saveProj(fname, "playgo-chunks");
+            mainView.SaveProjectFile(fname, "playgo-chunks");
         }
 
 
@@ -921,15 +921,15 @@ namespace exe_gen {
         }
 
         private void mitemDelete_Click(object sender, System.EventArgs e) {
-            mainView.doDelete();
+            mainView.DeleteSelected();
         }
 
         private void mitemRename_Click(object sender, System.EventArgs e) {
-            mainView.doRename();
+            mainView.BeginRenameSelected();
         }
 
         private void mitemSelectAll_Click(object sender, System.EventArgs e) {
-            mainView.doSelectAll();
+            mainView.SelectAll();
         }
 
         private void mitemDebug_Click(object sender, System.EventArgs e) {
@@ -937,24 +937,24 @@ namespace exe_gen {
         }
 
         private void mitemUserConf_Click(object sender, System.EventArgs e) {
-            mainView.editUserConf();
+            mainView.OpenSettingsDialog();
         }
 
         private void mitemEditPlayGoChunk_Click(object sender, System.EventArgs e) {
-            mainView.editPlayGoChunk();
+            mainView.ShowPlayGoSettings();
 
         }
 
         private void mitemVolume_Click(object sender, System.EventArgs e) {
-            mainView.editVolume();
+            mainView.ShowProjectSettings();
         }
 
         private void mitemLayout_Click(object sender, System.EventArgs e) {
-            mainView.editLayout();
+            mainView.ShowLayoutInfo();
         }
 
         private void mitemGenImg_Click(object sender, System.EventArgs e) {
-            mainView.genImg();
+            mainView.BuildImage();
         }
 
         private void mitemVerifyImg_Click(object sender, System.EventArgs e) {
@@ -974,7 +974,7 @@ namespace exe_gen {
         }
 
         private void mitemBurnImg_Click(object sender, System.EventArgs e) {
-            mainView.doBurnImage();
+            mainView.BurnImage();
         }
 
         private void mitemCopyImg_Click(object sender, System.EventArgs e) {
@@ -982,27 +982,27 @@ namespace exe_gen {
         }
 
         private  void mitemSortExtent_Click(object sender, System.EventArgs e){
-            mainView.doSortExtent();
+            mainView.SortByChunkOrder();
         }
 
         private void Form1_Load(object sender, EventArgs e) {
             Control c = sender as Control;
-            mainView.setPoint( c.Location.X, c.Location.Y);
-            mainView.setSize(  c.Size.Width, c.Size.Height );
+            mainView.SetRange( c.Location.X, c.Location.Y);
+            mainView.SetCachedRange(  c.Size.Width, c.Size.Height );
         }
 
         private void Form1_ResizeEnd(object sender, EventArgs e) {
             Control c = sender as Control;
-            mainView.setPoint(c.Location.X, c.Location.Y);
-            mainView.setSize(c.Size.Width, c.Size.Height);
+            mainView.SetRange(c.Location.X, c.Location.Y);
+            mainView.SetCachedRange(c.Size.Width, c.Size.Height);
         }
 
         private void mitemUpdateCapacity_Click(object sender, EventArgs e) {
-            mainView.doUpdateEstimatedImageSize();
+            mainView.UpdateCapacity();
         }
 
         private void buttonHelp_Click(object sender, System.EventArgs e) {
-            mainView.dispUsrGuideByVolType();
+            mainView.ShowHelp();
         }
 
         #endregion Windows フォーム デザイナで生成されたコード
@@ -1038,7 +1038,7 @@ namespace exe_gen {
         private System.Windows.Forms.ToolStripMenuItem mitemDelete;
         private System.Windows.Forms.ToolStripMenuItem mitemRename;
         private System.Windows.Forms.Panel panelProj;
-        private dll_prx.GenMainView mainView;
+        private MainView mainView;
         private System.Windows.Forms.ToolStripMenuItem mitemCommand;
         private System.Windows.Forms.ToolStripMenuItem mitemVolume;
         private System.Windows.Forms.ToolStripMenuItem mitemLayout;

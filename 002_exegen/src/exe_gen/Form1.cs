@@ -118,43 +118,43 @@ namespace exe_gen {
 
             // 操作の有効状態管理用ハンドラ
 
-            mainView.EvModified
+            mainView.DirectoryChanged
                 +=  new EventHandler(onModified);
-            mainView.EvUpdated
+            mainView.LayoutChanged
                     += new EventHandler(onUpdated);
-            mainView.EvEnableDel
+            mainView.ChunkChanged
                     += new EventHandler(onEnableDel);
-            mainView.EvDisableDel
+            mainView.SelectionChanged
                     += new EventHandler(onDisableDel);
-            mainView.EvEnableRename
+            mainView.ZoneChanged
                     += new EventHandler(onEnableRename);
-            mainView.EvDisableRename
+            mainView.ImageSizeChanged
                     += new EventHandler(onDisableRename);
-            mainView.EvEnableSelectAll
+            mainView.LayerChanged
                     += new EventHandler(onEnableSelectAll);
-            mainView.EvDisableSelectAll
+            mainView.LayoutRefreshed
                     += new EventHandler(onDisableSelectAll);
-            mainView.EvEnablePlayGoChunk
+            mainView.ConfigChanged
                     += new EventHandler(onEnablePlayGoChunk);
-            mainView.EvDisablePlayGoChunk
+            mainView.DiscChanged
                     += new EventHandler(onDisablePlayGoChunk);
-            mainView.EvSaved
+            mainView.CacheCleared
                     += new EventHandler(onSaved);
-            mainView.EvEnableImportChunkDef
+            mainView.ListActivated
                     += new EventHandler(onEnableImportChunkDef);
-            mainView.EvDisableImportChunkDef
+            mainView.PathChanged
                     += new EventHandler(onDisableImportChunkDef);
-            mainView.EvEnableExportChunkDef
+            mainView.PageChanged
                     += new EventHandler(onEnableExportChunkDef);
-            mainView.EvDisableExportChunkDef
+            mainView.SplitChanged
                     += new EventHandler(onDisableExportChunkDef);
-            mainView.EvEnableSortExtent
+            mainView.ItemsChanged
                     += new EventHandler(onEnableSortExtent);
-            mainView.EvDisableSortExtent
+            mainView.Refreshed
                     += new EventHandler(onDisableSortExtent);
-            mainView.EvEnableUpdateCapacity
+            mainView.Updated
                     += new EventHandler(onEnableUpdateCapacity);
-            mainView.EvDisableUpdateCapacity
+            mainView.Closed
                     += new EventHandler(onDisableUpdateCapacity);
 
             // 指定タイプのプロジェクトを生成する
@@ -178,7 +178,7 @@ namespace exe_gen {
         }
         protected void onUpdated(object sender, EventArgs e) {
             // The argument is false on every call in this form. Its meaning is set by mainView.
-            mainView.setProjInfo(false);
+            mainView.RefreshContents(false);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         protected bool isDirty() {
@@ -196,8 +196,8 @@ namespace exe_gen {
             // タイトルに修正を反映する
             this.Text = AppUtil.progName();
             this.Text += AppUtil.progNameSuffix();
-            if (mainView.fileName() != null) {
-                this.Text += string.Format(" - {0}", Path.GetFileName(mainView.fileName()));
+            if (mainView.GetAltPath() != null) {
+                this.Text += string.Format(" - {0}", Path.GetFileName(mainView.GetAltPath()));
             }
             this.Text += " *";
         }
@@ -208,8 +208,8 @@ namespace exe_gen {
             // タイトルから修正を外す
             this.Text = AppUtil.progName();
             this.Text += AppUtil.progNameSuffix();
-            if (mainView.fileName() != null) {
-                this.Text += string.Format(" - {0}", Path.GetFileName(mainView.fileName()));
+            if (mainView.GetAltPath() != null) {
+                this.Text += string.Format(" - {0}", Path.GetFileName(mainView.GetAltPath()));
             }
         }
         protected void onEnableDel(object sender, EventArgs e) {
@@ -283,8 +283,8 @@ namespace exe_gen {
             }
             else {
                 string str = null;
-                if (mainView.fileName() != null) {
-                    str = Path.GetFileName(mainView.fileName());
+                if (mainView.GetAltPath() != null) {
+                    str = Path.GetFileName(mainView.GetAltPath());
                 }
                 string messageBoxString = AppUtil.saveChangesMsgString(str);
                 // Cancel is the default button, so pressing Enter keeps the unsaved project
@@ -318,9 +318,9 @@ namespace exe_gen {
                 mainView.newProj(proj_type, proj_flag);
                 // A new project has no file yet. The name is cleared before clearDirty so the
                 // title shows no stale file name, and the next save opens a dialog.
-                mainView.setFileName(null);
+                mainView.SetAltPath(null);
                 clearDirty();
-                mainView.setProjInfo(false);
+                mainView.RefreshContents(false);
             }
         }
 
@@ -347,9 +347,9 @@ namespace exe_gen {
                 int rc = mainView.loadProj(fname, false);
                 if (rc == 0)
                 {
-                    mainView.setFileName(fname);
+                    mainView.SetAltPath(fname);
                     clearDirty();
-                    mainView.setProjInfo(false);
+                    mainView.RefreshContents(false);
                 }
             }
         }
@@ -364,7 +364,7 @@ namespace exe_gen {
         {
             bool flag;
             SaveFileDialog dialog;
-            string fileName = mainView.fileName();
+            string fileName = mainView.GetAltPath();
             string projType = "gp4";
             if (save_as_gp3) {
                 projType = "gp3";
@@ -390,14 +390,14 @@ namespace exe_gen {
                 }
                 fileName = dialog.FileName;
             }
-            int result = mainView.saveProj(fileName, projType);
+            int result = mainView.SaveProjectFile(fileName, projType);
             // Any nonzero result from saveProj is a failure. The file name and dirty mark are then
             // left as they were, so the data is not shown as saved.
             if (result != 0) {
                 flag = false;
             }
             else {
-                mainView.setFileName(fileName);
+                mainView.SetAltPath(fileName);
                 clearDirty();
                 flag = true;
             }
@@ -407,7 +407,7 @@ namespace exe_gen {
         protected  void doDebug()
         {
             string fname = null;
-            mainView.doDebug(fname);
+            mainView.NotifyCaption(fname);
         }
     }
 }

@@ -1,0 +1,190 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+/// <summary>
+/// The project editor's view over the project model: creating a project and showing its tree.
+/// The members of jobs not yet joined have plain bodies.
+/// </summary>
+public partial class MainView
+{
+    protected unsafe Project CurrentProject
+    {
+        get { return Project.Of(GetCurrentItem()); }
+    }
+
+    /// <summary>Creates a project of the type and flag and shows it.</summary>
+    public unsafe void newProj(int type, uint flag)
+    {
+        Project project = new Project(type, flag);
+        SetViewMode(type, (flag & 1) != 0, (flag & 2) != 0);
+        LoadItems(project.Handle);
+    }
+
+    /// <summary>The tabs and disc choice a project type has: ISO projects place components on the disc.</summary>
+    public void SetViewMode(int type, bool multiDisc, bool compilation)
+    {
+        bool iso = type < 9 || type > 15;
+        if (!iso) {
+            tabMain.TabPages.Remove(tabPageCompo);
+        }
+        else if (!tabMain.TabPages.Contains(tabPageCompo)) {
+            tabMain.TabPages.Insert(0, tabPageCompo);
+        }
+        tscboxDisc.Visible = multiDisc;
+        tabMain.SelectedTab = tabPageDir;
+        // Mono keeps the toolbar where InitializeListViews put it, below its panel's only row.
+        toolStrip.Location = new System.Drawing.Point(0, 0);
+    }
+
+    /// <summary>Refreshes the project label of the toolbar and the view's lists.</summary>
+    public void RefreshContents(bool keepSelection)
+    {
+        Project project = CurrentProject;
+        if (project == null) {
+            return;
+        }
+        tslabelProj.Text = GenProjSetting.projTypeToInfoStr(project.Type, project.Flag);
+        RefreshTreeSelection(keepSelection);
+    }
+
+    public void clearTree()
+    {
+        ResetDirectoryTree();
+    }
+
+    /// <summary>The user's guide topic of the project's type.</summary>
+    public void ShowHelp()
+    {
+        Project project = CurrentProject;
+        AppUtilities.ShowHelp((project == null || project.IsPackage) ? 14002 : 14003);
+    }
+
+    private void panelHelpIcon_Click(object sender, EventArgs e)
+    {
+        ShowHelp();
+    }
+
+    // ---- directory tab ----
+
+    protected void ResetDirectoryTree()
+    {
+        tviewDir.Nodes.Clear();
+        lviewDir.Items.Clear();
+        lviewDir.Tag = null;
+    }
+
+    protected void PopulateDirectoryTree()
+    {
+        ResetDirectoryTree();
+        TreeNode root = new TreeNode(GetCurrentPath(), 0, 0);
+        root.Nodes.Add(new TreeNode());
+        tviewDir.Nodes.Add(root);
+    }
+
+    protected ProjectEntry GetNodeEntry(TreeNode node)
+    {
+        Project project = CurrentProject;
+        return project == null ? null : project.FindEntry(GetNodeRelativePath(node));
+    }
+
+    /// <summary>Fills a node's subdirectories in place of its placeholder child.</summary>
+    protected void ExpandDirectoryNode(TreeNode node)
+    {
+        if (node == null || !NativeMethods.HasDummyChild(node)) {
+            return;
+        }
+        node.Nodes.Clear();
+        ProjectEntry entry = GetNodeEntry(node);
+        foreach (ProjectEntry child in entry.Children) {
+            if (!child.IsDirectory) {
+                continue;
+            }
+            TreeNode childNode = new TreeNode(child.Name, 6, 5);
+            childNode.Name = child.Name;
+            if (child.Children.Exists(c => c.IsDirectory)) {
+                childNode.Nodes.Add(new TreeNode());
+            }
+            node.Nodes.Add(childNode);
+        }
+        node.Expand();
+    }
+
+    /// <summary>Lists a directory's entries, selecting the named ones.</summary>
+    protected void ShowDirectory(TreeNode node, string[] selected)
+    {
+        ProjectEntry entry = GetNodeEntry(node);
+        lviewDir.BeginUpdate();
+        lviewDir.Items.Clear();
+        lviewDir.Tag = node;
+        if (entry != null) {
+            foreach (ProjectEntry child in entry.Children) {
+                ListViewItem item = new ListViewItem(child.Name, child.IsDirectory ? 6 : 1);
+                item.SubItems.Add(child.IsDirectory ? "" : child.Length.ToString("N0"));
+                item.SubItems.Add(child.IsDirectory ? "" : child.Modified.ToString("yyyy/MM/dd HH:mm:ss"));
+                item.Selected = selected != null && Array.IndexOf(selected, child.Name) >= 0;
+                lviewDir.Items.Add(item);
+            }
+        }
+        lviewDir.EndUpdate();
+    }
+
+    protected void SetStatusPath(string path) { }
+    protected void SetEditMode(bool editing) { }
+
+    // ---- plain bodies, filled by the issue of each job ----
+
+    public int loadProj(string path, bool isChunkDef) { return -1; }
+    public int SaveProjectFile(string path, string format) { return -1; }
+    public void runChecker() { }
+    public void copyImg() { }
+    public void DeleteSelected() { DeleteSelectedItems(); }
+    public void SelectAll() { }
+    public void ShowProjectSettings() { }
+    public void ShowPlayGoSettings() { }
+    public void BuildImage() { }
+    public void BurnImage() { }
+    public void SortByChunkOrder() { }
+    public void UpdateCapacity() { }
+    protected void SelectDisc() { }
+    protected void OpenDirectoryItem() { }
+    protected unsafe NodeHandle* GetDirectoryEntry(string path) { return null; }
+    protected unsafe void ReleaseEntry(NodeHandle* entry) { }
+    protected void DropItems(bool treeView, object sender, DragEventArgs e) { }
+    protected void CreateNewDirectory() { }
+    protected void DeleteSelectedItems() { }
+    protected void SetFileAttribute(uint attribute) { }
+    protected void ExportSelectedFile() { }
+    protected void ScrollOnDrag(bool treeView, Control control, int x, int y) { }
+    protected void PopulateLayout() { }
+    protected void RefreshLayoutLists() { }
+    protected ListViewItem CreateListItem(ListView lview, int index) { return new ListViewItem(); }
+    protected unsafe ListItemHandle* GetListItem(ListView lview, int index) { return null; }
+    protected int GetListLayer(ListView lview) { return 0; }
+    protected void ApplySplitLayer() { }
+    protected void RefreshChunkView(ItemListView view, int mode) { }
+    protected void AddComponent() { }
+    protected void DeleteComponent() { }
+    protected void SetupComponent() { }
+    protected void RefreshComponentList() { }
+    protected void SetComponentOption(int option, bool value) { }
+    protected bool HasComponentError(ref string message) { return false; }
+    protected void OpenNestedProjectDialog() { }
+    private void lviewDir_AfterLabelEdit(object sender, LabelEditEventArgs e) { }
+    private void cmenu_Opening(object sender, CancelEventArgs e) { }
+    private void cmenuChunk_Opening(object sender, CancelEventArgs e) { }
+    private void tabMain_Selecting(object sender, TabControlCancelEventArgs e) { }
+    private void chunkMenuItem_Click(object sender, EventArgs e) { }
+    private void fileChunkMenuItem_Click(object sender, EventArgs e) { }
+    private void chunkView_DragDrop(object sender, DragEventArgs e) { }
+    private void chunkView_ItemActivated(object sender, ItemEventArgs e) { }
+    private void chunkView_ItemEdited(object sender, ItemEventArgs e) { }
+    private void lviewLayout_DragDrop(object sender, DragEventArgs e) { }
+    private void lviewCompo_DragOver(object sender, DragEventArgs e) { }
+    private void lviewCompo_DragDrop(object sender, DragEventArgs e) { }
+    private void mitemNewZone_Click(object sender, EventArgs e) { }
+    private void mitemRemoveZone_Click(object sender, EventArgs e) { }
+    private void mitemSelectZone_Click(object sender, EventArgs e) { }
+    private void mitemZoneAligned_Click(object sender, EventArgs e) { }
+    private void mitemZoneUnaligned_Click(object sender, EventArgs e) { }
+}

@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+
+// The handle types the views pass around: each is unmanaged memory holding a GCHandle of the
+// managed model object it stands for.
+public struct ItemHandle { public IntPtr Target; }
+public struct NodeHandle { public IntPtr Target; }
+public struct PathHandle { public IntPtr Target; }
+public struct ListItemHandle { public IntPtr Target; }
+public struct ChunkHandle { public IntPtr Target; }
+public struct DiscInfo { public IntPtr Target; }
+public struct TrackInfo { public IntPtr Target; }
+
+public static unsafe class Handles
+{
+	/// <summary>A new handle of the object: unmanaged memory holding its GCHandle.</summary>
+	public static IntPtr Alloc(object target)
+	{
+		IntPtr memory = Marshal.AllocHGlobal(IntPtr.Size);
+		*(IntPtr*)memory = GCHandle.ToIntPtr(GCHandle.Alloc(target));
+		return memory;
+	}
+
+	public static T Get<T>(void* handle) where T : class
+	{
+		return handle == null ? null : (T)GCHandle.FromIntPtr(*(IntPtr*)handle).Target;
+	}
+
+	/// <summary>A NUL-terminated copy of the text in unmanaged memory.</summary>
+	public static char* Text(string text)
+	{
+		return (char*)Marshal.StringToHGlobalUni(text ?? string.Empty);
+	}
+}
+
+/// <summary>A file or directory of a project: its name in the image and the file it comes from.</summary>
+public class ProjectEntry
+{
+	public string Name;
+	public bool IsDirectory;
+	public string SourcePath;
+	public bool Compressed;
+	public ProjectEntry Parent;
+	public readonly List<ProjectEntry> Children = new List<ProjectEntry>();
+
+	public ProjectEntry(string name, bool isDirectory)
+	{
+		Name = name;
+		IsDirectory = isDirectory;
+	}
+
+	public long Length
+	{
+		get { return (SourcePath != null && File.Exists(SourcePath)) ? new FileInfo(SourcePath).Length : 0; }
+	}
+
+	public DateTime Modified
+	{
+		get { return (SourcePath != null && File.Exists(SourcePath)) ? File.GetLastWriteTime(SourcePath) : DateTime.MinValue; }
+	}
+
+	public ProjectEntry Find(string name)
+	{
+		return Children.Find(c => c.Name == name);
+	}
+}
+
+/// <summary>A PlayGo chunk: its id, label and location.</summary>
+public class ProjectChunk
+{
+	public int Id;
+	public string Label;
+	public int Location;
+}
+
+/// <summary>
+/// A project of a type (the New Project menu's numbers, mapped to a type code by CodeMap) and a
+/// flag (1 multiple discs, 2 compilation disc, 4 extended remaster), with its directory tree and chunks.
+/// </summary>
+public unsafe class Project
+{
+	public readonly int Type;
+	public readonly uint Flag;
+	public readonly ProjectEntry Root = new ProjectEntry("", true);
+	public readonly List<ProjectChunk> Chunks = new List<ProjectChunk>();
+	public readonly ItemHandle* Handle;
+
+	public Project(int type, uint flag)
+	{
+		Type = type;
+		Flag = flag;
+		if (IsPackage)
+		{
+			Chunks.Add(new ProjectChunk { Id = 0, Label = "Chunk #0", Location = 0 });
+		}
+		Handle = (ItemHandle*)Handles.Alloc(this);
+	}
+
+	public bool IsPackage
+	{
+		get { return Type >= 9 && Type <= 15; }
+	}
+
+	public uint TypeCode
+	{
+		get { return CodeMap.GetCodeFromIndex(Type); }
+	}
+
+	public static Project Of(ItemHandle* item)
+	{
+		return Handles.Get<Project>(item);
+	}
+
+	/// <summary>The entry at a path relative to the root ("/a/b"), or null.</summary>
+	public ProjectEntry FindEntry(string path)
+	{
+		ProjectEntry entry = Root;
+		foreach (string part in (path ?? "").Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+		{
+			entry = entry.Find(part);
+			if (entry == null)
+			{
+				return null;
+			}
+		}
+		return entry;
+	}
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using exe_sfo;
+
+/// <summary>
+/// The programs' own starts: Module.Main with its start-up, the window read as soon as it is idle
+/// and closed.
+/// </summary>
+public static class Programs
+{
+	public static string SfoTitle;
+	public static string[] SfoList;
+
+	// The parameter-file editor runs in this domain, which makes it the entry assembly the
+	// other tests' windows read their product name from.
+	static Programs()
+	{
+		SfoList = ProgramRun.Run(typeof(SfoWindow).Assembly.Location, main =>
+		{
+			SfoTitle = main.Text;
+			return SfoEditorTests.Find<ListView>(main).Single().Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[4].Text).ToArray();
+		});
+	}
+
+	public static void Start() { }
+}
+
+public static class ProgramRun
+{
+	/// <summary>Runs a program's Main, hands its main window to read once idle, closes it.</summary>
+	public static string[] Run(string exe, Func<Form, string[]> read)
+	{
+		string[] result = null;
+		EventHandler idle = null;
+		idle = (s, e) =>
+		{
+			Application.Idle -= idle;
+			Form main = Application.OpenForms[0];
+			result = read(main);
+			main.Close();
+		};
+		Application.Idle += idle;
+		if (AppDomain.CurrentDomain.ExecuteAssembly(exe) != 0)
+			throw new InvalidOperationException(exe + " did not start");
+		return result;
+	}
+
+	/// <summary>The same in a domain of its own, so that the program is its entry assembly.</summary>
+	public static string[] RunApart(string exe, Func<Form, string[]> read)
+	{
+		AppDomain domain = AppDomain.CreateDomain(exe, null, AppDomain.CurrentDomain.SetupInformation);
+		try
+		{
+			Apart apart = (Apart)domain.CreateInstanceAndUnwrap(typeof(Apart).Assembly.FullName, typeof(Apart).FullName);
+			return apart.Run(exe, read);
+		}
+		finally
+		{
+			AppDomain.Unload(domain);
+		}
+	}
+
+	public class Apart : MarshalByRefObject
+	{
+		public string[] Run(string exe, Func<Form, string[]> read)
+		{
+			return ProgramRun.Run(exe, read);
+		}
+	}
+}
