@@ -1,5 +1,8 @@
 using System;
+using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using exe_gen;
 using Xunit;
@@ -45,5 +48,86 @@ public class ProjectEditorTests : IDisposable
 			Assert.Equal("Root", RootText(window));
 			Assert.Equal(type.Text.StartsWith("ISO"), tabs.TabPages.Cast<TabPage>().Any(p => p.Text == "Component"));
 		}
+	}
+}
+
+public class DirectoryTabTests : IDisposable
+{
+	private readonly Form1 window;
+	private readonly MainView view;
+	private readonly string dir = Path.Combine(Path.GetTempPath(), "dir-tests-" + Guid.NewGuid().ToString("N"));
+
+	public DirectoryTabTests()
+	{
+		Programs.Start();
+		Directory.CreateDirectory(Path.Combine(dir, "folder", "sub"));
+		File.WriteAllBytes(Path.Combine(dir, "a.bin"), new byte[1234]);
+		File.WriteAllText(Path.Combine(dir, "b.txt"), "hello");
+		File.WriteAllText(Path.Combine(dir, "folder", "sub", "c.txt"), "c");
+		window = new Form1(null);
+		window.Show();
+		Application.DoEvents();
+		view = SfoEditorTests.Find<MainView>(window).Single();
+	}
+
+	public void Dispose()
+	{
+		window.Dispose();
+		Directory.Delete(dir, true);
+	}
+
+	private TreeView Tree => SfoEditorTests.Find<TreeView>(view).Single();
+	private ListView List => SfoEditorTests.Find<ListView>(view).Single(l => l.Name == "lviewDir");
+
+	private object Call(string name, params object[] args) =>
+		typeof(MainView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(view, args);
+
+	private void Drop(bool onTree, IDataObject data, Point at) =>
+		Call("DropItems", onTree, view, new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
+
+	private Point OnItem(string name) => List.PointToScreen(List.Items[name].Bounds.Location + new Size(4, 4));
+
+	private string[] Listed => List.Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.SubItems[1].Text).ToArray();
+
+	[Fact]
+	public void FilesAreAddedMovedRenamedCompressedAndDeleted()
+	{
+		Point root = Tree.PointToScreen(Tree.Nodes[0].Bounds.Location + new Size(4, 4));
+		Drop(true, new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "a.bin"), Path.Combine(dir, "b.txt"), Path.Combine(dir, "folder") }), root);
+		Assert.Equal(new[] { "a.bin:1,234", "b.txt:5", "folder:" }, Listed);
+		Assert.EndsWith(" *", window.Text);
+
+		Call("CreateNewDirectory");
+		Assert.Contains("New Directory:", Listed);
+		List.SelectedItems.Clear();
+		List.Items["b.txt"].Selected = true;
+		Drop(false, new DataObject(new[] { "/b.txt" }), OnItem("New Directory"));
+		Assert.DoesNotContain("b.txt:5", Listed);
+		Assert.Equal("b.txt", view.GetType().GetMethod("GetNodeEntry", BindingFlags.Instance | BindingFlags.NonPublic)
+			.Invoke(view, new object[] { Tree.Nodes[0] }) is ProjectEntry root0 ? root0.Find("New Directory").Children.Single().Name : null);
+
+		Call("lviewDir_AfterLabelEdit", List, new LabelEditEventArgs(List.Items["a.bin"].Index, "renamed.bin"));
+		Application.DoEvents();
+		Assert.Contains("renamed.bin:1,234", Listed);
+
+		List.Items["renamed.bin"].Selected = true;
+		Call("SetFileAttribute", 5u);
+		Assert.Equal("Compressed", List.Items["renamed.bin"].SubItems[3].Text);
+
+		view.SelectAll();
+		Assert.Equal(List.Items.Count, List.SelectedItems.Count);
+		view.DeleteSelected();
+		Assert.Empty(Listed);
+	}
+
+	[Fact]
+	public void FolderIsNotMovedIntoItself()
+	{
+		Point root = Tree.PointToScreen(Tree.Nodes[0].Bounds.Location + new Size(4, 4));
+		Drop(true, new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "folder") }), root);
+		Drop(false, new DataObject(new[] { "/folder" }), OnItem("folder"));
+		Assert.Equal(new[] { "folder:" }, Listed);
+		Tree.Nodes[0].Nodes["folder"].Expand();
+		Assert.Equal("sub", Tree.Nodes[0].Nodes["folder"].Nodes[0].Text);
 	}
 }

@@ -65,81 +65,12 @@ public partial class MainView
         ShowHelp();
     }
 
-    // ---- directory tab ----
-
-    protected void ResetDirectoryTree()
-    {
-        tviewDir.Nodes.Clear();
-        lviewDir.Items.Clear();
-        lviewDir.Tag = null;
-    }
-
-    protected void PopulateDirectoryTree()
-    {
-        ResetDirectoryTree();
-        TreeNode root = new TreeNode(GetCurrentPath(), 0, 0);
-        root.Nodes.Add(new TreeNode());
-        tviewDir.Nodes.Add(root);
-    }
-
-    protected ProjectEntry GetNodeEntry(TreeNode node)
-    {
-        Project project = CurrentProject;
-        return project == null ? null : project.FindEntry(GetNodeRelativePath(node));
-    }
-
-    /// <summary>Fills a node's subdirectories in place of its placeholder child.</summary>
-    protected void ExpandDirectoryNode(TreeNode node)
-    {
-        if (node == null || !NativeMethods.HasDummyChild(node)) {
-            return;
-        }
-        node.Nodes.Clear();
-        ProjectEntry entry = GetNodeEntry(node);
-        foreach (ProjectEntry child in entry.Children) {
-            if (!child.IsDirectory) {
-                continue;
-            }
-            TreeNode childNode = new TreeNode(child.Name, 6, 5);
-            childNode.Name = child.Name;
-            if (child.Children.Exists(c => c.IsDirectory)) {
-                childNode.Nodes.Add(new TreeNode());
-            }
-            node.Nodes.Add(childNode);
-        }
-        node.Expand();
-    }
-
-    /// <summary>Lists a directory's entries, selecting the named ones.</summary>
-    protected void ShowDirectory(TreeNode node, string[] selected)
-    {
-        ProjectEntry entry = GetNodeEntry(node);
-        lviewDir.BeginUpdate();
-        lviewDir.Items.Clear();
-        lviewDir.Tag = node;
-        if (entry != null) {
-            foreach (ProjectEntry child in entry.Children) {
-                ListViewItem item = new ListViewItem(child.Name, child.IsDirectory ? 6 : 1);
-                item.SubItems.Add(child.IsDirectory ? "" : child.Length.ToString("N0"));
-                item.SubItems.Add(child.IsDirectory ? "" : child.Modified.ToString("yyyy/MM/dd HH:mm:ss"));
-                item.Selected = selected != null && Array.IndexOf(selected, child.Name) >= 0;
-                lviewDir.Items.Add(item);
-            }
-        }
-        lviewDir.EndUpdate();
-    }
-
-    protected void SetStatusPath(string path) { }
-    protected void SetEditMode(bool editing) { }
-
     // ---- plain bodies, filled by the issue of each job ----
 
     public int loadProj(string path, bool isChunkDef) { return -1; }
     public int SaveProjectFile(string path, string format) { return -1; }
     public void runChecker() { }
     public void copyImg() { }
-    public void DeleteSelected() { DeleteSelectedItems(); }
-    public void SelectAll() { }
     public void ShowProjectSettings() { }
     public void ShowPlayGoSettings() { }
     public void BuildImage() { }
@@ -147,15 +78,6 @@ public partial class MainView
     public void SortByChunkOrder() { }
     public void UpdateCapacity() { }
     protected void SelectDisc() { }
-    protected void OpenDirectoryItem() { }
-    protected unsafe NodeHandle* GetDirectoryEntry(string path) { return null; }
-    protected unsafe void ReleaseEntry(NodeHandle* entry) { }
-    protected void DropItems(bool treeView, object sender, DragEventArgs e) { }
-    protected void CreateNewDirectory() { }
-    protected void DeleteSelectedItems() { }
-    protected void SetFileAttribute(uint attribute) { }
-    protected void ExportSelectedFile() { }
-    protected void ScrollOnDrag(bool treeView, Control control, int x, int y) { }
     protected void PopulateLayout() { }
     protected void RefreshLayoutLists() { }
     protected ListViewItem CreateListItem(ListView lview, int index) { return new ListViewItem(); }
@@ -170,10 +92,7 @@ public partial class MainView
     protected void SetComponentOption(int option, bool value) { }
     protected bool HasComponentError(ref string message) { return false; }
     protected void OpenNestedProjectDialog() { }
-    private void lviewDir_AfterLabelEdit(object sender, LabelEditEventArgs e) { }
-    private void cmenu_Opening(object sender, CancelEventArgs e) { }
     private void cmenuChunk_Opening(object sender, CancelEventArgs e) { }
-    private void tabMain_Selecting(object sender, TabControlCancelEventArgs e) { }
     private void chunkMenuItem_Click(object sender, EventArgs e) { }
     private void fileChunkMenuItem_Click(object sender, EventArgs e) { }
     private void chunkView_DragDrop(object sender, DragEventArgs e) { }

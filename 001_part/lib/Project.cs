@@ -65,6 +65,24 @@ public class ProjectEntry
 	{
 		return Children.Find(c => c.Name == name);
 	}
+
+	/// <summary>Adds a child, replacing one of the same name.</summary>
+	public void Add(ProjectEntry child)
+	{
+		ProjectEntry old = Find(child.Name);
+		if (old != null)
+			Children.Remove(old);
+		child.Parent = this;
+		Children.Add(child);
+	}
+
+	public bool Contains(ProjectEntry other)
+	{
+		for (ProjectEntry e = other; e != null; e = e.Parent)
+			if (e == this)
+				return true;
+		return false;
+	}
 }
 
 /// <summary>A PlayGo chunk: its id, label and location.</summary>
@@ -111,6 +129,37 @@ public unsafe class Project
 	public static Project Of(ItemHandle* item)
 	{
 		return Handles.Get<Project>(item);
+	}
+
+	/// <summary>Adds a file, or a folder with all it holds, from the disk, with their source paths.</summary>
+	public void AddFromDisk(ProjectEntry dir, string path)
+	{
+		string name = Path.GetFileName(path.TrimEnd(Path.DirectorySeparatorChar));
+		if (Directory.Exists(path))
+		{
+			ProjectEntry sub = dir.Find(name);
+			if (sub == null || !sub.IsDirectory)
+			{
+				sub = new ProjectEntry(name, true);
+				dir.Add(sub);
+			}
+			foreach (string child in Directory.GetFileSystemEntries(path))
+				AddFromDisk(sub, child);
+		}
+		else if (File.Exists(path))
+		{
+			dir.Add(new ProjectEntry(name, false) { SourcePath = Path.GetFullPath(path) });
+		}
+	}
+
+	/// <summary>Moves an entry into a directory; a move into itself or where it already is, is refused.</summary>
+	public bool Move(ProjectEntry entry, ProjectEntry dir)
+	{
+		if (entry == Root || entry.Contains(dir) || entry.Parent == dir)
+			return false;
+		entry.Parent.Children.Remove(entry);
+		dir.Add(entry);
+		return true;
 	}
 
 	/// <summary>The entry at a path relative to the root ("/a/b"), or null.</summary>
