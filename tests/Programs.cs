@@ -69,3 +69,31 @@ public static class ProgramRun
 		}
 	}
 }
+
+/// <summary>Answers the message boxes an action shows, recording their texts.</summary>
+public static class MessageBoxes
+{
+	public static System.Collections.Generic.List<string> Answer(Action action)
+	{
+		var texts = new System.Collections.Generic.List<string>();
+		var timer = new Timer { Interval = 100 };
+		timer.Tick += (s, e) =>
+		{
+			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+			{
+				texts.Add(string.Join("\n", SfoEditorTests.Find<Control>(form).Select(c => c.Text).Concat(new[] { form.Text })));
+				form.Close();
+			}
+		};
+		timer.Start();
+		try
+		{
+			action();
+		}
+		finally
+		{
+			timer.Stop();
+		}
+		return texts;
+	}
+}

@@ -131,3 +131,81 @@ public class DirectoryTabTests : IDisposable
 		Assert.Equal("sub", Tree.Nodes[0].Nodes["folder"].Nodes[0].Text);
 	}
 }
+
+public class ProjectFileTests : IDisposable
+{
+	private readonly string dir = Path.Combine(Path.GetTempPath(), "gp4-tests-" + Guid.NewGuid().ToString("N"));
+
+	public ProjectFileTests()
+	{
+		Programs.Start();
+		Directory.CreateDirectory(dir);
+	}
+
+	public void Dispose()
+	{
+		Directory.Delete(dir, true);
+	}
+
+	private static MainView View(Form1 window) => SfoEditorTests.Find<MainView>(window).Single();
+
+	private static Project ProjectOf(Form1 window) => (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(View(window));
+
+	[Fact]
+	public void SavedProjectOpensWithSameTreeAndChunks()
+	{
+		string file = Path.Combine(dir, "data.bin");
+		File.WriteAllText(file, "data");
+		string gp4 = Path.Combine(dir, "p.gp4");
+		using (Form1 window = new Form1(null))
+		{
+			Project project = ProjectOf(window);
+			ProjectEntry sub = new ProjectEntry("sub", true);
+			project.Root.Add(sub);
+			project.AddFromDisk(sub, file);
+			sub.Find("data.bin").Compressed = true;
+			project.Chunks.Add(new ProjectChunk { Id = 1, Label = "second", Location = 0 });
+			Assert.Equal(0, View(window).SaveProjectFile(gp4, "gp4"));
+		}
+		using (Form1 window = new Form1(gp4))
+		{
+			Assert.EndsWith("p.gp4", window.Text);
+			Project project = ProjectOf(window);
+			ProjectEntry data = project.FindEntry("/sub/data.bin");
+			Assert.Equal(file, data.SourcePath);
+			Assert.True(data.Compressed);
+			Assert.Equal(new[] { "Chunk #0", "second" }, project.Chunks.Select(c => c.Label));
+			Assert.Equal("sub", SfoEditorTests.Find<TreeView>(window).Single().Nodes[0].Nodes[0].Text);
+		}
+	}
+
+	[Fact]
+	public void ChunkDefinitionMovesChunksToNewProject()
+	{
+		string xml = Path.Combine(dir, "chunks.xml");
+		using (Form1 window = new Form1(null))
+		{
+			ProjectOf(window).Chunks.Add(new ProjectChunk { Id = 1, Label = "extra", Location = 0 });
+			Assert.Equal(0, View(window).SaveProjectFile(xml, "playgo-chunks"));
+			View(window).newProj(10, 0);
+			Assert.Equal(0, View(window).loadProj(xml, true));
+			Assert.Equal(new[] { "Chunk #0", "extra" }, ProjectOf(window).Chunks.Select(c => c.Label));
+		}
+	}
+
+	[Fact]
+	public void ForeignFileIsRefusedAndProjectKept()
+	{
+		string other = Path.Combine(dir, "other.gp4");
+		File.WriteAllText(other, "<chunks/>");
+		using (Form1 window = new Form1(null))
+		{
+			Project before = ProjectOf(window);
+			int rc = 0;
+			var shown = MessageBoxes.Answer(() => rc = View(window).loadProj(other, false));
+			Assert.NotEqual(0, rc);
+			Assert.Single(shown);
+			Assert.Same(before, ProjectOf(window));
+		}
+	}
+}

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.IO;
 using System.Windows.Forms;
 
 /// <summary>
@@ -48,6 +49,43 @@ public partial class MainView
         RefreshTreeSelection(keepSelection);
     }
 
+    /// <summary>Opens a project file, or builds a new project from a chunk definition; 0 on success.</summary>
+    public unsafe int loadProj(string path, bool isChunkDef)
+    {
+        Project project;
+        try {
+            project = isChunkDef ? ProjectFile.LoadChunks(path) : ProjectFile.Load(path);
+        }
+        catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException || e is FormatException || e is ArgumentException) {
+            MessageBox.Show(AppUtilities.GetFormattedResource(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            return -1;
+        }
+        SetViewMode(project.Type, (project.Flag & 1) != 0, (project.Flag & 2) != 0);
+        LoadItems(project.Handle);
+        return 0;
+    }
+
+    /// <summary>Writes the project ("gp4") or its chunk definition ("playgo-chunks"); 0 on success.</summary>
+    public int SaveProjectFile(string path, string format)
+    {
+        try {
+            if (format == "gp4") {
+                ProjectFile.Save(CurrentProject, path);
+            }
+            else if (format == "playgo-chunks") {
+                ProjectFile.SaveChunks(CurrentProject, path);
+            }
+            else {
+                return -1;
+            }
+        }
+        catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException) {
+            MessageBox.Show(AppUtilities.GetFormattedSdkMessage(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            return -1;
+        }
+        return 0;
+    }
+
     public void clearTree()
     {
         ResetDirectoryTree();
@@ -67,8 +105,6 @@ public partial class MainView
 
     // ---- plain bodies, filled by the issue of each job ----
 
-    public int loadProj(string path, bool isChunkDef) { return -1; }
-    public int SaveProjectFile(string path, string format) { return -1; }
     public void runChecker() { }
     public void copyImg() { }
     public void ShowProjectSettings() { }
