@@ -209,3 +209,101 @@ public class ProjectFileTests : IDisposable
 		}
 	}
 }
+
+public class SettingsTests : IDisposable
+{
+	private readonly string dir = Path.Combine(Path.GetTempPath(), "settings-tests-" + Guid.NewGuid().ToString("N"));
+
+	public SettingsTests()
+	{
+		Programs.Start();
+		Directory.CreateDirectory(dir);
+	}
+
+	public void Dispose()
+	{
+		Directory.Delete(dir, true);
+	}
+
+	private static T Control<T>(Control root, string name) where T : Control =>
+		SfoEditorTests.Find<T>(root).Single(c => c.Name == name);
+
+	[Fact]
+	public void ProjectSettingsSurviveSaveAndOpen()
+	{
+		string gp4 = Path.Combine(dir, "iso.gp4");
+		using (Form1 window = new Form1(null))
+		{
+			MainView view = SfoEditorTests.Find<MainView>(window).Single();
+			view.newProj(2, 1);
+			Project project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+			using (ProjectSettingDialog dialog = new ProjectSettingDialog(project))
+			{
+				Control<TextBox>(dialog, "tboxContentId").Text = "UP0000-ABCD12345_00-0000000000000000";
+				Control<TextBox>(dialog, "tboxPasscode").Text = new string('a', 32);
+				Assert.True(dialog.Apply());
+			}
+			project.Mdids[1] = "123456789";
+			Assert.Equal(0, view.SaveProjectFile(gp4, "gp4"));
+		}
+		Project opened = ProjectFile.Load(gp4);
+		Assert.Equal("UP0000-ABCD12345_00-0000000000000000", opened.ContentId);
+		Assert.Equal(new string('a', 32), opened.Passcode);
+		Assert.Equal(new[] { "", "123456789" }, opened.Mdids);
+	}
+
+	[Fact]
+	public void PasscodeIsCheckedAndKeystoneGeneratorStarts()
+	{
+		using (KeyGenDialog dialog = new KeyGenDialog(false, "too short"))
+		{
+			Assert.Equal("(Passcode is not valid)", Control<TextBox>(dialog, "tboxFingerprint").Text);
+			Assert.False(Control<Button>(dialog, "buttonOK").Enabled);
+			Control<TextBox>(dialog, "tboxCode").Text = new string('Z', 31) + "!";
+			Assert.False(Control<Button>(dialog, "buttonOK").Enabled);
+		}
+		string[] seen = ProgramRun.RunApart(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "exe_key.exe"), main =>
+		{
+			SfoEditorTests.Find<Button>(main).Single(b => b.Name == "buttonNewCode").PerformClick();
+			return new[] { main.Text, SfoEditorTests.Find<TextBox>(main).Single(t => t.Name == "tboxFingerprint").Text,
+				SfoEditorTests.Find<Button>(main).Single(b => b.Name == "buttonOK").Enabled.ToString() };
+		});
+		Assert.Equal("Keystone Generator", seen[0]);
+		Assert.Matches("^[0-9a-f]{32}$", seen[1]);
+		Assert.Equal("True", seen[2]);
+	}
+
+	[Fact]
+	public unsafe void ProxySettingsAreKeptAndBadPortRefused()
+	{
+		string old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
+		try
+		{
+			using (ProxySettingsDialog dialog = new ProxySettingsDialog())
+			{
+				dialog.Show();
+				Control<RadioButton>(dialog, "radioProxyManual").Checked = true;
+				Control<TextBox>(dialog, "tboxProxyName").Text = "proxy.local";
+				Control<TextBox>(dialog, "tboxProxyPort").Text = "70000";
+				dialog.DialogResult = DialogResult.OK;
+				Assert.Single(MessageBoxes.Answer(dialog.Close));
+				Assert.True(dialog.Visible);
+				Control<TextBox>(dialog, "tboxProxyPort").Text = "8080";
+				SfoEditorTests.Find<CheckBox>(dialog).Single().Checked = true;
+				dialog.DialogResult = DialogResult.OK;
+				dialog.Close();
+			}
+			UserSettings restarted = new UserSettings();
+			Module1.LoadUserSettings(&restarted);
+			Assert.Equal(1, restarted.ProxyMode);
+			Assert.Equal("proxy.local", new string(restarted.ProxyAddress));
+			Assert.Equal(8080, restarted.ProxyPort);
+			Assert.True(restarted.FileCompressionReminder);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", old);
+		}
+	}
+}

@@ -86,6 +86,17 @@ public partial class MainView
         return 0;
     }
 
+    /// <summary>Project Setting: OK with a change marks the project modified.</summary>
+    public void ShowProjectSettings()
+    {
+        using (ProjectSettingDialog dialog = new ProjectSettingDialog(CurrentProject)) {
+            if (dialog.ShowDialog(this) == DialogResult.OK && dialog.Apply()) {
+                RaiseDirectoryChanged();
+                RefreshContents(true);
+            }
+        }
+    }
+
     public void clearTree()
     {
         ResetDirectoryTree();
@@ -107,7 +118,6 @@ public partial class MainView
 
     public void runChecker() { }
     public void copyImg() { }
-    public void ShowProjectSettings() { }
     public void ShowPlayGoSettings() { }
     public void BuildImage() { }
     public void BurnImage() { }

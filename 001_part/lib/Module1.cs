@@ -1,6 +1,32 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Xml.Linq;
+
 /// <summary>The native layer's tables and settings, under the names the dialogs call.</summary>
 public static unsafe class Module1
 {
+	/// <summary>The 64 characters a passcode is made of.</summary>
+	public static readonly char[] allowed_chars =
+		"0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz-_".ToCharArray();
+
+	/// <summary>A valid passcode is 32 characters of the passcode alphabet.</summary>
+	public static bool IsValidPasscode(string passcode)
+	{
+		return passcode != null && passcode.Length == 32 && passcode.All(c => Array.IndexOf(allowed_chars, c) >= 0);
+	}
+
+	/// <summary>The passcode's fingerprint: the first 16 bytes of its SHA-256, in hex.</summary>
+	public static string PasscodeFingerprint(string passcode)
+	{
+		using (SHA256 sha = SHA256.Create())
+		{
+			return BitConverter.ToString(sha.ComputeHash(Encoding.ASCII.GetBytes(passcode)), 0, 16).Replace("-", "").ToLowerInvariant();
+		}
+	}
+
 	/// <summary>The most chunks a project can have.</summary>
 	public const int MaxChunks = 1000;
 
@@ -11,6 +37,43 @@ public static unsafe class Module1
 	}
 
 	public static UserSettings* GetUserSettings() { return NativeMethods.GetSettings(); }
+
+	/// <summary>The per-user settings file, in the user's profile.</summary>
+	public static string UserSettingsPath
+	{
+		get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "dll_prx", "user-settings.xml"); }
+	}
+
+	/// <summary>Reads the proxy and reminder settings into the record; a missing file keeps the defaults.</summary>
+	public static void LoadUserSettings(UserSettings* s)
+	{
+		if (!File.Exists(UserSettingsPath))
+			return;
+		try
+		{
+			XElement e = XDocument.Load(UserSettingsPath).Root;
+			SetUserSettings(s, (int)e.Attribute("proxy-mode"), (string)e.Attribute("proxy-address"), (int)e.Attribute("proxy-port"), (bool)e.Attribute("compression-reminder"));
+		}
+		catch (Exception ex) when (ex is IOException || ex is System.Xml.XmlException || ex is FormatException || ex is ArgumentException) { }
+	}
+
+	public static void SetUserSettings(UserSettings* s, int mode, string address, int port, bool reminder)
+	{
+		s->ProxyMode = mode;
+		s->ProxyPort = port;
+		s->FileCompressionReminder = reminder;
+		address = (address ?? "").Substring(0, Math.Min((address ?? "").Length, 255));
+		for (int i = 0; i <= address.Length; i++)
+			s->ProxyAddress[i] = i < address.Length ? address[i] : '\0';
+	}
+
+	public static void SaveUserSettings(UserSettings* s)
+	{
+		Directory.CreateDirectory(Path.GetDirectoryName(UserSettingsPath));
+		new XDocument(new XElement("user-settings", new XAttribute("proxy-mode", s->ProxyMode),
+			new XAttribute("proxy-address", new string(s->ProxyAddress)), new XAttribute("proxy-port", s->ProxyPort),
+			new XAttribute("compression-reminder", s->FileCompressionReminder))).Save(UserSettingsPath);
+	}
 	public static int GetProxyMode(UserSettings* s) { return s->ProxyMode; }
 	public static char* GetProxyAddress(UserSettings* s) { return s->ProxyAddress; }
 	public static int GetProxyPort(UserSettings* s) { return s->ProxyPort; }

@@ -76,6 +76,7 @@ public static unsafe partial class NativeMethods
 			settings = (UserSettings*)Marshal.AllocHGlobal(sizeof(UserSettings));
 			*settings = new UserSettings();
 			settings->ProxyPort = -1;
+			Module1.LoadUserSettings(settings);
 		}
 		return settings;
 	}

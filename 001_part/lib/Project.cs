@@ -104,6 +104,10 @@ public unsafe class Project
 	public readonly ProjectEntry Root = new ProjectEntry("", true);
 	public readonly List<ProjectChunk> Chunks = new List<ProjectChunk>();
 	public readonly ItemHandle* Handle;
+	public string ContentId = "";
+	public string Passcode = "";
+	/// <summary>The master data ID of each disc of an ISO project.</summary>
+	public string[] Mdids;
 
 	public Project(int type, uint flag)
 	{
@@ -113,6 +117,9 @@ public unsafe class Project
 		{
 			Chunks.Add(new ProjectChunk { Id = 0, Label = "Chunk #0", Location = 0 });
 		}
+		Mdids = new string[IsPackage ? 0 : type == 21 ? 3 : (flag & 1) != 0 ? 2 : 1];
+		for (int i = 0; i < Mdids.Length; i++)
+			Mdids[i] = "";
 		Handle = (ItemHandle*)Handles.Alloc(this);
 	}
 

@@ -13,6 +13,8 @@ public static class ProjectFile
 	{
 		new XDocument(new XElement("project",
 			new XAttribute("type", project.Type), new XAttribute("flag", project.Flag),
+			new XElement("volume", new XAttribute("content-id", project.ContentId), new XAttribute("passcode", project.Passcode),
+				Array.ConvertAll(project.Mdids, m => new XElement("mdid", m))),
 			ChunksElement(project),
 			EntryElement(project.Root))).Save(path);
 	}
@@ -27,6 +29,16 @@ public static class ProjectFile
 	{
 		XElement root = Read(path, "project");
 		Project project = new Project((int)root.Attribute("type"), (uint)root.Attribute("flag"));
+		XElement volume = root.Element("volume");
+		if (volume != null)
+		{
+			project.ContentId = (string)volume.Attribute("content-id") ?? "";
+			project.Passcode = (string)volume.Attribute("passcode") ?? "";
+			int disc = 0;
+			foreach (XElement mdid in volume.Elements("mdid"))
+				if (disc < project.Mdids.Length)
+					project.Mdids[disc++] = mdid.Value;
+		}
 		ReadChunks(project, root.Element("chunks"));
 		XElement tree = root.Element("dir");
 		if (tree != null)
