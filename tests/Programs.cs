@@ -70,19 +70,28 @@ public static class ProgramRun
 	}
 }
 
-/// <summary>Answers the message boxes an action shows, recording their texts.</summary>
+/// <summary>Answers the modal dialogs an action shows: message boxes are recorded and closed, other dialogs handed to a callback.</summary>
 public static class MessageBoxes
 {
-	public static System.Collections.Generic.List<string> Answer(Action action)
+	public static System.Collections.Generic.List<string> Answer(Action action, Action<Form> dialog = null)
 	{
 		var texts = new System.Collections.Generic.List<string>();
+		var handled = new System.Collections.Generic.HashSet<Form>();
 		var timer = new Timer { Interval = 100 };
 		timer.Tick += (s, e) =>
 		{
-			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !handled.Contains(f)).ToArray())
 			{
-				texts.Add(string.Join("\n", SfoEditorTests.Find<Control>(form).Select(c => c.Text).Concat(new[] { form.Text })));
-				form.Close();
+				if (form.GetType().Name == "MessageBoxForm")
+				{
+					texts.Add((string)form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form));
+					form.Close();
+				}
+				else if (dialog != null)
+				{
+					handled.Add(form);
+					dialog(form);
+				}
 			}
 		};
 		timer.Start();

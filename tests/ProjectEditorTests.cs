@@ -307,3 +307,98 @@ public class SettingsTests : IDisposable
 		}
 	}
 }
+
+public class BuildImageTests : IDisposable
+{
+	private readonly string dir = Path.Combine(Path.GetTempPath(), "build-tests-" + Guid.NewGuid().ToString("N"));
+	private readonly Form1 window;
+	private readonly MainView view;
+
+	public BuildImageTests()
+	{
+		Programs.Start();
+		Directory.CreateDirectory(dir);
+		File.WriteAllBytes(Path.Combine(dir, "eboot.bin"), Enumerable.Range(0, 5000).Select(i => (byte)(i % 7)).ToArray());
+		File.WriteAllText(Path.Combine(dir, "data.txt"), "some data");
+		window = new Form1(null);
+		view = SfoEditorTests.Find<MainView>(window).Single();
+	}
+
+	public void Dispose()
+	{
+		window.Dispose();
+		Directory.Delete(dir, true);
+	}
+
+	private Project NewProject(int type)
+	{
+		view.newProj(type, 0);
+		Project project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+		project.ContentId = "UP0000-ABCD12345_00-0000000000000000";
+		project.Passcode = new string('a', 32);
+		project.AddFromDisk(project.Root, Path.Combine(dir, "eboot.bin"));
+		ProjectEntry sub = new ProjectEntry("sub", true);
+		project.Root.Add(sub);
+		project.AddFromDisk(sub, Path.Combine(dir, "data.txt"));
+		return project;
+	}
+
+	private System.Collections.Generic.List<string> Build(string outPath)
+	{
+		return MessageBoxes.Answer(view.BuildImage, form =>
+		{
+			TextBox path = SfoEditorTests.Find<TextBox>(form).Single(t => t.Name == "tboxOutPath");
+			if (outPath != null)
+				path.Text = outPath;
+			SfoEditorTests.Find<Button>(form).Single(b => b.Name == "buttonOK").PerformClick();
+			if (form.Visible)
+				form.Close();
+		});
+	}
+
+	[Fact]
+	public void PackageHoldsProjectFiles()
+	{
+		NewProject(9);
+		string pkg = Path.Combine(dir, "out.pkg");
+		Assert.Contains("Build succeeded", Build(pkg).Single());
+		ImageContainer image = ImageContainer.Read(pkg);
+		Assert.Equal(new[] { "/eboot.bin", "/sub/data.txt" }, image.Entries.Select(e => e.Path));
+		Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "eboot.bin")), image.ReadEntry(pkg, image.Entries[0]));
+		Assert.Equal(Module1.PasscodeFingerprint(new string('a', 32)), image.Fingerprint);
+		Assert.True(image.DigestMatches(pkg));
+	}
+
+	[Fact]
+	public void IsoProjectBuildsCompressedIsoByDefault()
+	{
+		NewProject(1);
+		view.SetAltPath(Path.Combine(dir, "iso.gp4"));
+		Assert.Contains("Build succeeded", Build(null).Single());
+		string iso = Path.Combine(dir, "UP0000-ABCD12345_00-0000000000000000.ciso");
+		ImageContainer image = ImageContainer.Read(iso);
+		Assert.True(image.IsIso);
+		Assert.True(image.Entries.All(e => e.Compressed));
+		Assert.Equal("some data", System.Text.Encoding.UTF8.GetString(image.ReadEntry(iso, image.Entries[1])));
+	}
+
+	[Fact]
+	public void OutputPathMustBeInAnExistingFolder()
+	{
+		NewProject(9);
+		using (BuildStartDialog dialog = new BuildStartDialog(9, 0, false))
+		{
+			dialog.SetOutputPaths(new string[0]);
+			dialog.Show();
+			TextBox path = SfoEditorTests.Find<TextBox>(dialog).Single(t => t.Name == "tboxOutPath");
+			Button build = SfoEditorTests.Find<Button>(dialog).Single(b => b.Name == "buttonOK");
+			path.Text = "";
+			Assert.False(build.Enabled);
+			path.Text = Path.Combine(dir, "missing", "out.pkg");
+			Assert.True(build.Enabled);
+			dialog.DialogResult = DialogResult.OK;
+			Assert.Single(MessageBoxes.Answer(dialog.Close));
+			Assert.True(dialog.Visible);
+		}
+	}
+}

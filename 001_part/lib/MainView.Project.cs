@@ -119,7 +119,6 @@ public partial class MainView
     public void runChecker() { }
     public void copyImg() { }
     public void ShowPlayGoSettings() { }
-    public void BuildImage() { }
     public void BurnImage() { }
     public void SortByChunkOrder() { }
     public void UpdateCapacity() { }
