@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using exe_gen;
 using Xunit;
@@ -400,5 +401,119 @@ public class BuildImageTests : IDisposable
 			Assert.Single(MessageBoxes.Answer(dialog.Close));
 			Assert.True(dialog.Visible);
 		}
+	}
+}
+
+public class ImageCheckerTests : IDisposable
+{
+	private readonly string dir = Path.Combine(Path.GetTempPath(), "check-tests-" + Guid.NewGuid().ToString("N"));
+	private readonly string pkg;
+	private const string Passcode = "0123456789abcdef0123456789ABCDEF";
+
+	public ImageCheckerTests()
+	{
+		Programs.Start();
+		Directory.CreateDirectory(dir);
+		File.WriteAllText(Path.Combine(dir, "a.txt"), "alpha");
+		File.WriteAllBytes(Path.Combine(dir, "b.bin"), Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray());
+		Project project = new Project(9, 0) { ContentId = "UP0000-ABCD12345_00-0000000000000000", Passcode = Passcode };
+		project.AddFromDisk(project.Root, Path.Combine(dir, "a.txt"));
+		ProjectEntry sub = new ProjectEntry("sub", true);
+		project.Root.Add(sub);
+		project.AddFromDisk(sub, Path.Combine(dir, "b.bin"));
+		pkg = Path.Combine(dir, "app.pkg");
+		ImageContainer image = new ImageContainer { Type = 9, ContentId = project.ContentId, Fingerprint = Module1.PasscodeFingerprint(Passcode) };
+		image.Entries.AddRange((List<ImageContainer.Entry>)typeof(MainView).GetMethod("FilesOf", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { project }));
+		image.Write(pkg);
+	}
+
+	public void Dispose()
+	{
+		Directory.Delete(dir, true);
+	}
+
+	private static void Press(Form form, string name) => SfoEditorTests.Find<Button>(form).Single(b => b.Name == name).PerformClick();
+
+	private static Action<Form> Answer(string passcode, bool integrity, string outDir = null) => form =>
+	{
+		if (form is PackageDialog)
+		{
+			SfoEditorTests.Find<TextBox>(form).Single(t => t.Name == "tboxPasscode").Text = passcode;
+			if (integrity)
+				SfoEditorTests.Find<CheckBox>(form).Single(c => c.Name == "checkIntegrityChk").Checked = true;
+			Press(form, "buttonOK");
+		}
+		else if (form is ExtractStartDialog)
+		{
+			SfoEditorTests.Find<TextBox>(form).Single(t => t.Name == "tboxOutputDir").Text = outDir;
+			SfoEditorTests.Find<ListView>(form).Single().Items.Cast<ListViewItem>().ToList().ForEach(i => i.Checked = true);
+			Press(form, "buttonOK");
+		}
+		else if (form is MessageDialog)
+		{
+			Results.Add(SfoEditorTests.Find<TextBox>(form).Single().Text);
+			form.Close();
+		}
+	};
+
+	private static readonly List<string> Results = new List<string>();
+
+	private static MainDialog Checker(params string[] images)
+	{
+		MainDialog checker = new MainDialog();
+		checker.Show();
+		foreach (string image in images)
+			checker.AddItem(image, true);
+		return checker;
+	}
+
+	private static void Select(MainDialog checker, int index)
+	{
+		ListView list = SfoEditorTests.Find<ListView>(checker).Single();
+		list.SelectedItems.Clear();
+		list.Items[index].Selected = true;
+	}
+
+	[Fact]
+	public void CheckerStartsAndVerifiesImages()
+	{
+		string[] title = ProgramRun.RunApart(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "exe_chk.exe"), main => new[] { main.Text });
+		Assert.Equal("Image Checker for ORBIS", title[0]);
+
+		string changed = Path.Combine(dir, "changed.pkg");
+		byte[] bytes = File.ReadAllBytes(pkg);
+		bytes[bytes.Length - 100] ^= 0xff;
+		File.WriteAllBytes(changed, bytes);
+		using (MainDialog checker = Checker(pkg, changed))
+		{
+			Assert.Equal(new[] { "UP0000-ABCD12345_00-0000000000000000", "Package", pkg },
+				SfoEditorTests.Find<ListView>(checker).Single().Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+			Results.Clear();
+			Select(checker, 0);
+			MessageBoxes.Answer(() => Press(checker, "buttonVerify"), Answer(Passcode, true));
+			Select(checker, 1);
+			MessageBoxes.Answer(() => Press(checker, "buttonVerify"), Answer(Passcode, true));
+			Assert.StartsWith("Verify passed", Results[0]);
+			Assert.StartsWith("Verify failed", Results[1]);
+			Assert.Contains("digest", Results[1]);
+		}
+	}
+
+	[Fact]
+	public void ExtractNeedsThePasscode()
+	{
+		string outDir = Path.Combine(dir, "out");
+		Directory.CreateDirectory(outDir);
+		using (MainDialog checker = Checker(pkg))
+		{
+			Select(checker, 0);
+			var shown = MessageBoxes.Answer(() => Press(checker, "buttonExtract"), Answer(new string('x', 32), false, outDir));
+			Assert.Contains("passcode does not match", shown.Single());
+			Assert.Empty(Directory.GetFiles(outDir));
+			shown = MessageBoxes.Answer(() => Press(checker, "buttonExtract"), Answer(Passcode, false, outDir));
+			Assert.Contains("2 file(s) extracted", shown.Single());
+		}
+		Assert.Equal("alpha", File.ReadAllText(Path.Combine(outDir, "a.txt")));
+		Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "b.bin")), File.ReadAllBytes(Path.Combine(outDir, "sub", "b.bin")));
 	}
 }

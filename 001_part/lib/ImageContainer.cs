@@ -178,17 +178,10 @@ public class ImageContainer
 	/// <summary>The bytes of an entry.</summary>
 	public byte[] ReadEntry(string path, Entry e)
 	{
-		using (FileStream file = File.OpenRead(path))
-		{
-			file.Position = e.Offset;
-			byte[] stored = new byte[e.StoredLength];
-			file.Read(stored, 0, stored.Length);
-			if (!e.Compressed)
-				return stored;
-			MemoryStream result = new MemoryStream();
-			using (DeflateStream deflate = new DeflateStream(new MemoryStream(stored), CompressionMode.Decompress))
-				deflate.CopyTo(result);
-			return result.ToArray();
-		}
+		MemoryStream result = new MemoryStream();
+		using (Stream section = NativeStream.OfFile(path, e.Offset, e.StoredLength))
+		using (Stream data = e.Compressed ? new DeflateStream(section, CompressionMode.Decompress) : section)
+			data.CopyTo(result);
+		return result.ToArray();
 	}
 }

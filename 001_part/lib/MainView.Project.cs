@@ -97,6 +97,12 @@ public partial class MainView
         }
     }
 
+    /// <summary>Launches the image checker.</summary>
+    public void runChecker()
+    {
+        new MainDialog().Show();
+    }
+
     public void clearTree()
     {
         ResetDirectoryTree();
@@ -116,7 +122,6 @@ public partial class MainView
 
     // ---- plain bodies, filled by the issue of each job ----
 
-    public void runChecker() { }
     public void copyImg() { }
     public void ShowPlayGoSettings() { }
     public void BurnImage() { }

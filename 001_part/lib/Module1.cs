@@ -36,6 +36,23 @@ public static unsafe class Module1
 		return kind == 2 ? (MaxChunks + 63) / 64 : 0;
 	}
 
+	/// <summary>The assertion trap, under this name.</summary>
+	public static void ᜀ(int condition, int code)
+	{
+		NativeMethods.Assert(condition, code);
+	}
+
+	/// <summary>Asks for a folder; null when cancelled.</summary>
+	public static string BrowseForFolder(string description, string initial)
+	{
+		using (System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog())
+		{
+			dialog.Description = description;
+			dialog.SelectedPath = initial ?? "";
+			return dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK ? dialog.SelectedPath : null;
+		}
+	}
+
 	public static UserSettings* GetUserSettings() { return NativeMethods.GetSettings(); }
 
 	/// <summary>The per-user settings file, in the user's profile.</summary>

@@ -5,7 +5,7 @@ using System.IO;
 public partial class NativeStream : System.IO.Stream {
     /// <summary>
     /// Reads the descriptor at fixed byte offsets: 24 is the base offset and 32 is the length. A
-    /// nonzero byte at 8 selects a memory buffer addressed by the 32-bit value at 12. Otherwise the
+    /// nonzero byte at 8 selects a memory buffer addressed by the pointer at 12. Otherwise the
     /// char pointer at 16 gives a file path.
     /// </summary>
     unsafe public NativeStream(StreamDescriptor* descriptor) {
@@ -16,7 +16,7 @@ public partial class NativeStream : System.IO.Stream {
                 byte[] buffer;
                 // The length is cast to int, so for a memory source it must fit in an int.
                 buffer = new byte[((int)(this.streamLength))];
-                System.Runtime.InteropServices.Marshal.Copy(((System.IntPtr)(*((int*)((byte*)descriptor + 12)))), buffer, 0, ((int)(this.streamLength)));
+                System.Runtime.InteropServices.Marshal.Copy(*((System.IntPtr*)((byte*)descriptor + 12)), buffer, 0, ((int)(this.streamLength)));
                 this.innerStream = new System.IO.MemoryStream(buffer, 0, ((int)(this.streamLength)));
             }
             else {
