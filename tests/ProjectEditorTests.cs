@@ -517,3 +517,74 @@ public class ImageCheckerTests : IDisposable
 		Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "b.bin")), File.ReadAllBytes(Path.Combine(outDir, "sub", "b.bin")));
 	}
 }
+
+public class DiscDriveTests : IDisposable
+{
+	private readonly string dir = Path.Combine(Path.GetTempPath(), "drive-tests-" + Guid.NewGuid().ToString("N"));
+	private readonly string iso;
+	private readonly string old = Environment.GetEnvironmentVariable("DLL_PRX_DRIVES");
+
+	public DiscDriveTests()
+	{
+		Programs.Start();
+		Directory.CreateDirectory(Path.Combine(dir, "e"));
+		Directory.CreateDirectory(Path.Combine(dir, "f"));
+		File.WriteAllBytes(Path.Combine(dir, "e", "media"), new byte[0]);
+		Environment.SetEnvironmentVariable("DLL_PRX_DRIVES", "E:=" + Path.Combine(dir, "e") + ";F:=" + Path.Combine(dir, "f"));
+		File.WriteAllText(Path.Combine(dir, "a.txt"), "disc data");
+		iso = Path.Combine(dir, "game.iso");
+		ImageContainer image = new ImageContainer { Type = 1, ContentId = "UP0000-ABCD12345_00-0000000000000000" };
+		image.Entries.Add(new ImageContainer.Entry { Path = "/a.txt", SourcePath = Path.Combine(dir, "a.txt") });
+		image.Write(iso);
+	}
+
+	public void Dispose()
+	{
+		Environment.SetEnvironmentVariable("DLL_PRX_DRIVES", old);
+		Directory.Delete(dir, true);
+	}
+
+	private List<string> Burn(MainView view, int drive) => MessageBoxes.Answer(view.BurnImage, form =>
+	{
+		SfoEditorTests.Find<TextBox>(form).Single(t => t.Name == "tboxFileName").Text = iso;
+		SfoEditorTests.Find<ComboBox>(form).Single().SelectedIndex = drive;
+		SfoEditorTests.Find<Button>(form).Single(b => b.Name == "buttonBurn").PerformClick();
+	});
+
+	[Fact]
+	public void ImageIsBurnedVerifiedAndCopiedBack()
+	{
+		using (Form1 window = new Form1(null))
+		{
+			MainView view = SfoEditorTests.Find<MainView>(window).Single();
+			Assert.StartsWith("Burned and verified", Burn(view, 0).Single());
+			Assert.Equal(File.ReadAllBytes(iso), File.ReadAllBytes(Path.Combine(dir, "e", "media")));
+			Assert.StartsWith("No disc", Burn(view, 1).Single());
+		}
+		string plain = Path.Combine(dir, "copy.iso"), compressed = Path.Combine(dir, "copy.ciso");
+		Assert.Null(DriveList.CopyImage(DriveList.Find("E:").MediaPath, plain, false));
+		Assert.Null(DriveList.CopyImage(DriveList.Find("E:").MediaPath, compressed, true));
+		Assert.Empty(MainDialog.Verify(plain, null, true, true));
+		Assert.Empty(MainDialog.Verify(compressed, null, true, true));
+		Assert.True(ImageContainer.Read(compressed).Entries.Single().Compressed);
+	}
+
+	[Fact]
+	public void EjectAndLoadShowInTheDriveLabel()
+	{
+		using (BurnStartDialog dialog = new BurnStartDialog())
+		{
+			dialog.Show();
+			Label inserted = SfoEditorTests.Find<Label>(dialog).Single(l => l.Name == "labelInsMediaType");
+			MethodInfo tick = typeof(BurnStartDialog).GetMethod("jdTimer_Tick", BindingFlags.Instance | BindingFlags.NonPublic);
+			tick.Invoke(dialog, new object[] { null, EventArgs.Empty });
+			Assert.Equal("BD-R, Blank", inserted.Text);
+			SfoEditorTests.Find<Button>(dialog).Single(b => b.Name == "buttonEject").PerformClick();
+			tick.Invoke(dialog, new object[] { null, EventArgs.Empty });
+			Assert.Equal("Tray Open", inserted.Text);
+			SfoEditorTests.Find<Button>(dialog).Single(b => b.Name == "buttonLoad").PerformClick();
+			tick.Invoke(dialog, new object[] { null, EventArgs.Empty });
+			Assert.Equal("BD-R, Blank", inserted.Text);
+		}
+	}
+}

@@ -26,8 +26,9 @@ public class ImageContainer
 		public long Length;
 		public bool Compressed;
 		public DateTime Modified;
-		/// <summary>Where a new entry's bytes come from.</summary>
+		/// <summary>Where a new entry's bytes come from: a file, or the bytes themselves.</summary>
 		public string SourcePath;
+		public byte[] Data;
 	}
 
 	public int Type;
@@ -50,7 +51,7 @@ public class ImageContainer
 			MemoryStream data = new MemoryStream();
 			foreach (Entry e in Entries)
 			{
-				byte[] bytes = File.ReadAllBytes(e.SourcePath);
+				byte[] bytes = e.Data ?? File.ReadAllBytes(e.SourcePath);
 				e.Length = bytes.Length;
 				e.Offset = data.Length;
 				if (e.Compressed)

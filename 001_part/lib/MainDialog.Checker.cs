@@ -169,8 +169,25 @@ public partial class MainDialog
     }
   }
 
-  protected void OnCopyBtn() { }
-  protected void OnAddDiscMenu() { }
+  /// <summary>Copies the image on the selected drive's disc to a file.</summary>
+  protected void OnCopyBtn()
+  {
+    DiscDrive drive = DriveList.Find(GetSelectedPath());
+    if (drive == null || !drive.HasDisc || drive.IsBlank)
+    {
+      MessageBox.Show(this, "No disc in the drive " + GetSelectedPath(), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+      return;
+    }
+    MainView.CopyImageTo(this, drive.MediaPath, false);
+  }
+
+  /// <summary>The drives the Add Drive menu offers.</summary>
+  protected void OnAddDiscMenu()
+  {
+    cmenuDrive.Items.Clear();
+    foreach (DiscDrive drive in DiscDrive.Scan())
+      cmenuDrive.Items.Add(drive.Name, null, new EventHandler(OnDiscMenuClick));
+  }
 }
 
 public partial class ExtractStartDialog

@@ -122,9 +122,7 @@ public partial class MainView
 
     // ---- plain bodies, filled by the issue of each job ----
 
-    public void copyImg() { }
     public void ShowPlayGoSettings() { }
-    public void BurnImage() { }
     public void SortByChunkOrder() { }
     public void UpdateCapacity() { }
     protected void SelectDisc() { }

@@ -53,6 +53,18 @@ public static unsafe class Module1
 		}
 	}
 
+	/// <summary>Shows what is in the drive.</summary>
+	public static void GetDriveName(BurnContext* drives, int number, System.Windows.Forms.Label label)
+	{
+		label.Text = DriveList.Get(drives, number).MediaState;
+	}
+
+	/// <summary>Loads (closes the tray) or ejects the drive's disc.</summary>
+	public static void jdDriveLoadEject(BurnContext* drives, int number, bool wait, bool load)
+	{
+		DriveList.Get(drives, number).LoadEject(load);
+	}
+
 	public static UserSettings* GetUserSettings() { return NativeMethods.GetSettings(); }
 
 	/// <summary>The per-user settings file, in the user's profile.</summary>
