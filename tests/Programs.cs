@@ -85,12 +85,18 @@ public static class MessageBoxes
 				if (form.GetType().Name == "MessageBoxForm")
 				{
 					texts.Add((string)form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form));
-					form.Close();
+					// The first button: OK, or Yes to a question.
+					Button first = SfoEditorTests.Find<Button>(form).OrderBy(b => b.Left).FirstOrDefault();
+					if (first != null)
+						first.PerformClick();
+					else
+						form.Close();
 				}
 				else if (dialog != null)
 				{
 					handled.Add(form);
-					dialog(form);
+					// Run from the message loop, so the timer can answer the dialogs this one opens.
+					form.BeginInvoke(new Action(() => dialog(form)));
 				}
 			}
 		};

@@ -588,3 +588,60 @@ public class DiscDriveTests : IDisposable
 		}
 	}
 }
+
+public class PlayGoTests : IDisposable
+{
+	private readonly string dir = Path.Combine(Path.GetTempPath(), "playgo-tests-" + Guid.NewGuid().ToString("N"));
+
+	public PlayGoTests()
+	{
+		Programs.Start();
+		Directory.CreateDirectory(dir);
+	}
+
+	public void Dispose()
+	{
+		Directory.Delete(dir, true);
+	}
+
+	private static T Named<T>(Control root, string name) where T : Control => SfoEditorTests.Find<T>(root).Single(c => c.Name == name);
+
+	[Fact]
+	public void ChunksAreAddedMovedAndKept()
+	{
+		using (Form1 window = new Form1(null))
+		{
+			MainView view = SfoEditorTests.Find<MainView>(window).Single();
+			Project project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+			var shown = MessageBoxes.Answer(view.ShowPlayGoSettings, form =>
+			{
+				if (form is PlayGoChunkCountSettingDialog)
+				{
+					Named<TextBox>(form, "tboxNumChunks").Text = "3";
+					Named<Button>(form, "buttonOK").PerformClick();
+					return;
+				}
+				TreeView chunks = SfoEditorTests.Find<TreeView>(form).Single();
+				Named<Button>(form, "buttonChunkCount").PerformClick();
+				chunks.SelectedNode = chunks.Nodes[0].Nodes[0];
+				Named<Button>(form, "buttonDelete").PerformClick();
+				chunks.SelectedNode = chunks.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith("#1 "));
+				Named<TextBox>(form, "tboxChunkLabel").Text = "extra";
+				SfoEditorTests.Find<ComboBox>(form).Single(c => c.Name == "comboChunkLocation").SelectedIndex = 1;
+				Named<Button>(form, "buttonOK").PerformClick();
+			});
+			Assert.Equal(2, shown.Count);
+			Assert.Equal(3, project.ChunkCount);
+			ProjectChunk extra = project.Chunks.Single(c => c.IsUsed && c.Id == 1);
+			Assert.Equal("extra", extra.Label);
+			Assert.Equal(1, extra.Location);
+			Assert.EndsWith(" *", window.Text);
+			string gp4 = Path.Combine(dir, "p.gp4");
+			Assert.Equal(0, view.SaveProjectFile(gp4, "gp4"));
+			Project opened = ProjectFile.Load(gp4);
+			Assert.Equal(3, opened.ChunkCount);
+			Assert.Equal("extra", opened.Chunks.Single(c => c.IsUsed && c.Id == 1).Label);
+			Assert.Equal(project.Scenarios.Count, opened.Scenarios.Count);
+		}
+	}
+}

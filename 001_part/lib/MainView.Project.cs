@@ -46,6 +46,13 @@ public partial class MainView
             return;
         }
         tslabelProj.Text = GenProjSetting.projTypeToInfoStr(project.Type, project.Flag);
+        // PlayGo System Setting is offered for package projects.
+        if (project.IsPackage) {
+            RaiseConfigChanged();
+        }
+        else {
+            RaiseDiscChanged();
+        }
         RefreshTreeSelection(keepSelection);
     }
 
@@ -122,7 +129,6 @@ public partial class MainView
 
     // ---- plain bodies, filled by the issue of each job ----
 
-    public void ShowPlayGoSettings() { }
     public void SortByChunkOrder() { }
     public void UpdateCapacity() { }
     protected void SelectDisc() { }

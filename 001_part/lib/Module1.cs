@@ -36,11 +36,85 @@ public static unsafe class Module1
 		return kind == 2 ? (MaxChunks + 63) / 64 : 0;
 	}
 
-	/// <summary>The assertion trap, under this name.</summary>
+	/// <summary>The assertion trap, under these names.</summary>
 	public static void ᜀ(int condition, int code)
 	{
 		NativeMethods.Assert(condition, code);
 	}
+
+	public static void ᜅ()
+	{
+		NativeMethods.Assert(0, 0);
+	}
+
+	public static string ᜑ(uint id) { return NativeMethods.LoadResourceString(id); }
+	public static string LoadGlobalResourceString(uint id) { return NativeMethods.LoadResourceString(id); }
+
+	/// <summary>Copies size bytes.</summary>
+	public static void ᜀ(void* dest, void* src, uint size)
+	{
+		Buffer.MemoryCopy(src, dest, size, size);
+	}
+
+	// ---- PlayGo tables ----
+
+	/// <summary>Chunk languages: the system languages.</summary>
+	public static int ᜄ() { return Languages.Count; }
+	public static bool ᜉ(int lang) { return Languages.IsAvailable(lang); }
+	public static char* ᜊ(int lang) { return Handles.Text(Languages.Name(lang)); }
+
+	/// <summary>Scenario-name languages: the system languages.</summary>
+	public static int ᜆ() { return Languages.Count; }
+	public static bool ᜇ(int lang) { return Languages.IsAvailable(lang); }
+	public static char* ᜈ(int lang) { return Handles.Text(Languages.Name(lang)); }
+	/// <summary>The name of the default language of a scenario name.</summary>
+	public static char* ᜪ() { return Handles.Text("Default"); }
+
+	private static readonly string[] packageLocations = { "Download", "Disc" };
+
+	/// <summary>Location groups of a project type code: one.</summary>
+	public static int ᜊ(uint typeCode) { return 1; }
+	/// <summary>Locations of each group: packages have two, ISO images one.</summary>
+	public static int ᜐ(uint typeCode) { return IsPackageCode(typeCode) ? packageLocations.Length : 1; }
+	public static char* ᜀ(uint typeCode, int location) { return Handles.Text(LocationName(typeCode, location)); }
+	public static char* ᜇ() { return Handles.Text(packageLocations[0]); }
+
+	public static string LocationName(uint typeCode, int location)
+	{
+		return IsPackageCode(typeCode) ? packageLocations[location % packageLocations.Length] : "Disc";
+	}
+
+	private static bool IsPackageCode(uint typeCode)
+	{
+		int type = CodeMap.GetIndexFromCode(typeCode);
+		return type >= 9 && type <= 15;
+	}
+
+	/// <summary>The most chunks a project of the type code can have (the count box takes three digits).</summary>
+	public static int get_file_count(uint typeCode) { return 999; }
+	public static int aqo(uint typeCode) { return get_file_count(typeCode); }
+	/// <summary>The chunk-limit profile of a type code, and the chunks recommended for it.</summary>
+	public static uint ᜈ(uint typeCode) { return typeCode; }
+	public static int ᜆ(uint profile) { return 256; }
+
+	/// <summary>The settings record, and its flag that offers a different number of initial chunks for the disc.</summary>
+	public static UserSettings* ᜐ() { return NativeMethods.GetSettings(); }
+	public static bool ᜃ(UserSettings* s) { return NativeMethods.CheckFeatureAvailable(s); }
+
+	/// <summary>Scenario types: 1 single player, 2 multiplayer, 17 and 18 user-defined (named).</summary>
+	public static char* ᜀ(byte scenarioType)
+	{
+		switch (scenarioType)
+		{
+		case 1: return Handles.Text("Single Player");
+		case 2: return Handles.Text("Multiplayer");
+		case 17: return Handles.Text("User-defined Scenario #1");
+		case 18: return Handles.Text("User-defined Scenario #2");
+		}
+		return Handles.Text(string.Format("Scenario Type {0}", scenarioType));
+	}
+
+	public static bool ᜁ(byte scenarioType) { return scenarioType >= 17; }
 
 	/// <summary>Asks for a folder; null when cancelled.</summary>
 	public static string BrowseForFolder(string description, string initial)

@@ -27,14 +27,12 @@ public static unsafe partial class NativeMethods
 	/// <summary>How many locations a chunk can take in projects of the type code.</summary>
 	public static int GetChunkDivisor(uint fsys)
 	{
-		return 1;
+		return Module1.ᜐ(fsys);
 	}
-
-	public static string[] LocationNames = { "Download" };
 
 	public static char* GetLayerName(uint fsys, int number)
 	{
-		return Handles.Text(number >= 0 && number < LocationNames.Length ? LocationNames[number] : "");
+		return Module1.ᜀ(fsys, number);
 	}
 
 	public static int GetTrackCount(DiscInfo* disc)
@@ -60,7 +58,7 @@ public static unsafe partial class NativeMethods
 
 	public static bool IsTrackValid(TrackInfo* track)
 	{
-		return Handles.Get<ProjectChunk>(track) != null;
+		return Handles.Get<ProjectChunk>(track).IsUsed;
 	}
 
 	public static int GetTrackNumber(TrackInfo* track)

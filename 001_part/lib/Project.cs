@@ -85,12 +85,16 @@ public class ProjectEntry
 	}
 }
 
-/// <summary>A PlayGo chunk: its id, label and location.</summary>
+/// <summary>A PlayGo chunk: its id, label, location and languages (a ChunkBitmap's 8 bytes).</summary>
 public class ProjectChunk
 {
 	public int Id;
 	public string Label;
 	public int Location;
+	public bool IsUsed = true;
+	public int ScenarioSlot = 65535;
+	public int Kind;
+	public byte[] Languages = new byte[8];
 }
 
 /// <summary>
@@ -103,6 +107,12 @@ public unsafe class Project
 	public readonly uint Flag;
 	public readonly ProjectEntry Root = new ProjectEntry("", true);
 	public readonly List<ProjectChunk> Chunks = new List<ProjectChunk>();
+	/// <summary>PlayGo: the chunk count, supported languages (8-byte bitmap), default language (65535: none), scenarios and default scenario.</summary>
+	public int ChunkCount = 1;
+	public byte[] SupportedLanguages = new byte[8];
+	public ushort DefaultLanguage = 65535;
+	public System.Collections.ArrayList Scenarios = new System.Collections.ArrayList();
+	public int DefaultScenario;
 	public readonly ItemHandle* Handle;
 	public string ContentId = "";
 	public string Passcode = "";
@@ -116,11 +126,25 @@ public unsafe class Project
 		if (IsPackage)
 		{
 			Chunks.Add(new ProjectChunk { Id = 0, Label = "Chunk #0", Location = 0 });
+			Scenarios.Add(NewScenario(1, "New Scenario", new[] { 0 }));
 		}
 		Mdids = new string[IsPackage ? 0 : type == 21 ? 3 : (flag & 1) != 0 ? 2 : 1];
 		for (int i = 0; i < Mdids.Length; i++)
 			Mdids[i] = "";
 		Handle = (ItemHandle*)Handles.Alloc(this);
+	}
+
+	public static ChunkInfoDialog.ScenarioInfo NewScenario(byte type, string label, int[] chunkIds)
+	{
+		ChunkInfoDialog.ScenarioInfo scenario = new ChunkInfoDialog.ScenarioInfo();
+		scenario.ScenarioType = type;
+		scenario.InitialChunks = 1;
+		scenario.DiscType = DiscKind.NotSpecified;
+		scenario.Label = label;
+		scenario.ChunkIds = new System.Collections.ArrayList(chunkIds);
+		scenario.DefaultName = "";
+		scenario.LanguageNames = new System.Collections.ArrayList();
+		return scenario;
 	}
 
 	public bool IsPackage

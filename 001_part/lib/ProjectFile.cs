@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 
@@ -72,23 +73,70 @@ public static class ProjectFile
 
 	private static XElement ChunksElement(Project project)
 	{
-		XElement chunks = new XElement("chunks");
+		XElement chunks = new XElement("chunks", new XAttribute("count", project.ChunkCount),
+			new XAttribute("languages", Hex(project.SupportedLanguages)), new XAttribute("default-language", project.DefaultLanguage),
+			new XAttribute("default-scenario", project.DefaultScenario));
 		foreach (ProjectChunk chunk in project.Chunks)
 		{
 			chunks.Add(new XElement("chunk", new XAttribute("id", chunk.Id), new XAttribute("label", chunk.Label),
-				new XAttribute("location", chunk.Location)));
+				new XAttribute("location", chunk.Location), new XAttribute("used", chunk.IsUsed), new XAttribute("slot", chunk.ScenarioSlot),
+				new XAttribute("kind", chunk.Kind), new XAttribute("languages", Hex(chunk.Languages))));
+		}
+		foreach (ChunkInfoDialog.ScenarioInfo s in project.Scenarios)
+		{
+			XElement scenario = new XElement("scenario", new XAttribute("type", s.ScenarioType), new XAttribute("label", s.Label),
+				new XAttribute("initial-chunks", s.InitialChunks), new XAttribute("disc-type", s.DiscType),
+				new XAttribute("disc-chunks", s.DiscChunks), new XAttribute("name", s.DefaultName ?? ""));
+			foreach (int id in s.ChunkIds)
+				scenario.Add(new XElement("load", id));
+			foreach (ChunkInfoDialog.ScenarioName name in s.LanguageNames)
+				scenario.Add(new XElement("name", new XAttribute("language", name.LanguageId), name.Name));
+			chunks.Add(scenario);
 		}
 		return chunks;
+	}
+
+	private static string Hex(byte[] bytes)
+	{
+		return BitConverter.ToString(bytes).Replace("-", "");
+	}
+
+	private static byte[] Unhex(string text)
+	{
+		byte[] bytes = new byte[8];
+		for (int i = 0; text != null && i < 8 && 2 * i + 1 < text.Length; i++)
+			bytes[i] = Convert.ToByte(text.Substring(2 * i, 2), 16);
+		return bytes;
 	}
 
 	private static void ReadChunks(Project project, XElement chunks)
 	{
 		if (chunks == null)
 			return;
+		project.ChunkCount = (int?)chunks.Attribute("count") ?? 1;
+		project.SupportedLanguages = Unhex((string)chunks.Attribute("languages"));
+		project.DefaultLanguage = (ushort?)(int?)chunks.Attribute("default-language") ?? 65535;
+		project.DefaultScenario = (int?)chunks.Attribute("default-scenario") ?? 0;
 		project.Chunks.Clear();
 		foreach (XElement c in chunks.Elements("chunk"))
 		{
-			project.Chunks.Add(new ProjectChunk { Id = (int)c.Attribute("id"), Label = (string)c.Attribute("label"), Location = (int)c.Attribute("location") });
+			project.Chunks.Add(new ProjectChunk { Id = (int)c.Attribute("id"), Label = (string)c.Attribute("label"), Location = (int)c.Attribute("location"),
+				IsUsed = (bool?)c.Attribute("used") ?? true, ScenarioSlot = (int?)c.Attribute("slot") ?? 65535, Kind = (int?)c.Attribute("kind") ?? 0,
+				Languages = Unhex((string)c.Attribute("languages")) });
+		}
+		if (chunks.Elements("scenario").Any())
+			project.Scenarios.Clear();
+		foreach (XElement e in chunks.Elements("scenario"))
+		{
+			ChunkInfoDialog.ScenarioInfo s = Project.NewScenario((byte)(int)e.Attribute("type"), (string)e.Attribute("label"),
+				e.Elements("load").Select(l => (int)l).ToArray());
+			s.InitialChunks = (int)e.Attribute("initial-chunks");
+			s.DiscType = (DiscKind)Enum.Parse(typeof(DiscKind), (string)e.Attribute("disc-type"));
+			s.DiscChunks = (int)e.Attribute("disc-chunks");
+			s.DefaultName = (string)e.Attribute("name");
+			foreach (XElement n in e.Elements("name"))
+				s.LanguageNames.Add(new ChunkInfoDialog.ScenarioName { LanguageId = (ushort)(int)n.Attribute("language"), Name = n.Value });
+			project.Scenarios.Add(s);
 		}
 	}
 

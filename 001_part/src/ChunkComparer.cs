@@ -17,9 +17,9 @@ class ChunkComparer : IComparer
 			result = 1;
 		} else if (left.ChunkId < right.ChunkId) {
 			result = -1;
-		} else if (left.IsUnused && !right.IsUnused) {
+		} else if (!left.IsUsed && right.IsUsed) {
 			result = 1;
-		} else if (!left.IsUnused && right.IsUnused) {
+		} else if (left.IsUsed && !right.IsUsed) {
 			result = -1;
 		} else if (left.ScenarioSlot == 65535 && right.ScenarioSlot != 65535) {
 			result = 1;
