@@ -645,3 +645,95 @@ public class PlayGoTests : IDisposable
 		}
 	}
 }
+
+public class ChunkAssignmentTests : IDisposable
+{
+	private readonly string dir = Path.Combine(Path.GetTempPath(), "chunk-tests-" + Guid.NewGuid().ToString("N"));
+	private readonly Form1 window;
+	private readonly MainView view;
+	private readonly Project project;
+
+	public ChunkAssignmentTests()
+	{
+		Programs.Start();
+		Directory.CreateDirectory(dir);
+		foreach (string name in new[] { "a.bin", "b.bin", "c.bin" })
+			File.WriteAllText(Path.Combine(dir, name), name);
+		window = new Form1(null);
+		window.Show();
+		Application.DoEvents();
+		view = SfoEditorTests.Find<MainView>(window).Single();
+		project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+		project.ChunkCount = 3;
+		project.Chunks.Add(new ProjectChunk { Id = 1, Label = "one" });
+		project.Chunks.Add(new ProjectChunk { Id = 2, Label = "two" });
+		foreach (string name in new[] { "a.bin", "b.bin", "c.bin" })
+			project.AddFromDisk(project.Root, Path.Combine(dir, name));
+		view.RefreshContents(false);
+	}
+
+	public void Dispose()
+	{
+		window.Dispose();
+		Directory.Delete(dir, true);
+	}
+
+	private T Field<T>(string name) => (T)typeof(MainView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+
+	private ToolStripMenuItem OpenFileMenu(string submenu, params string[] selected)
+	{
+		ListView list = Field<ListView>("lviewDir");
+		list.SelectedItems.Clear();
+		foreach (string name in selected)
+			list.Items[name].Selected = true;
+		ContextMenuStrip menu = Field<ContextMenuStrip>("cmenu");
+		// As a right click on the list opens it.
+		typeof(ContextMenuStrip).GetField("source_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, list);
+		menu.Show(list, new Point(5, 5));
+		ToolStripMenuItem item = Field<ToolStripMenuItem>(submenu);
+		menu.Close();
+		return item;
+	}
+
+	private static ToolStripMenuItem Leaf(ToolStripMenuItem menu, int chunk) =>
+		menu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text.StartsWith("#" + chunk + " "));
+
+	[Fact]
+	public void ContextMenuAssignsChunksAndShowsTheirState()
+	{
+		Leaf(OpenFileMenu("mitemSwitchChunk2", "a.bin"), 1).PerformClick();
+		Leaf(OpenFileMenu("mitemAddChunk2", "a.bin"), 2).PerformClick();
+		Assert.Equal(new[] { 1, 2 }, project.FindEntry("/a.bin").Chunks);
+		ToolStripMenuItem remove = OpenFileMenu("mitemRemoveChunk2", "a.bin", "b.bin");
+		Assert.Equal(CheckState.Indeterminate, Leaf(remove, 1).CheckState);
+		Assert.Equal(CheckState.Unchecked, Leaf(remove, 0).CheckState);
+		Leaf(remove, 1).PerformClick();
+		Assert.Equal(new[] { 2 }, project.FindEntry("/a.bin").Chunks);
+		Assert.Equal(CheckState.Checked, Leaf(OpenFileMenu("mitemAddChunk2", "a.bin"), 2).CheckState);
+	}
+
+	[Fact]
+	public void DragBetweenChunkListsSortsAndSaves()
+	{
+		ItemListView left = Field<ItemListView>("chunkViewLeft"), right = Field<ItemListView>("chunkViewRight");
+		Field<ComboBox>("comboDispModeRight").SelectedIndex = 3;
+		Assert.Equal("#2 : two", Field<ComboBox>("comboDispModeRight").Text);
+		Assert.Equal(new[] { "Root", "a.bin", "b.bin", "c.bin" }, left.TreeItems.Count == 4 ? Enumerable.Range(0, 4).Select(i => left.TreeItems.GetItemAt(i).Text).ToArray() : null);
+		left.Focus();
+		left.Items[3].Selected = true;
+		Call("chunkView_DragDrop", right, new DragEventArgs(null, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+		Assert.Equal(new[] { 2 }, project.FindEntry("/c.bin").Chunks);
+		Assert.Equal("c.bin", right.TreeItems.GetItemAt(1).Text);
+		project.FindEntry("/a.bin").Chunks.Add(1);
+		view.SortByChunkOrder();
+		Assert.Equal(new[] { "a.bin", "c.bin", "b.bin" }, project.LayoutFiles().Select(f => f.Name));
+		string gp4 = Path.Combine(dir, "p.gp4");
+		Assert.Equal(0, view.SaveProjectFile(gp4, "gp4"));
+		Project opened = ProjectFile.Load(gp4);
+		Assert.Equal(new[] { 2 }, opened.FindEntry("/c.bin").Chunks);
+		Assert.Equal(new[] { "a.bin", "c.bin", "b.bin" }, opened.LayoutFiles().Select(f => f.Name));
+	}
+
+	private void Call(string name, params object[] args) =>
+		typeof(MainView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, args);
+}

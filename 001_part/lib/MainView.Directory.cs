@@ -286,8 +286,14 @@ public partial class MainView
         // to the layout lists, nested projects to ISO components.
         foreach (ToolStripItem item in new ToolStripItem[] { mitemEncrypted, mitemPlain, mitemLocked, mitemUnlocked,
             mitemReserveSize, mitemNewZone, mitemRemoveZone, mitemSelectZone, mitemZoneAligned, mitemZoneUnaligned,
-            mitemSwitchChunk2, mitemAddChunk2, mitemRemoveChunk2, mitemOpenNestedProjDialog }) {
+            mitemOpenNestedProjDialog }) {
             item.Available = false;
+        }
+        foreach (ToolStripMenuItem item in new[] { mitemSwitchChunk2, mitemAddChunk2, mitemRemoveChunk2 }) {
+            item.Available = list && project != null && project.IsPackage;
+            if (item.Available) {
+                PrepareChunkMenu(item, SelectedFiles(lviewDir));
+            }
         }
         // A separator shows only between two shown groups.
         ToolStripItem last = null;

@@ -46,12 +46,15 @@ public partial class MainView
             return;
         }
         tslabelProj.Text = GenProjSetting.projTypeToInfoStr(project.Type, project.Flag);
-        // PlayGo System Setting is offered for package projects.
+        // PlayGo System Setting, the chunk tab and sorting by chunk order are for package projects.
         if (project.IsPackage) {
             RaiseConfigChanged();
+            RaiseItemsChanged();
+            PopulateDiscCombos();
         }
         else {
             RaiseDiscChanged();
+            RaiseRefreshed();
         }
         RefreshTreeSelection(keepSelection);
     }
@@ -129,7 +132,6 @@ public partial class MainView
 
     // ---- plain bodies, filled by the issue of each job ----
 
-    public void SortByChunkOrder() { }
     public void UpdateCapacity() { }
     protected void SelectDisc() { }
     protected void PopulateLayout() { }
@@ -138,7 +140,6 @@ public partial class MainView
     protected unsafe ListItemHandle* GetListItem(ListView lview, int index) { return null; }
     protected int GetListLayer(ListView lview) { return 0; }
     protected void ApplySplitLayer() { }
-    protected void RefreshChunkView(ItemListView view, int mode) { }
     protected void AddComponent() { }
     protected void DeleteComponent() { }
     protected void SetupComponent() { }
@@ -146,12 +147,6 @@ public partial class MainView
     protected void SetComponentOption(int option, bool value) { }
     protected bool HasComponentError(ref string message) { return false; }
     protected void OpenNestedProjectDialog() { }
-    private void cmenuChunk_Opening(object sender, CancelEventArgs e) { }
-    private void chunkMenuItem_Click(object sender, EventArgs e) { }
-    private void fileChunkMenuItem_Click(object sender, EventArgs e) { }
-    private void chunkView_DragDrop(object sender, DragEventArgs e) { }
-    private void chunkView_ItemActivated(object sender, ItemEventArgs e) { }
-    private void chunkView_ItemEdited(object sender, ItemEventArgs e) { }
     private void lviewLayout_DragDrop(object sender, DragEventArgs e) { }
     private void lviewCompo_DragOver(object sender, DragEventArgs e) { }
     private void lviewCompo_DragDrop(object sender, DragEventArgs e) { }

@@ -42,6 +42,8 @@ public class ProjectEntry
 	public bool IsDirectory;
 	public string SourcePath;
 	public bool Compressed;
+	/// <summary>The ids of the chunks the file is assigned to.</summary>
+	public readonly List<int> Chunks = new List<int>();
 	public ProjectEntry Parent;
 	public readonly List<ProjectEntry> Children = new List<ProjectEntry>();
 
@@ -74,6 +76,22 @@ public class ProjectEntry
 			Children.Remove(old);
 		child.Parent = this;
 		Children.Add(child);
+	}
+
+	/// <summary>The files at and below this entry, in tree order.</summary>
+	public List<ProjectEntry> Files()
+	{
+		List<ProjectEntry> files = new List<ProjectEntry>();
+		if (!IsDirectory)
+			files.Add(this);
+		foreach (ProjectEntry child in Children)
+			files.AddRange(child.Files());
+		return files;
+	}
+
+	public string GetPath()
+	{
+		return Parent == null ? "" : Parent.GetPath() + "/" + Name;
 	}
 
 	public bool Contains(ProjectEntry other)
@@ -113,6 +131,8 @@ public unsafe class Project
 	public ushort DefaultLanguage = 65535;
 	public System.Collections.ArrayList Scenarios = new System.Collections.ArrayList();
 	public int DefaultScenario;
+	/// <summary>The layout: the files' paths in image order; files not listed follow in tree order.</summary>
+	public readonly List<string> LayoutOrder = new List<string>();
 	public readonly ItemHandle* Handle;
 	public string ContentId = "";
 	public string Passcode = "";
@@ -191,6 +211,21 @@ public unsafe class Project
 		entry.Parent.Children.Remove(entry);
 		dir.Add(entry);
 		return true;
+	}
+
+	/// <summary>The files in layout order.</summary>
+	public List<ProjectEntry> LayoutFiles()
+	{
+		List<ProjectEntry> files = Root.Files();
+		List<ProjectEntry> ordered = new List<ProjectEntry>();
+		foreach (string path in LayoutOrder)
+		{
+			ProjectEntry file = files.Find(f => f.GetPath() == path);
+			if (file != null && !ordered.Contains(file))
+				ordered.Add(file);
+		}
+		ordered.AddRange(files.FindAll(f => !ordered.Contains(f)));
+		return ordered;
 	}
 
 	/// <summary>The entry at a path relative to the root ("/a/b"), or null.</summary>

@@ -17,6 +17,7 @@ public static class ProjectFile
 			new XElement("volume", new XAttribute("content-id", project.ContentId), new XAttribute("passcode", project.Passcode),
 				Array.ConvertAll(project.Mdids, m => new XElement("mdid", m))),
 			ChunksElement(project),
+			new XElement("layout", project.LayoutOrder.Select(p => new XElement("file", p))),
 			EntryElement(project.Root))).Save(path);
 	}
 
@@ -41,6 +42,9 @@ public static class ProjectFile
 					project.Mdids[disc++] = mdid.Value;
 		}
 		ReadChunks(project, root.Element("chunks"));
+		XElement layout = root.Element("layout");
+		if (layout != null)
+			project.LayoutOrder.AddRange(layout.Elements("file").Select(f => f.Value));
 		XElement tree = root.Element("dir");
 		if (tree != null)
 			ReadEntries(project.Root, tree);
@@ -147,6 +151,8 @@ public static class ProjectFile
 			e.Add(new XAttribute("src", entry.SourcePath));
 		if (entry.Compressed)
 			e.Add(new XAttribute("compressed", true));
+		if (entry.Chunks.Count > 0)
+			e.Add(new XAttribute("chunks", string.Join(" ", entry.Chunks)));
 		foreach (ProjectEntry child in entry.Children)
 			e.Add(EntryElement(child));
 		return e;
@@ -159,6 +165,8 @@ public static class ProjectFile
 			ProjectEntry child = new ProjectEntry((string)e.Attribute("name"), e.Name == "dir");
 			child.SourcePath = (string)e.Attribute("src");
 			child.Compressed = (bool?)e.Attribute("compressed") ?? false;
+			foreach (string id in ((string)e.Attribute("chunks") ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+				child.Chunks.Add(int.Parse(id));
 			dir.Add(child);
 			if (child.IsDirectory)
 				ReadEntries(child, e);

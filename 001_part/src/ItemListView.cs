@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// Owner-drawn details view in virtual mode whose rows come from the TreeItem collection; the
 /// delegate fields are raised through the Raise methods.
 /// </summary>
-public class ItemListView : System.Windows.Forms.ListView
+public partial class ItemListView : System.Windows.Forms.ListView
 {
     public ItemChangedHandler ItemActivated;
     public ItemChangedHandler ItemCreated;
