@@ -737,3 +737,88 @@ public class ChunkAssignmentTests : IDisposable
 	private void Call(string name, params object[] args) =>
 		typeof(MainView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, args);
 }
+
+public class LayoutTests : IDisposable
+{
+	private readonly string dir = Path.Combine(Path.GetTempPath(), "layout-tests-" + Guid.NewGuid().ToString("N"));
+	private readonly Form1 window;
+	private readonly MainView view;
+	private readonly Project project;
+
+	public LayoutTests()
+	{
+		Programs.Start();
+		Directory.CreateDirectory(dir);
+		window = new Form1(null);
+		window.Show();
+		Application.DoEvents();
+		view = SfoEditorTests.Find<MainView>(window).Single();
+		view.newProj(2, 1);
+		project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+		foreach (string name in new[] { "a", "b", "c", "d", "e", "f", "g", "h" })
+		{
+			File.WriteAllBytes(Path.Combine(dir, name), new byte[5000]);
+			project.AddFromDisk(project.Root, Path.Combine(dir, name));
+		}
+		Call("RefreshLayoutLists");
+	}
+
+	public void Dispose()
+	{
+		window.Dispose();
+		Directory.Delete(dir, true);
+	}
+
+	private T Field<T>(string name) => (T)typeof(MainView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+	private void Call(string name, params object[] args) =>
+		typeof(MainView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, args);
+	private static string[] Rows(ListView list, int column) =>
+		Enumerable.Range(0, list.VirtualListSize).Select(i => list.Items[i].SubItems[column].Text).ToArray();
+
+	[Fact]
+	public void FilesArePlacedSplitZonedAndReordered()
+	{
+		ListView layer0 = Field<ListView>("lviewLayoutD0L0"), layer1 = Field<ListView>("lviewLayoutD0L1");
+		Assert.Equal(new[] { "/a", "/b", "/c", "/d" }, Rows(layer0, 1));
+		Assert.Equal(new[] { "0", "3", "6", "9" }, Rows(layer0, 2));
+		Field<ToolStripComboBox>("tscboxDisc").SelectedIndex = 1;
+		Assert.Equal(new[] { "/e", "/f", "/g", "/h" }, Rows(layer0, 1));
+		Field<ToolStripComboBox>("tscboxDisc").SelectedIndex = 0;
+
+		Field<CheckBox>("checkLayoutSplitLayer").Checked = true;
+		Assert.Equal(new[] { "/a", "/b" }, Rows(layer0, 1));
+		Assert.Equal(new[] { "/c", "/d" }, Rows(layer1, 1));
+
+		layer0.Items[0].Selected = true;
+		layer0.Items[1].Selected = true;
+		ContextMenuStrip menu = Field<ContextMenuStrip>("cmenu");
+		typeof(ContextMenuStrip).GetField("source_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, layer0);
+		Field<ToolStripMenuItem>("mitemNewZone").PerformClick();
+		Assert.Equal(new[] { 0, 0, -1, -1 }, new[] { "/a", "/b", "/c", "/d" }.Select(p => project.FindEntry(p).Zone));
+		Assert.Equal(0, layer0.Items[0].Tag);
+		Assert.Equal(2, layer0.Items[1].Tag);
+		layer0.SelectedIndices.Clear();
+		layer0.Items[1].Selected = true;
+		Field<ToolStripMenuItem>("mitemSelectZone").PerformClick();
+		Assert.Equal(new[] { 0, 1 }, layer0.SelectedIndices.Cast<int>().OrderBy(i => i));
+
+		layer1.Items[1].Selected = true;
+		Point onFirst = layer1.PointToScreen(layer1.Items[0].Bounds.Location + new Size(4, 4));
+		Call("lviewLayout_DragDrop", layer1, new DragEventArgs(null, 0, onFirst.X, onFirst.Y, DragDropEffects.Move, DragDropEffects.Move));
+		Assert.Equal(new[] { "/a", "/b", "/d", "/c" }, project.LayoutFiles().Take(4).Select(f => f.GetPath()));
+	}
+
+	[Fact]
+	public void EstimatedSizeGrowsWithAFile()
+	{
+		view.UpdateCapacity();
+		string before = SfoEditorTests.Find<ToolStrip>(view).SelectMany(s => s.Items.OfType<ToolStripLabel>()).Single(l => l.Name == "tslabelCapacity").Text;
+		File.WriteAllBytes(Path.Combine(dir, "big"), new byte[3 << 20]);
+		project.AddFromDisk(project.Root, Path.Combine(dir, "big"));
+		view.UpdateCapacity();
+		string after = SfoEditorTests.Find<ToolStrip>(view).SelectMany(s => s.Items.OfType<ToolStripLabel>()).Single(l => l.Name == "tslabelCapacity").Text;
+		Assert.Contains("BD50", after);
+		Assert.Contains("9 MiB", before);
+		Assert.Contains("12 MiB", after);
+	}
+}

@@ -280,14 +280,26 @@ public partial class MainView
         mitemExportFile.Enabled = oneFile;
         mitemRename.Enabled = count == 1;
         mitemDelete.Enabled = count > 0;
-        mitemCompressed.Available = mitemUncompressed.Available = project != null && project.IsPackage;
+        mitemCompressed.Available = mitemUncompressed.Available = list && project != null && project.IsPackage;
         mitemCompressed.Enabled = mitemUncompressed.Enabled = count > 0;
-        // Encryption, address locks and reserved sizes have no command behind them; zones belong
-        // to the layout lists, nested projects to ISO components.
+        // Encryption, address locks and reserved sizes have no command behind them; nested
+        // projects belong to ISO components. Zones are for the layout lists.
         foreach (ToolStripItem item in new ToolStripItem[] { mitemEncrypted, mitemPlain, mitemLocked, mitemUnlocked,
-            mitemReserveSize, mitemNewZone, mitemRemoveZone, mitemSelectZone, mitemZoneAligned, mitemZoneUnaligned,
-            mitemOpenNestedProjDialog }) {
+            mitemReserveSize, mitemOpenNestedProjDialog }) {
             item.Available = false;
+        }
+        bool layout = IsOwnerDrawList(cmenu.SourceControl as ListView);
+        int rows = layout ? ((ListView)cmenu.SourceControl).SelectedIndices.Count : 0;
+        foreach (ToolStripItem item in new ToolStripItem[] { mitemNewZone, mitemRemoveZone, mitemSelectZone, mitemZoneAligned, mitemZoneUnaligned }) {
+            item.Available = layout;
+            item.Enabled = rows > 0;
+        }
+        if (layout) {
+            mitemNewDir.Available = mitemRename.Available = mitemDelete.Available = mitemExportFile.Available = false;
+            mitemOpenFile.Enabled = mitemOpenFolder.Enabled = rows == 1;
+        }
+        else {
+            mitemNewDir.Available = mitemRename.Available = mitemDelete.Available = mitemExportFile.Available = true;
         }
         foreach (ToolStripMenuItem item in new[] { mitemSwitchChunk2, mitemAddChunk2, mitemRemoveChunk2 }) {
             item.Available = list && project != null && project.IsPackage;

@@ -46,6 +46,7 @@ public partial class MainView
             return;
         }
         tslabelProj.Text = GenProjSetting.projTypeToInfoStr(project.Type, project.Flag);
+        RaiseUpdated();
         // PlayGo System Setting, the chunk tab and sorting by chunk order are for package projects.
         if (project.IsPackage) {
             RaiseConfigChanged();
@@ -132,14 +133,6 @@ public partial class MainView
 
     // ---- plain bodies, filled by the issue of each job ----
 
-    public void UpdateCapacity() { }
-    protected void SelectDisc() { }
-    protected void PopulateLayout() { }
-    protected void RefreshLayoutLists() { }
-    protected ListViewItem CreateListItem(ListView lview, int index) { return new ListViewItem(); }
-    protected unsafe ListItemHandle* GetListItem(ListView lview, int index) { return null; }
-    protected int GetListLayer(ListView lview) { return 0; }
-    protected void ApplySplitLayer() { }
     protected void AddComponent() { }
     protected void DeleteComponent() { }
     protected void SetupComponent() { }
@@ -147,12 +140,6 @@ public partial class MainView
     protected void SetComponentOption(int option, bool value) { }
     protected bool HasComponentError(ref string message) { return false; }
     protected void OpenNestedProjectDialog() { }
-    private void lviewLayout_DragDrop(object sender, DragEventArgs e) { }
     private void lviewCompo_DragOver(object sender, DragEventArgs e) { }
     private void lviewCompo_DragDrop(object sender, DragEventArgs e) { }
-    private void mitemNewZone_Click(object sender, EventArgs e) { }
-    private void mitemRemoveZone_Click(object sender, EventArgs e) { }
-    private void mitemSelectZone_Click(object sender, EventArgs e) { }
-    private void mitemZoneAligned_Click(object sender, EventArgs e) { }
-    private void mitemZoneUnaligned_Click(object sender, EventArgs e) { }
 }

@@ -42,6 +42,8 @@ public class ProjectEntry
 	public bool IsDirectory;
 	public string SourcePath;
 	public bool Compressed;
+	/// <summary>The layout zone the file belongs to; -1 for none.</summary>
+	public int Zone = -1;
 	/// <summary>The ids of the chunks the file is assigned to.</summary>
 	public readonly List<int> Chunks = new List<int>();
 	public ProjectEntry Parent;
@@ -133,6 +135,8 @@ public unsafe class Project
 	public int DefaultScenario;
 	/// <summary>The layout: the files' paths in image order; files not listed follow in tree order.</summary>
 	public readonly List<string> LayoutOrder = new List<string>();
+	/// <summary>The zones whose files are aligned.</summary>
+	public readonly HashSet<int> AlignedZones = new HashSet<int>();
 	public readonly ItemHandle* Handle;
 	public string ContentId = "";
 	public string Passcode = "";

@@ -17,7 +17,7 @@ public static class ProjectFile
 			new XElement("volume", new XAttribute("content-id", project.ContentId), new XAttribute("passcode", project.Passcode),
 				Array.ConvertAll(project.Mdids, m => new XElement("mdid", m))),
 			ChunksElement(project),
-			new XElement("layout", project.LayoutOrder.Select(p => new XElement("file", p))),
+			new XElement("layout", new XAttribute("aligned-zones", string.Join(" ", project.AlignedZones)), project.LayoutOrder.Select(p => new XElement("file", p))),
 			EntryElement(project.Root))).Save(path);
 	}
 
@@ -44,7 +44,11 @@ public static class ProjectFile
 		ReadChunks(project, root.Element("chunks"));
 		XElement layout = root.Element("layout");
 		if (layout != null)
+		{
 			project.LayoutOrder.AddRange(layout.Elements("file").Select(f => f.Value));
+			foreach (string zone in ((string)layout.Attribute("aligned-zones") ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+				project.AlignedZones.Add(int.Parse(zone));
+		}
 		XElement tree = root.Element("dir");
 		if (tree != null)
 			ReadEntries(project.Root, tree);
@@ -153,6 +157,8 @@ public static class ProjectFile
 			e.Add(new XAttribute("compressed", true));
 		if (entry.Chunks.Count > 0)
 			e.Add(new XAttribute("chunks", string.Join(" ", entry.Chunks)));
+		if (entry.Zone >= 0)
+			e.Add(new XAttribute("zone", entry.Zone));
 		foreach (ProjectEntry child in entry.Children)
 			e.Add(EntryElement(child));
 		return e;
@@ -165,6 +171,7 @@ public static class ProjectFile
 			ProjectEntry child = new ProjectEntry((string)e.Attribute("name"), e.Name == "dir");
 			child.SourcePath = (string)e.Attribute("src");
 			child.Compressed = (bool?)e.Attribute("compressed") ?? false;
+			child.Zone = (int?)e.Attribute("zone") ?? -1;
 			foreach (string id in ((string)e.Attribute("chunks") ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
 				child.Chunks.Add(int.Parse(id));
 			dir.Add(child);
