@@ -822,3 +822,98 @@ public class LayoutTests : IDisposable
 		Assert.Contains("12 MiB", after);
 	}
 }
+
+public class ComponentTests : IDisposable
+{
+	private readonly string dir = Path.Combine(Path.GetTempPath(), "compo-tests-" + Guid.NewGuid().ToString("N"));
+	private readonly Form1 window;
+	private readonly MainView view;
+	private readonly Project project;
+
+	public ComponentTests()
+	{
+		Programs.Start();
+		Directory.CreateDirectory(dir);
+		window = new Form1(null);
+		window.Show();
+		Application.DoEvents();
+		view = SfoEditorTests.Find<MainView>(window).Single();
+		view.newProj(1, 0);
+		project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+	}
+
+	public void Dispose()
+	{
+		window.Dispose();
+		Directory.Delete(dir, true);
+	}
+
+	private T Field<T>(string name) => (T)typeof(MainView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+
+	private string Package(string name)
+	{
+		string path = Path.Combine(dir, name);
+		File.WriteAllText(path + ".txt", name);
+		ImageContainer image = new ImageContainer { Type = 9, ContentId = name };
+		image.Entries.Add(new ImageContainer.Entry { Path = "/" + name, SourcePath = path + ".txt" });
+		image.Write(path);
+		return path;
+	}
+
+	[Fact]
+	public void ComponentsAreOrderedMovedOutwardAndSaved()
+	{
+		view.AddComponent(Package("first.pkg"), 0);
+		view.AddComponent(Package("second.pkg"), 0);
+		ListView list = Field<ListView>("lviewCompoL0");
+		Assert.Equal(new[] { "first.pkg", "second.pkg" }, list.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+		list.Focus();
+		list.Items[1].Selected = true;
+		Point onFirst = list.PointToScreen(list.Items[0].Bounds.Location + new Size(4, 4));
+		typeof(MainView).GetMethod("lviewCompo_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
+			.Invoke(view, new object[] { list, new DragEventArgs(null, 0, onFirst.X, onFirst.Y, DragDropEffects.Move, DragDropEffects.Move) });
+		Assert.Equal(new[] { "second.pkg", "first.pkg" }, project.Components.Select(c => c.Label));
+		File.WriteAllText(Path.Combine(dir, "data"), "data");
+		project.AddFromDisk(project.Root, Path.Combine(dir, "data"));
+		Assert.Equal(new[] { "second.pkg", "first.pkg", "data" }, project.LayoutFiles().Select(f => f.Name));
+		Field<CheckBox>("checkCompoMoveOuter").Checked = true;
+		Assert.Equal(new[] { "data", "second.pkg", "first.pkg" }, project.LayoutFiles().Select(f => f.Name));
+		string gp4 = Path.Combine(dir, "iso.gp4");
+		Assert.Equal(0, view.SaveProjectFile(gp4, "gp4"));
+		Project opened = ProjectFile.Load(gp4);
+		Assert.True(opened.ComponentsOuter);
+		Assert.Equal(new[] { "second.pkg", "first.pkg" }, opened.Components.Select(c => c.Label));
+	}
+
+	[Fact]
+	public void MissingComponentKeepsTheTabAndNestedProjectIsEdited()
+	{
+		view.AddComponent(Path.Combine(dir, "missing.pkg"), 0);
+		TabControl tabs = SfoEditorTests.Find<TabControl>(view).Single();
+		tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(t => t.Text == "Component");
+		Assert.Single(MessageBoxes.Answer(() => tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(t => t.Text == "Directory")));
+		Assert.Equal("Component", tabs.SelectedTab.Text);
+		project.Components.Clear();
+
+		string nested = Path.Combine(dir, "nested.gp4");
+		ProjectFile.Save(new Project(9, 0), nested);
+		File.WriteAllText(Path.Combine(dir, "added.bin"), "added");
+		view.AddComponent(nested, 0);
+		ListView list = Field<ListView>("lviewCompoL0");
+		list.Items[0].Selected = true;
+		MessageBoxes.Answer(() => typeof(MainView).GetMethod("SetupComponent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, null), form =>
+		{
+			MainView inner = SfoEditorTests.Find<MainView>(form).Single();
+			Assert.Equal("Root", SfoEditorTests.Find<TreeView>(inner).Single().Nodes[0].Text.Split(' ').Last());
+			TreeView tree = SfoEditorTests.Find<TreeView>(inner).Single();
+			Point root = tree.PointToScreen(tree.Nodes[0].Bounds.Location + new Size(4, 4));
+			typeof(MainView).GetMethod("DropItems", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(inner, new object[] { true, inner,
+				new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "added.bin") }), 0, root.X, root.Y, DragDropEffects.Move, DragDropEffects.Move) });
+			Assert.EndsWith(" *", form.Text);
+			typeof(NestedProjectDialog).GetMethod("OnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+			form.Close();
+		});
+		Assert.NotNull(ProjectFile.Load(nested).FindEntry("/added.bin"));
+		Assert.EndsWith(" *", window.Text);
+	}
+}

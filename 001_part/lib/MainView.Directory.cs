@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -297,6 +298,12 @@ public partial class MainView
         if (layout) {
             mitemNewDir.Available = mitemRename.Available = mitemDelete.Available = mitemExportFile.Available = false;
             mitemOpenFile.Enabled = mitemOpenFolder.Enabled = rows == 1;
+            List<ProjectEntry> selected = SelectedLayoutFiles((ListView)cmenu.SourceControl);
+            ProjectComponent nested = selected.Count == 1 ? selected[0].Component : null;
+            mitemOpenNestedProjDialog.Available = nested != null && nested.IsProject;
+            if (mitemOpenNestedProjDialog.Available) {
+                mitemOpenNestedProjDialog.Text = nested.Label + " Setting...";
+            }
         }
         else {
             mitemNewDir.Available = mitemRename.Available = mitemDelete.Available = mitemExportFile.Available = true;

@@ -133,13 +133,4 @@ public partial class MainView
 
     // ---- plain bodies, filled by the issue of each job ----
 
-    protected void AddComponent() { }
-    protected void DeleteComponent() { }
-    protected void SetupComponent() { }
-    protected void RefreshComponentList() { }
-    protected void SetComponentOption(int option, bool value) { }
-    protected bool HasComponentError(ref string message) { return false; }
-    protected void OpenNestedProjectDialog() { }
-    private void lviewCompo_DragOver(object sender, DragEventArgs e) { }
-    private void lviewCompo_DragDrop(object sender, DragEventArgs e) { }
 }

@@ -42,6 +42,8 @@ public class ProjectEntry
 	public bool IsDirectory;
 	public string SourcePath;
 	public bool Compressed;
+	/// <summary>The component a layout row stands for, if it is one.</summary>
+	public ProjectComponent Component;
 	/// <summary>The layout zone the file belongs to; -1 for none.</summary>
 	public int Zone = -1;
 	/// <summary>The ids of the chunks the file is assigned to.</summary>
@@ -105,6 +107,19 @@ public class ProjectEntry
 	}
 }
 
+/// <summary>A component of an ISO project: a package file or a nested (package) project on a layer of the disc.</summary>
+public class ProjectComponent
+{
+	public bool IsProject;
+	public string Path;
+	public int Layer;
+
+	public string Label
+	{
+		get { return System.IO.Path.GetFileName(Path); }
+	}
+}
+
 /// <summary>A PlayGo chunk: its id, label, location and languages (a ChunkBitmap's 8 bytes).</summary>
 public class ProjectChunk
 {
@@ -135,6 +150,9 @@ public unsafe class Project
 	public int DefaultScenario;
 	/// <summary>The layout: the files' paths in image order; files not listed follow in tree order.</summary>
 	public readonly List<string> LayoutOrder = new List<string>();
+	/// <summary>ISO projects: the components on the disc, and whether layer 0's go to its outer edge.</summary>
+	public readonly List<ProjectComponent> Components = new List<ProjectComponent>();
+	public bool ComponentsOuter;
 	/// <summary>The zones whose files are aligned.</summary>
 	public readonly HashSet<int> AlignedZones = new HashSet<int>();
 	public readonly ItemHandle* Handle;
@@ -217,10 +235,12 @@ public unsafe class Project
 		return true;
 	}
 
-	/// <summary>The files in layout order.</summary>
+	/// <summary>The files in layout order; an ISO project's layer-0 components come first, or last when moved to the outer edge.</summary>
 	public List<ProjectEntry> LayoutFiles()
 	{
 		List<ProjectEntry> files = Root.Files();
+		List<ProjectEntry> components = Components.FindAll(c => c.Layer == 0)
+			.ConvertAll(c => new ProjectEntry(c.Label, false) { SourcePath = c.Path, Parent = Root, Component = c });
 		List<ProjectEntry> ordered = new List<ProjectEntry>();
 		foreach (string path in LayoutOrder)
 		{
@@ -229,6 +249,7 @@ public unsafe class Project
 				ordered.Add(file);
 		}
 		ordered.AddRange(files.FindAll(f => !ordered.Contains(f)));
+		ordered.InsertRange(ComponentsOuter ? ordered.Count : 0, components);
 		return ordered;
 	}
 

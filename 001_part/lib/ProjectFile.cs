@@ -17,6 +17,8 @@ public static class ProjectFile
 			new XElement("volume", new XAttribute("content-id", project.ContentId), new XAttribute("passcode", project.Passcode),
 				Array.ConvertAll(project.Mdids, m => new XElement("mdid", m))),
 			ChunksElement(project),
+			new XElement("components", new XAttribute("outer", project.ComponentsOuter), project.Components.Select(c =>
+				new XElement("component", new XAttribute("project", c.IsProject), new XAttribute("layer", c.Layer), c.Path))),
 			new XElement("layout", new XAttribute("aligned-zones", string.Join(" ", project.AlignedZones)), project.LayoutOrder.Select(p => new XElement("file", p))),
 			EntryElement(project.Root))).Save(path);
 	}
@@ -42,6 +44,13 @@ public static class ProjectFile
 					project.Mdids[disc++] = mdid.Value;
 		}
 		ReadChunks(project, root.Element("chunks"));
+		XElement components = root.Element("components");
+		if (components != null)
+		{
+			project.ComponentsOuter = (bool)components.Attribute("outer");
+			foreach (XElement c in components.Elements("component"))
+				project.Components.Add(new ProjectComponent { IsProject = (bool)c.Attribute("project"), Layer = (int)c.Attribute("layer"), Path = c.Value });
+		}
 		XElement layout = root.Element("layout");
 		if (layout != null)
 		{
