@@ -112,3 +112,20 @@ public static class MessageBoxes
 		return texts;
 	}
 }
+
+/// <summary>A test with a folder of its own, behind the programs' start.</summary>
+public abstract class TempDirTest : IDisposable
+{
+	protected readonly string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N"));
+
+	protected TempDirTest()
+	{
+		Programs.Start();
+		System.IO.Directory.CreateDirectory(dir);
+	}
+
+	public virtual void Dispose()
+	{
+		System.IO.Directory.Delete(dir, true);
+	}
+}

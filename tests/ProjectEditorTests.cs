@@ -52,15 +52,13 @@ public class ProjectEditorTests : IDisposable
 	}
 }
 
-public class DirectoryTabTests : IDisposable
+public class DirectoryTabTests : TempDirTest
 {
 	private readonly Form1 window;
 	private readonly MainView view;
-	private readonly string dir = Path.Combine(Path.GetTempPath(), "dir-tests-" + Guid.NewGuid().ToString("N"));
 
 	public DirectoryTabTests()
 	{
-		Programs.Start();
 		Directory.CreateDirectory(Path.Combine(dir, "folder", "sub"));
 		File.WriteAllBytes(Path.Combine(dir, "a.bin"), new byte[1234]);
 		File.WriteAllText(Path.Combine(dir, "b.txt"), "hello");
@@ -71,10 +69,10 @@ public class DirectoryTabTests : IDisposable
 		view = SfoEditorTests.Find<MainView>(window).Single();
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		window.Dispose();
-		Directory.Delete(dir, true);
+		base.Dispose();
 	}
 
 	private TreeView Tree => SfoEditorTests.Find<TreeView>(view).Single();
@@ -133,19 +131,11 @@ public class DirectoryTabTests : IDisposable
 	}
 }
 
-public class ProjectFileTests : IDisposable
+public class ProjectFileTests : TempDirTest
 {
-	private readonly string dir = Path.Combine(Path.GetTempPath(), "gp4-tests-" + Guid.NewGuid().ToString("N"));
 
 	public ProjectFileTests()
 	{
-		Programs.Start();
-		Directory.CreateDirectory(dir);
-	}
-
-	public void Dispose()
-	{
-		Directory.Delete(dir, true);
 	}
 
 	private static MainView View(Form1 window) => SfoEditorTests.Find<MainView>(window).Single();
@@ -211,19 +201,11 @@ public class ProjectFileTests : IDisposable
 	}
 }
 
-public class SettingsTests : IDisposable
+public class SettingsTests : TempDirTest
 {
-	private readonly string dir = Path.Combine(Path.GetTempPath(), "settings-tests-" + Guid.NewGuid().ToString("N"));
 
 	public SettingsTests()
 	{
-		Programs.Start();
-		Directory.CreateDirectory(dir);
-	}
-
-	public void Dispose()
-	{
-		Directory.Delete(dir, true);
 	}
 
 	private static T Control<T>(Control root, string name) where T : Control =>
@@ -309,26 +291,23 @@ public class SettingsTests : IDisposable
 	}
 }
 
-public class BuildImageTests : IDisposable
+public class BuildImageTests : TempDirTest
 {
-	private readonly string dir = Path.Combine(Path.GetTempPath(), "build-tests-" + Guid.NewGuid().ToString("N"));
 	private readonly Form1 window;
 	private readonly MainView view;
 
 	public BuildImageTests()
 	{
-		Programs.Start();
-		Directory.CreateDirectory(dir);
 		File.WriteAllBytes(Path.Combine(dir, "eboot.bin"), Enumerable.Range(0, 5000).Select(i => (byte)(i % 7)).ToArray());
 		File.WriteAllText(Path.Combine(dir, "data.txt"), "some data");
 		window = new Form1(null);
 		view = SfoEditorTests.Find<MainView>(window).Single();
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		window.Dispose();
-		Directory.Delete(dir, true);
+		base.Dispose();
 	}
 
 	private Project NewProject(int type)
@@ -404,16 +383,13 @@ public class BuildImageTests : IDisposable
 	}
 }
 
-public class ImageCheckerTests : IDisposable
+public class ImageCheckerTests : TempDirTest
 {
-	private readonly string dir = Path.Combine(Path.GetTempPath(), "check-tests-" + Guid.NewGuid().ToString("N"));
 	private readonly string pkg;
 	private const string Passcode = "0123456789abcdef0123456789ABCDEF";
 
 	public ImageCheckerTests()
 	{
-		Programs.Start();
-		Directory.CreateDirectory(dir);
 		File.WriteAllText(Path.Combine(dir, "a.txt"), "alpha");
 		File.WriteAllBytes(Path.Combine(dir, "b.bin"), Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray());
 		Project project = new Project(9, 0) { ContentId = "UP0000-ABCD12345_00-0000000000000000", Passcode = Passcode };
@@ -425,11 +401,6 @@ public class ImageCheckerTests : IDisposable
 		ImageContainer image = new ImageContainer { Type = 9, ContentId = project.ContentId, Fingerprint = Module1.PasscodeFingerprint(Passcode) };
 		image.Entries.AddRange((List<ImageContainer.Entry>)typeof(MainView).GetMethod("FilesOf", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { project }));
 		image.Write(pkg);
-	}
-
-	public void Dispose()
-	{
-		Directory.Delete(dir, true);
 	}
 
 	private static void Press(Form form, string name) => SfoEditorTests.Find<Button>(form).Single(b => b.Name == name).PerformClick();
@@ -518,15 +489,13 @@ public class ImageCheckerTests : IDisposable
 	}
 }
 
-public class DiscDriveTests : IDisposable
+public class DiscDriveTests : TempDirTest
 {
-	private readonly string dir = Path.Combine(Path.GetTempPath(), "drive-tests-" + Guid.NewGuid().ToString("N"));
 	private readonly string iso;
 	private readonly string old = Environment.GetEnvironmentVariable("DLL_PRX_DRIVES");
 
 	public DiscDriveTests()
 	{
-		Programs.Start();
 		Directory.CreateDirectory(Path.Combine(dir, "e"));
 		Directory.CreateDirectory(Path.Combine(dir, "f"));
 		File.WriteAllBytes(Path.Combine(dir, "e", "media"), new byte[0]);
@@ -538,10 +507,10 @@ public class DiscDriveTests : IDisposable
 		image.Write(iso);
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		Environment.SetEnvironmentVariable("DLL_PRX_DRIVES", old);
-		Directory.Delete(dir, true);
+		base.Dispose();
 	}
 
 	private List<string> Burn(MainView view, int drive) => MessageBoxes.Answer(view.BurnImage, form =>
@@ -589,19 +558,11 @@ public class DiscDriveTests : IDisposable
 	}
 }
 
-public class PlayGoTests : IDisposable
+public class PlayGoTests : TempDirTest
 {
-	private readonly string dir = Path.Combine(Path.GetTempPath(), "playgo-tests-" + Guid.NewGuid().ToString("N"));
 
 	public PlayGoTests()
 	{
-		Programs.Start();
-		Directory.CreateDirectory(dir);
-	}
-
-	public void Dispose()
-	{
-		Directory.Delete(dir, true);
 	}
 
 	private static T Named<T>(Control root, string name) where T : Control => SfoEditorTests.Find<T>(root).Single(c => c.Name == name);
@@ -646,17 +607,14 @@ public class PlayGoTests : IDisposable
 	}
 }
 
-public class ChunkAssignmentTests : IDisposable
+public class ChunkAssignmentTests : TempDirTest
 {
-	private readonly string dir = Path.Combine(Path.GetTempPath(), "chunk-tests-" + Guid.NewGuid().ToString("N"));
 	private readonly Form1 window;
 	private readonly MainView view;
 	private readonly Project project;
 
 	public ChunkAssignmentTests()
 	{
-		Programs.Start();
-		Directory.CreateDirectory(dir);
 		foreach (string name in new[] { "a.bin", "b.bin", "c.bin" })
 			File.WriteAllText(Path.Combine(dir, name), name);
 		window = new Form1(null);
@@ -672,10 +630,10 @@ public class ChunkAssignmentTests : IDisposable
 		view.RefreshContents(false);
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		window.Dispose();
-		Directory.Delete(dir, true);
+		base.Dispose();
 	}
 
 	private T Field<T>(string name) => (T)typeof(MainView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
@@ -738,17 +696,14 @@ public class ChunkAssignmentTests : IDisposable
 		typeof(MainView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, args);
 }
 
-public class LayoutTests : IDisposable
+public class LayoutTests : TempDirTest
 {
-	private readonly string dir = Path.Combine(Path.GetTempPath(), "layout-tests-" + Guid.NewGuid().ToString("N"));
 	private readonly Form1 window;
 	private readonly MainView view;
 	private readonly Project project;
 
 	public LayoutTests()
 	{
-		Programs.Start();
-		Directory.CreateDirectory(dir);
 		window = new Form1(null);
 		window.Show();
 		Application.DoEvents();
@@ -763,10 +718,10 @@ public class LayoutTests : IDisposable
 		Call("RefreshLayoutLists");
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		window.Dispose();
-		Directory.Delete(dir, true);
+		base.Dispose();
 	}
 
 	private T Field<T>(string name) => (T)typeof(MainView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
@@ -823,17 +778,14 @@ public class LayoutTests : IDisposable
 	}
 }
 
-public class ComponentTests : IDisposable
+public class ComponentTests : TempDirTest
 {
-	private readonly string dir = Path.Combine(Path.GetTempPath(), "compo-tests-" + Guid.NewGuid().ToString("N"));
 	private readonly Form1 window;
 	private readonly MainView view;
 	private readonly Project project;
 
 	public ComponentTests()
 	{
-		Programs.Start();
-		Directory.CreateDirectory(dir);
 		window = new Form1(null);
 		window.Show();
 		Application.DoEvents();
@@ -842,10 +794,10 @@ public class ComponentTests : IDisposable
 		project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
 		window.Dispose();
-		Directory.Delete(dir, true);
+		base.Dispose();
 	}
 
 	private T Field<T>(string name) => (T)typeof(MainView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);

@@ -20,6 +20,8 @@ public static unsafe class DriveList
 			combo.Items.Add(drives[i].Name + " " + drives[i].MediaState);
 			numbers[i] = i;
 		}
+		if (combo.Items.Count > 0)
+			combo.SelectedIndex = 0;
 		return (BurnContext*)Handles.Alloc(drives);
 	}
 
@@ -84,8 +86,6 @@ public partial class BurnStartDialog
 		int* numbers;
 		driveArray = DriveList.Scan(comboTargetDrive, out numbers);
 		drvNoList = numbers;
-		if (comboTargetDrive.Items.Count > 0)
-			comboTargetDrive.SelectedIndex = 0;
 		UpdateDriveState();
 	}
 
@@ -136,8 +136,6 @@ public partial class ImageSelectDialog
 		int* numbers;
 		sectorBuffer = DriveList.Scan(comboDrive, out numbers);
 		entryCountPointer = numbers;
-		if (comboDrive.Items.Count > 0)
-			comboDrive.SelectedIndex = 0;
 		UpdateOkButtonState();
 	}
 
