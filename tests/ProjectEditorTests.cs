@@ -113,6 +113,14 @@ public class DirectoryTabTests : TempDirTest
 		Call("SetFileAttribute", 5u);
 		Assert.Equal("Compressed", List.Items["renamed.bin"].SubItems[3].Text);
 
+		string exported = Path.Combine(dir, "exported.bin");
+		MessageBoxes.Answer(() => Call("ExportSelectedFile"), form =>
+		{
+			SfoEditorTests.Find<ComboBox>(form).Single(c => c.Text == "renamed.bin").Text = exported;
+			SfoEditorTests.Find<Button>(form).Single(b => b.Text == "Save").PerformClick();
+		});
+		Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "a.bin")), File.ReadAllBytes(exported));
+
 		view.SelectAll();
 		Assert.Equal(List.Items.Count, List.SelectedItems.Count);
 		view.DeleteSelected();
