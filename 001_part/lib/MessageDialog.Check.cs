@@ -8,7 +8,7 @@ public partial class MessageDialog
 	/// The one file checker: checks the file of the type the mode's high word names (0x0006 param
 	/// file), lists at most max findings and a summary, and returns the number of findings.
 	/// </summary>
-	public int Setup(string file, uint mode, byte max, int flags)
+	public int Setup(string file, uint mode, byte max, uint flags)
 	{
 		List<string> findings = new List<string>();
 		switch (mode >> 16)
@@ -27,7 +27,7 @@ public partial class MessageDialog
 		return findings.Count;
 	}
 
-	public int CheckFile(string file, uint mode, byte max, int flags)
+	public int CheckFile(string file, uint mode, byte max, uint flags)
 	{
 		return Setup(file, mode, max, flags);
 	}

@@ -1395,7 +1395,7 @@ public partial class TrophyFileDialog : Form
 
             // The node caption is read back from the stored name, not from the text box, so the
             // tree shows what was actually kept.
-            sbyte* name = (sbyte*)*(int*)((byte*)buffer + BufferNameOffset);
+            sbyte* name = *(sbyte**)((byte*)buffer + BufferNameOffset);
             GetSelectedNode().Text = TrophyNative.ToManagedString(name, (int)TrophyNative.StrLen(name)).Replace("\n", "\r\n");
             *text = 0;
 
