@@ -78,3 +78,119 @@ public class TrophyPackTests : TempDirTest
 		}
 	}
 }
+
+public class TrophyFilesTests : TempDirTest
+{
+	private static T Named<T>(Control root, string name) where T : Control => SfoEditorTests.Find<T>(root).Single(c => c.Name == name);
+
+	private static object Call(object target, string name, params object[] args) =>
+		target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(target, args);
+
+	/// <summary>A pack of three named bronze trophies, French enabled, saved to the file.</summary>
+	private TrophyFileDialog NewPack(string file, int gradeOfFirst = 2)
+	{
+		TrophyFileDialog dialog = new TrophyFileDialog(null);
+		dialog.Show();
+		for (int i = 0; i < 3; i++)
+			Call(dialog, "AppendTrophy", 0);
+		TreeView tree = Named<TreeView>(dialog, "tviewMain");
+		for (int i = 0; i < 3; i++)
+		{
+			tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[i];
+			Named<TextBox>(dialog, "tboxPageTName").Text = "Trophy " + i;
+		}
+		tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+		Named<ComboBox>(dialog, "comboPageTItemType").SelectedIndex = gradeOfFirst;
+		Call(dialog, "SetLanguageSupport", 2, true);
+		Call(dialog, "SaveTrophyPack", file, 0x0101, true);
+		return dialog;
+	}
+
+	[Fact]
+	public void DescriptionFileAndExchangeFilesCarryThePack()
+	{
+		string pack = Path.Combine(dir, "a.trp"), description = Path.Combine(dir, "a.xml"), config = Path.Combine(dir, "config.xml");
+		using (TrophyFileDialog dialog = NewPack(pack, 0))
+		{
+			Call(dialog, "SaveDescriptionFile", description, 0x0101);
+			MessageBoxes.Answer(() => Call(dialog, "ExportData", true, 0x0101), form =>
+			{
+				SfoEditorTests.Find<ComboBox>(form).Single(c => c.Text == "config.xml").Text = config;
+				SfoEditorTests.Find<Button>(form).Single(b => b.Text == "Save").PerformClick();
+			});
+		}
+		using (TrophyFileDialog opened = new TrophyFileDialog(null))
+		{
+			opened.Show();
+			Call(opened, "OpenDescriptionFile", description);
+			Assert.Equal("Trophy 1", Named<TreeView>(opened, "tviewMain").Nodes[0].Nodes[0].Nodes[1].Text);
+			Assert.Equal("120 Points", Named<Label>(opened, "labelRootTotalPoints").Text);
+		}
+		using (TrophyFileDialog other = new TrophyFileDialog(null))
+		{
+			other.Show();
+			Call(other, "ImportData", true, config);
+			Assert.Equal("3 Trophies", Named<Label>(other, "labelRootNumTrops").Text);
+			Assert.Equal("120 Points", Named<Label>(other, "labelRootTotalPoints").Text);
+		}
+	}
+
+	[Fact]
+	public void IconsAreKeptInThePack()
+	{
+		string pack = Path.Combine(dir, "icons.trp");
+		string png = Path.Combine(dir, "icon.png");
+		using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(4, 4))
+			bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+		using (TrophyFileDialog dialog = NewPack(pack))
+		{
+			Call(dialog, "TabPageIcon_DragDrop", null, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { png, png }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+			TabControl tabs = Named<TabControl>(dialog, "tabControlMain");
+			tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(t => t.Text == "Trophy Icons");
+			ListView files = Named<ListView>(dialog, "lviewCoFiles");
+			Assert.Equal(2, files.Items.Count);
+			files.Items[0].Selected = true;
+			Call(dialog, "CtxtMenuCoFile_Opened", null, EventArgs.Empty);
+			ToolStripMenuItem setIcons = (ToolStripMenuItem)typeof(TrophyFileDialog).GetField("ctxtMitemTropRootBase", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+			Call(dialog, "CtxtMenuCoFileSubset_Click", setIcons.DropDownItems[0], EventArgs.Empty);
+			files.Items[0].Selected = false;
+			files.Items[1].Selected = true;
+			ToolStripMenuItem trophyIcons = (ToolStripMenuItem)typeof(TrophyFileDialog).GetField("ctxtMitemTropItemBase", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+			Call(dialog, "CtxtMenuCoFile_Opened", null, EventArgs.Empty);
+			Call(dialog, "CtxtMenuCoFileSubset_Click", trophyIcons.DropDownItems[1], EventArgs.Empty);
+			Call(dialog, "SaveTrophyPack", pack, 0x0101, true);
+		}
+		Assert.Equal(new[] { "ICON0.PNG", "TROP001.PNG" }, TrophyPack.Read(pack).Icons.Keys);
+		Assert.Equal(File.ReadAllBytes(png), TrophyPack.Read(pack).Icons["TROP001.PNG"]);
+	}
+
+	[Fact]
+	public void CheckFindsTruncationAndCompareNamesTheChangedGrade()
+	{
+		string good = Path.Combine(dir, "good.trp"), other = Path.Combine(dir, "other.trp"), cut = Path.Combine(dir, "cut.trp");
+		NewPack(good).Dispose();
+		NewPack(other, 1).Dispose();
+		using (MessageDialog check = new MessageDialog())
+			Assert.Equal(0, check.CheckFile(good, 0x00070102, 64, 0));
+		byte[] bytes = File.ReadAllBytes(good);
+		File.WriteAllBytes(cut, bytes.Take(bytes.Length - 10).ToArray());
+		using (MessageDialog check = new MessageDialog())
+			Assert.Equal(1, check.CheckFile(cut, 0x00070102, 64, 0));
+
+		string report = Path.Combine(dir, "report.html");
+		using (TrophyCompareDialog compare = new TrophyCompareDialog())
+		{
+			compare.Show();
+			Call(compare, "AddFileEntry", good, false);
+			Call(compare, "AddFileEntry", other, false);
+			Named<RadioButton>(compare, "radioSaveFile").Checked = true;
+			Named<TextBox>(compare, "tboxOutPath").Text = report;
+			compare.DialogResult = DialogResult.OK;
+			compare.Close();
+			Assert.False(compare.Visible);
+		}
+		string html = File.ReadAllText(report);
+		Assert.Contains("<td>000</td><td>Trophy 0 (Bronze)</td><td>Trophy 0 (Silver)</td><td>DIFFERENT</td>", html);
+		Assert.Contains("<td>001</td><td>Trophy 1 (Bronze)</td><td>Trophy 1 (Bronze)</td><td></td>", html);
+	}
+}

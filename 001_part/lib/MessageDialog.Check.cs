@@ -6,7 +6,7 @@ public partial class MessageDialog
 {
 	/// <summary>
 	/// The one file checker: checks the file of the type the mode's high word names (0x0006 param
-	/// file), lists at most max findings and a summary, and returns the number of findings.
+	/// file, 0x0007 trophy pack), lists at most max findings and a summary, and returns the number of findings.
 	/// </summary>
 	public int Setup(string file, uint mode, byte max, uint flags)
 	{
@@ -15,6 +15,9 @@ public partial class MessageDialog
 		{
 		case 0x0006:
 			CheckParamFile(file, findings);
+			break;
+		case 0x0007:
+			findings.AddRange(TrophyPack.Check(file));
 			break;
 		default:
 			findings.Add(string.Format("Unknown check mode 0x{0:X8}", mode));

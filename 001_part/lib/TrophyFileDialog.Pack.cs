@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Xml;
 using System.Windows.Forms;
 
 /// <summary>The trophy pack utility's data: the tree of the set, its groups and trophies, and the .trp file.</summary>
@@ -288,14 +290,7 @@ public unsafe partial class TrophyFileDialog
             MessageBox.Show(this, AppUtilities.GetFormattedResource(path), "Trophy Pack File Utility", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return;
         }
-        currentFile = path;
-        selectedNodeId = 0x00010000;
-        currentLanguage = -1;
-        ShowLanguageTabs();
-        FillNumberCombo();
-        tviewMain.ExpandAll();
-        UpdateAll();
-        MarkSaved();
+        ShowPack(path);
     }
 
     /// <summary>Saves the pack (version 0x0101, or 0x0100 for the old format); null asks for a file.</summary>
@@ -328,133 +323,457 @@ public unsafe partial class TrophyFileDialog
         }
     }
 
-    private static void WriteTexts(BinaryWriter w, PackBuffer* buffer, PackHeader* header)
+    // ---- the pack's nodes to and from the one pack model ----
+
+    private static TrophyTexts TextsOf(PackBuffer* buffer, PackHeader* header)
     {
-        w.Write(TrophyNative.Text(buffer->Name));
-        w.Write(TrophyNative.Text(buffer->Description));
+        TrophyTexts t = new TrophyTexts { Name = TrophyNative.Text(buffer->Name), Description = TrophyNative.Text(buffer->Description) };
         for (int lang = 0; lang < TrophyNative.GetLanguageCount(); lang++)
-        {
-            if (!TrophyNative.IsLanguageEnabled(header, lang))
-                continue;
-            w.Write(TrophyNative.GetLocalizedName(buffer, lang));
-            w.Write(TrophyNative.GetLocalizedDescription(buffer, lang));
-        }
+            if (TrophyNative.IsLanguageEnabled(header, lang))
+                t.Localized[lang] = new[] { TrophyNative.GetLocalizedName(buffer, lang), TrophyNative.GetLocalizedDescription(buffer, lang) };
+        return t;
     }
 
-    private static void ReadTexts(BinaryReader r, PackBuffer* buffer, PackHeader* header)
+    private static void SetTexts(PackBuffer* buffer, TrophyTexts t)
     {
         sbyte* text = (sbyte*)TrophyNative.Alloc(2048);
-        TrophyNative.CopyString(text, r.ReadString(), 2048);
+        TrophyNative.CopyString(text, t.Name, 2048);
         TrophyNative.SetName(buffer, text);
-        TrophyNative.CopyString(text, r.ReadString(), 2048);
+        TrophyNative.CopyString(text, t.Description, 2048);
         TrophyNative.SetDescription(buffer, text);
-        for (int lang = 0; lang < TrophyNative.GetLanguageCount(); lang++)
+        foreach (KeyValuePair<int, string[]> l in t.Localized)
         {
-            if (!TrophyNative.IsLanguageEnabled(header, lang))
-                continue;
-            TrophyNative.CopyString(text, r.ReadString(), 2048);
-            TrophyNative.SetLocalizedName(buffer, lang, text);
-            TrophyNative.CopyString(text, r.ReadString(), 2048);
-            TrophyNative.SetLocalizedDescription(buffer, lang, text);
+            TrophyNative.CopyString(text, l.Value[0], 2048);
+            TrophyNative.SetLocalizedName(buffer, l.Key, text);
+            TrophyNative.CopyString(text, l.Value[1], 2048);
+            TrophyNative.SetLocalizedDescription(buffer, l.Key, text);
         }
         TrophyNative.Free(text);
     }
 
-    /// <summary>The pack: "TRPK", version, the set's 104 bytes, its texts, then each group with its texts and trophies (32 bytes and texts).</summary>
-    private void WritePack(string path, int version)
+    private readonly SortedDictionary<string, byte[]> icons = new SortedDictionary<string, byte[]>();
+
+    private TrophyPack ToPack()
     {
-        using (BinaryWriter w = new BinaryWriter(File.Create(path), Encoding.UTF8))
+        TrophyPack pack = new TrophyPack();
+        PackHeader* header = Header;
+        System.Runtime.InteropServices.Marshal.Copy((IntPtr)header, pack.Header, 0, TrophyPack.HeaderSize);
+        Array.Clear(pack.Header, 4, 16);
+        pack.Texts = TextsOf((PackBuffer*)header, header);
+        for (int group = 0; group < GetGroupCount(); group++)
         {
-            PackHeader* header = Header;
-            w.Write(Encoding.ASCII.GetBytes(PackMagic));
-            w.Write(version);
-            byte[] raw = new byte[sizeof(PackHeader)];
-            System.Runtime.InteropServices.Marshal.Copy((IntPtr)header, raw, 0, raw.Length);
-            Array.Clear(raw, 4, 16);
-            w.Write(raw);
-            WriteTexts(w, (PackBuffer*)header, header);
-            w.Write(GetGroupCount());
-            for (int group = 0; group < GetGroupCount(); group++)
+            PackGroup g = new PackGroup { Texts = TextsOf(BufferOf(GetGroupNode(group)), header) };
+            for (int index = 0; index < GetGroupTrophyCount(group); index++)
             {
-                WriteTexts(w, BufferOf(GetGroupNode(group)), header);
-                w.Write(GetGroupTrophyCount(group));
-                for (int index = 0; index < GetGroupTrophyCount(group); index++)
-                {
-                    PackBuffer* trophy = BufferOf(GetGroupTrophyNode(group, index));
-                    byte[] fields = new byte[TrophyNative.TrophySize - 20];
-                    System.Runtime.InteropServices.Marshal.Copy((IntPtr)((byte*)trophy + 20), fields, 0, fields.Length);
-                    w.Write(fields);
-                    WriteTexts(w, trophy, header);
-                }
+                PackBuffer* trophy = BufferOf(GetGroupTrophyNode(group, index));
+                PackTrophy t = new PackTrophy { Texts = TextsOf(trophy, header) };
+                System.Runtime.InteropServices.Marshal.Copy((IntPtr)((byte*)trophy + 20), t.Fields, 0, t.Fields.Length);
+                g.Trophies.Add(t);
+            }
+            pack.Groups.Add(g);
+        }
+        foreach (KeyValuePair<string, byte[]> icon in icons)
+            pack.Icons[icon.Key] = icon.Value;
+        return pack;
+    }
+
+    private void FromPack(TrophyPack pack)
+    {
+        FreeTree();
+        TreeNode root = NewNode(TrophyNative.KindSet, new RootTag());
+        root.Text = "Trophy Set";
+        PackHeader* header = (PackHeader*)((NodeTag)root.Tag).Handle.ToPointer();
+        System.Runtime.InteropServices.Marshal.Copy(pack.Header, 0, (IntPtr)header, TrophyPack.HeaderSize);
+        header->Buffer.Kind = TrophyNative.KindSet;
+        tviewMain.Nodes.Add(root);
+        SetTexts((PackBuffer*)header, pack.Texts);
+        foreach (PackGroup g in pack.Groups)
+        {
+            TreeNode groupNode = NewNode(TrophyNative.KindGroup, new LanguageTag());
+            root.Nodes.Add(groupNode);
+            SetTexts(BufferOf(groupNode), g.Texts);
+            groupNode.Text = Caption(groupNode);
+            foreach (PackTrophy t in g.Trophies)
+            {
+                TreeNode trophyNode = NewNode(TrophyNative.KindTrophy, new TrophyTag());
+                System.Runtime.InteropServices.Marshal.Copy(t.Fields, 0, (IntPtr)((byte*)BufferOf(trophyNode) + 20), t.Fields.Length);
+                groupNode.Nodes.Add(trophyNode);
+                SetTexts(BufferOf(trophyNode), t.Texts);
+                trophyNode.Text = Caption(trophyNode);
             }
         }
+        icons.Clear();
+        lviewCoFiles.Items.Clear();
+        foreach (KeyValuePair<string, byte[]> icon in pack.Icons)
+        {
+            icons[icon.Key] = icon.Value;
+            lviewCoFiles.Items.Add(new ListViewItem(new[] { icon.Key, "PNG", "", icon.Value.Length.ToString("N0") }));
+        }
+    }
+
+    private void WritePack(string path, int version)
+    {
+        ToPack().Write(path, version);
     }
 
     private void ReadPack(string path)
     {
-        using (BinaryReader r = new BinaryReader(File.OpenRead(path), Encoding.UTF8))
+        FromPack(TrophyPack.Read(path));
+    }
+
+    /// <summary>Shows a pack that was read: its languages, numbers and the whole view.</summary>
+    private void ShowPack(string path)
+    {
+        currentFile = path;
+        selectedNodeId = 0x00010000;
+        currentLanguage = -1;
+        ShowLanguageTabs();
+        FillNumberCombo();
+        tviewMain.ExpandAll();
+        UpdateAll();
+        MarkSaved();
+    }
+
+    // ---- description files ----
+
+    private void OpenDescriptionFile(string path)
+    {
+        if (path == null)
         {
-            try
-            {
-                if (Encoding.ASCII.GetString(r.ReadBytes(4)) != PackMagic)
-                    throw new InvalidDataException("not a trophy pack");
-                r.ReadInt32();
-                byte[] raw = r.ReadBytes(sizeof(PackHeader));
-                if (raw.Length != sizeof(PackHeader))
-                    throw new InvalidDataException("truncated trophy pack");
-                FreeTree();
-                TreeNode root = NewNode(TrophyNative.KindSet, new RootTag());
-                root.Text = "Trophy Set";
-                PackHeader* header = (PackHeader*)((NodeTag)root.Tag).Handle.ToPointer();
-                System.Runtime.InteropServices.Marshal.Copy(raw, 0, (IntPtr)header, raw.Length);
-                header->Buffer.Kind = TrophyNative.KindSet;
-                tviewMain.Nodes.Add(root);
-                ReadTexts(r, (PackBuffer*)header, header);
-                int groups = r.ReadInt32();
-                for (int group = 0; group < groups; group++)
-                {
-                    TreeNode groupNode = NewNode(TrophyNative.KindGroup, new LanguageTag());
-                    root.Nodes.Add(groupNode);
-                    ReadTexts(r, BufferOf(groupNode), header);
-                    groupNode.Text = Caption(groupNode);
-                    int trophies = r.ReadInt32();
-                    for (int index = 0; index < trophies; index++)
-                    {
-                        TreeNode trophyNode = NewNode(TrophyNative.KindTrophy, new TrophyTag());
-                        byte[] fields = r.ReadBytes(TrophyNative.TrophySize - 20);
-                        System.Runtime.InteropServices.Marshal.Copy(fields, 0, (IntPtr)((byte*)BufferOf(trophyNode) + 20), fields.Length);
-                        groupNode.Nodes.Add(trophyNode);
-                        ReadTexts(r, BufferOf(trophyNode), header);
-                        trophyNode.Text = Caption(trophyNode);
-                    }
-                }
-            }
-            catch (EndOfStreamException)
-            {
-                throw new InvalidDataException("truncated trophy pack");
-            }
+            if (!ConfirmDiscard())
+                return;
+            path = TrophyNative.PromptOpenFile("Trophy Description files (*.xml)|*.xml|all files (*.*)|*.*", null);
+            if (path == null)
+                return;
+        }
+        TrophyPack pack;
+        try
+        {
+            pack = TrophyPack.ReadDescription(path);
+        }
+        catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException)
+        {
+            MessageBox.Show(this, AppUtilities.GetFormattedResource(path), "Trophy Pack File Utility", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            return;
+        }
+        FromPack(pack);
+        ShowPack(null);
+        MarkModified();
+    }
+
+    private string AskSavePath(string filter, string name)
+    {
+        using (SaveFileDialog dialog = new SaveFileDialog())
+        {
+            dialog.Filter = filter;
+            dialog.FileName = name;
+            return dialog.ShowDialog(this) == DialogResult.OK ? dialog.FileName : null;
         }
     }
 
-    // ---- description files, import/export, icons and the SFM view come with their own issue ----
+    private void SaveDescriptionFile(string path, int version)
+    {
+        path = path ?? AskSavePath("Trophy Description files (*.xml)|*.xml|all files (*.*)|*.*", null);
+        if (path != null)
+            ToPack().WriteDescription(path, version);
+    }
 
-    private void OpenDescriptionFile(string path) { }
-    private void SaveDescriptionFile(string path, int version) { }
-    private void ImportData(bool config) { }
-    private void ExportData(bool config, int version) { }
+    // ---- import and export ----
+
+    private const string ExchangeFilter = "Trophy Exchange files (*.xml)|*.xml|all files (*.*)|*.*";
+
+    /// <summary>Config: the settings and each group's and trophy's attributes; language: the current language's texts.</summary>
+    private void ExportData(bool config, int version)
+    {
+        string path = AskSavePath(ExchangeFilter, config ? "config.xml" : "language.xml");
+        if (path == null)
+            return;
+        TrophyPack pack = ToPack();
+        System.Xml.Linq.XElement root = new System.Xml.Linq.XElement(config ? "config" : "language",
+            new System.Xml.Linq.XAttribute("version", version), new System.Xml.Linq.XAttribute("language", currentLanguage));
+        if (config)
+            root.Add(new System.Xml.Linq.XAttribute("header", Convert.ToBase64String(pack.Header)));
+        foreach (TreeNode node in AllNodes())
+        {
+            System.Xml.Linq.XElement e = new System.Xml.Linq.XElement("node", new System.Xml.Linq.XAttribute("id", NumberOf(node)));
+            PackBuffer* buffer = BufferOf(node);
+            if (config && buffer->Kind == TrophyNative.KindTrophy)
+            {
+                byte[] fields = new byte[12];
+                System.Runtime.InteropServices.Marshal.Copy((IntPtr)((byte*)buffer + 20), fields, 0, 12);
+                e.Add(new System.Xml.Linq.XAttribute("fields", Convert.ToBase64String(fields)));
+            }
+            if (!config)
+                e.Add(new System.Xml.Linq.XAttribute("name", TextOf(node, currentLanguage, false)), new System.Xml.Linq.XAttribute("details", TextOf(node, currentLanguage, true)));
+            root.Add(e);
+        }
+        new System.Xml.Linq.XDocument(root).Save(path);
+    }
+
+    private void ImportData(bool config)
+    {
+        string path = TrophyNative.PromptOpenFile(ExchangeFilter, null);
+        if (path == null)
+            return;
+        try
+        {
+            ImportData(config, path);
+        }
+        catch (Exception e) when (e is IOException || e is XmlException || e is FormatException || e is ArgumentException || e is NullReferenceException)
+        {
+            MessageBox.Show(this, AppUtilities.GetFormattedResource(path), "Trophy Pack File Utility", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        }
+    }
+
+    /// <summary>Config makes the groups and trophies as many as exported and takes their attributes; language sets the current language's texts.</summary>
+    private void ImportData(bool config, string path)
+    {
+        System.Xml.Linq.XElement root = System.Xml.Linq.XDocument.Load(path).Root;
+        if (root.Name != (config ? "config" : "language"))
+            throw new FormatException("not a " + root.Name + " file");
+        List<System.Xml.Linq.XElement> nodes = new List<System.Xml.Linq.XElement>(root.Elements("node"));
+        if (config)
+        {
+            byte[] header = Convert.FromBase64String((string)root.Attribute("header"));
+            ulong languages = Header->Languages;
+            System.Runtime.InteropServices.Marshal.Copy(header, 20, (IntPtr)((byte*)Header + 20), TrophyPack.HeaderSize - 20);
+            Header->Languages = languages;
+            int groups = nodes.Count(n => ((string)n.Attribute("id")).StartsWith("Group "));
+            while (GetGroupCount() < groups)
+                AppendGroup();
+            int trophies = nodes.Count(n => n.Attribute("fields") != null);
+            while (GetTrophyCount() < trophies)
+                AppendTrophy(GetGroupCount() - 1);
+            while (GetTrophyCount() > trophies)
+                RemoveTrophy(GetTrophyCount() - 1);
+            int number = 0;
+            foreach (System.Xml.Linq.XElement n in nodes.Where(n => n.Attribute("fields") != null))
+            {
+                byte[] fields = Convert.FromBase64String((string)n.Attribute("fields"));
+                System.Runtime.InteropServices.Marshal.Copy(fields, 0, (IntPtr)((byte*)BufferOf(GetTrophyNode(number++)) + 20), 12);
+            }
+        }
+        else
+        {
+            foreach (TreeNode node in AllNodes())
+            {
+                System.Xml.Linq.XElement e = nodes.Find(n => (string)n.Attribute("id") == NumberOf(node));
+                if (e == null)
+                    continue;
+                sbyte* text = (sbyte*)TrophyNative.Alloc(2048);
+                PackBuffer* buffer = BufferOf(node);
+                TrophyNative.CopyString(text, ((string)e.Attribute("name")).Replace("\r\n", "\n"), 2048);
+                if (currentLanguage == -1)
+                    TrophyNative.SetName(buffer, text);
+                else
+                    TrophyNative.SetLocalizedName(buffer, currentLanguage, text);
+                TrophyNative.CopyString(text, ((string)e.Attribute("details")).Replace("\r\n", "\n"), 2048);
+                if (currentLanguage == -1)
+                    TrophyNative.SetDescription(buffer, text);
+                else
+                    TrophyNative.SetLocalizedDescription(buffer, currentLanguage, text);
+                TrophyNative.Free(text);
+                if (node.Parent != null)
+                    node.Text = Caption(node);
+            }
+        }
+        MarkModified();
+        UpdateAll();
+    }
+
+    // ---- icons ----
+
+    private void TabPageIcon_DragDrop(object sender, DragEventArgs e)
+    {
+        if (!e.Data.GetDataPresent(DataFormats.FileDrop))
+            return;
+        foreach (string path in (string[])e.Data.GetData(DataFormats.FileDrop))
+        {
+            if (File.Exists(path))
+                lviewCoFiles.Items.Add(new ListViewItem(new[] { "", Path.GetExtension(path).TrimStart('.').ToUpperInvariant(), path, new FileInfo(path).Length.ToString("N0") }));
+        }
+    }
+
+    /// <summary>Gives the selected file its target: ICON0[_yy] for the set, GRxxx[_yy] for a group, TROPxxx for a trophy.</summary>
+    private void CtxtMenuCoFileSubset_Click(object sender, EventArgs e)
+    {
+        ToolStripMenuItem item = (ToolStripMenuItem)sender;
+        ToolStripMenuItem owner = (ToolStripMenuItem)item.OwnerItem;
+        if (lviewCoFiles.SelectedItems.Count != 1)
+            return;
+        int language = TrophyNative.GetLanguageIndex(item.Text);
+        string suffix = language >= 0 ? "_" + language.ToString("D2") : "";
+        string target;
+        if (owner == ctxtMitemTropRootBase)
+            target = "ICON0" + suffix;
+        else if (owner == ctxtMitemTropItemBase)
+            target = "TROP" + item.Text.TrimStart('#');
+        else
+            target = "GR" + owner.Text.TrimStart('#') + suffix;
+        target += ".PNG";
+        ListViewItem row = lviewCoFiles.SelectedItems[0];
+        string source = row.SubItems[2].Text;
+        byte[] data = source.Length > 0 && File.Exists(source) ? File.ReadAllBytes(source) : (row.Text.Length > 0 ? icons[row.Text] : null);
+        if (data == null)
+            return;
+        if (row.Text.Length > 0)
+            icons.Remove(row.Text);
+        icons[target] = data;
+        row.Text = target;
+        MarkModified();
+        InvalidateIcons();
+    }
+
+    private void CtxtMitemDelete_Click(object sender, EventArgs e)
+    {
+        foreach (ListViewItem row in lviewCoFiles.SelectedItems)
+        {
+            if (row.Text.Length > 0)
+                icons.Remove(row.Text);
+            lviewCoFiles.Items.Remove(row);
+        }
+        MarkModified();
+        InvalidateIcons();
+    }
+
+    private void UpdateCoFileView()
+    {
+        pboxCoPreview.Invalidate();
+    }
+
+    private static void PaintScaled(PaintEventArgs e, Control box, byte[] data)
+    {
+        if (data == null)
+            return;
+        try
+        {
+            using (System.Drawing.Image image = System.Drawing.Image.FromStream(new MemoryStream(data)))
+            {
+                float scale = Math.Min((float)box.ClientSize.Width / image.Width, (float)box.ClientSize.Height / image.Height);
+                e.Graphics.DrawImage(image, 0, 0, image.Width * scale, image.Height * scale);
+            }
+        }
+        catch (ArgumentException)
+        {
+        }
+    }
+
+    private void PboxCoPreview_Paint(object sender, PaintEventArgs e)
+    {
+        if (lviewCoFiles.SelectedItems.Count != 1)
+            return;
+        ListViewItem row = lviewCoFiles.SelectedItems[0];
+        string source = row.SubItems[2].Text;
+        PaintScaled(e, pboxCoPreview, source.Length > 0 && File.Exists(source) ? File.ReadAllBytes(source) : (icons.ContainsKey(row.Text) ? icons[row.Text] : null));
+    }
+
+    /// <summary>The selected node's icon: the set's ICON0, a group's GRxxx, a trophy's TROPxxx.</summary>
+    private void PboxPageTIcon_Paint(object sender, PaintEventArgs e)
+    {
+        TreeNode node = GetSelectedNode();
+        if (node == null || tviewMain.Nodes.Count == 0)
+            return;
+        string number = NumberOf(node);
+        string target = number == "Set" ? "ICON0.PNG" : number.StartsWith("Group ") ? "GR" + number.Substring(6).PadLeft(3, '0') + ".PNG" : "TROP" + number + ".PNG";
+        byte[] data;
+        PaintScaled(e, pboxPageTIcon, icons.TryGetValue(target, out data) ? data : null);
+    }
+
     private void RefreshSfmView() { }
-    private void UpdateCoFileView() { }
-    private void TabPageIcon_DragDrop(object sender, DragEventArgs e) { }
-    private void CtxtMenuCoFileSubset_Click(object sender, EventArgs e) { }
-    private void CtxtMitemDelete_Click(object sender, EventArgs e) { }
-    private void PboxCoPreview_Paint(object sender, PaintEventArgs e) { }
-    private void PboxPageTIcon_Paint(object sender, PaintEventArgs e) { }
 }
 
 public partial class TrophyCompareDialog
 {
-    private bool IsValidTrophyFile(string path) { return false; }
-    private void EraseTemporaryFiles() { }
-    private string SelectOutputFile() { return null; }
-    private bool IsValidOutputPath(string path) { return false; }
+    public TrophyCompareDialog()
+    {
+        InitializeComponent();
+        labelTempPath.Text = Path.Combine(Path.GetTempPath(), "trophy-compare", "compare.html");
+        AppUtilities.EnableHelpButton(this, new System.ComponentModel.CancelEventHandler(OnHelpButtonClicked));
+        UpdateOutputControls();
+        UpdateMoveButtons();
+        UpdateCompareState();
+    }
+
+    private bool IsValidTrophyFile(string path)
+    {
+        try
+        {
+            TrophyPack.Read(path);
+            return true;
+        }
+        catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException)
+        {
+            return false;
+        }
+    }
+
+    private void EraseTemporaryFiles()
+    {
+        string dir = Path.GetDirectoryName(labelTempPath.Text);
+        if (Directory.Exists(dir))
+            Directory.Delete(dir, true);
+    }
+
+    private string SelectOutputFile()
+    {
+        using (SaveFileDialog dialog = new SaveFileDialog())
+        {
+            dialog.Filter = "HTML files (*.html)|*.html|all files (*.*)|*.*";
+            dialog.FileName = tboxOutPath.Text;
+            dialog.FileOk += new System.ComponentModel.CancelEventHandler(OnSaveFileDialogFileOk);
+            return dialog.ShowDialog(this) == DialogResult.OK ? dialog.FileName : tboxOutPath.Text;
+        }
+    }
+
+    private bool IsValidOutputPath(string path)
+    {
+        return !string.IsNullOrEmpty(path) && !Directory.Exists(path) && Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(path)));
+    }
+
+    /// <summary>Compare writes the report of the listed packs; an unusable output path keeps the dialog open.</summary>
+    private void OnCompareClosing(object sender, FormClosingEventArgs e)
+    {
+        if (DialogResult != DialogResult.OK)
+            return;
+        string output = GetOutputPath();
+        if (radioSaveTemp.Checked)
+            Directory.CreateDirectory(Path.GetDirectoryName(output));
+        if (!IsValidOutputPath(output))
+        {
+            MessageBox.Show(this, AppUtilities.GetFormattedSdkMessage(output), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            e.Cancel = true;
+            return;
+        }
+        List<string> paths = new List<string>();
+        foreach (ListViewItem item in lviewList.Items)
+            paths.Add(item.Text);
+        File.WriteAllText(output, Report(paths), Encoding.UTF8);
+    }
+
+    private static readonly string[] Grades = { "Gold", "Silver", "Bronze", "Platinum" };
+
+    /// <summary>An HTML table of the packs' trophies side by side; a row whose packs differ is marked.</summary>
+    public static string Report(List<string> paths)
+    {
+        List<TrophyPack> packs = paths.ConvertAll(p => { try { return TrophyPack.Read(p); } catch (Exception e) when (e is IOException || e is InvalidDataException) { return null; } });
+        StringBuilder html = new StringBuilder("<html><body><h1>Trophy Pack Comparison</h1><table border=\"1\"><tr><th>No</th>");
+        foreach (string p in paths)
+            html.AppendFormat("<th>{0}</th>", System.Net.WebUtility.HtmlEncode(Path.GetFileName(p)));
+        html.Append("<th>Differs</th></tr>");
+        int rows = packs.Max(p => p == null ? 0 : p.Trophies.Count());
+        for (int i = 0; i < rows; i++)
+        {
+            List<string> cells = packs.ConvertAll(p =>
+            {
+                PackTrophy t = p == null ? null : p.Trophies.ElementAtOrDefault(i);
+                return t == null ? "-" : string.Format("{0} ({1}{2})", t.Texts.Name, t.Grade >= 0 && t.Grade < Grades.Length ? Grades[t.Grade] : "?", t.Hidden ? ", hidden" : "");
+            });
+            bool differs = cells.Distinct().Count() > 1;
+            html.AppendFormat("<tr><td>{0:D3}</td>", i);
+            foreach (string c in cells)
+                html.AppendFormat("<td>{0}</td>", System.Net.WebUtility.HtmlEncode(c));
+            html.AppendFormat("<td>{0}</td></tr>", differs ? "DIFFERENT" : "");
+        }
+        return html.Append("</table></body></html>").ToString();
+    }
 }

@@ -413,7 +413,7 @@ public partial class TrophyCompareDialog : System.Windows.Forms.Form
 		ShowInTaskbar = false;
 		StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 		base.Text = "Trophy Compare Dialog";
-		base.FormClosing += this.OnFormClosing;
+		base.FormClosing += this.OnCompareClosing;
 		this.cmenuList.ResumeLayout(false);
 		this.panelTempPath.ResumeLayout(false);
 		this.panelTempPath.PerformLayout();
@@ -623,7 +623,7 @@ public partial class TrophyCompareDialog : System.Windows.Forms.Form
 		}
 	}
 
-	private void OnFormClosing(object sender, System.ComponentModel.CancelEventArgs e)
+	private void OnHelpButtonClicked(object sender, System.ComponentModel.CancelEventArgs e)
 	{
 		e.Cancel = true;
 		AppUtilities.ShowHelpTopic(15505);
