@@ -109,13 +109,18 @@ public class TrophyFilesTests : TempDirTest
 	[Fact]
 	public void DescriptionFileAndExchangeFilesCarryThePack()
 	{
-		string pack = Path.Combine(dir, "a.trp"), description = Path.Combine(dir, "a.xml"), config = Path.Combine(dir, "config.xml");
+		string pack = Path.Combine(dir, "a.trp"), description = Path.Combine(dir, "a.xml"), config = Path.Combine(dir, "config.xml"), language = Path.Combine(dir, "language.xml");
 		using (TrophyFileDialog dialog = NewPack(pack, 0))
 		{
 			Call(dialog, "SaveDescriptionFile", description, 0x0101);
 			MessageBoxes.Answer(() => Call(dialog, "ExportData", true, 0x0101), form =>
 			{
 				SfoEditorTests.Find<ComboBox>(form).Single(c => c.Text == "config.xml").Text = config;
+				SfoEditorTests.Find<Button>(form).Single(b => b.Text == "Save").PerformClick();
+			});
+			MessageBoxes.Answer(() => Call(dialog, "ExportData", false, 0x0101), form =>
+			{
+				SfoEditorTests.Find<ComboBox>(form).Single(c => c.Text == "language.xml").Text = language;
 				SfoEditorTests.Find<Button>(form).Single(b => b.Text == "Save").PerformClick();
 			});
 		}
@@ -130,7 +135,9 @@ public class TrophyFilesTests : TempDirTest
 		{
 			other.Show();
 			Call(other, "ImportData", true, config);
+			Call(other, "ImportData", false, language);
 			Assert.Equal("3 Trophies", Named<Label>(other, "labelRootNumTrops").Text);
+			Assert.Equal("Trophy 2", Named<TreeView>(other, "tviewMain").Nodes[0].Nodes[0].Nodes[2].Text);
 			Assert.Equal("120 Points", Named<Label>(other, "labelRootTotalPoints").Text);
 		}
 	}
