@@ -21,15 +21,10 @@ public unsafe partial class TrophyFileDialog
         get { return (PackHeader*)GetRootTag().Handle.ToPointer(); }
     }
 
-    private static string NameOf(PackBuffer* node)
-    {
-        return TrophyNative.Text(node->Name).Replace("\n", "\r\n");
-    }
-
     /// <summary>A node's caption: its name, or its number while it has none.</summary>
     private string Caption(TreeNode node)
     {
-        string name = NameOf(BufferOf(node));
+        string name = TextOf(node, -1, false);
         return name.Length > 0 ? name : NumberOf(node);
     }
 
@@ -193,8 +188,6 @@ public unsafe partial class TrophyFileDialog
         stopEvaluateText = false;
     }
 
-    private static readonly string[] Grades = { "Gold", "Silver", "Bronze", "Platinum" };
-
     private string AttributesOf(TreeNode node)
     {
         PackBuffer* buffer = BufferOf(node);
@@ -202,7 +195,7 @@ public unsafe partial class TrophyFileDialog
             return "";
         byte* entry = (byte*)buffer;
         int grade = *(int*)(entry + TrophyGradeOffset);
-        return (grade >= 0 && grade < Grades.Length ? Grades[grade] : "?") + (*(entry + TrophyHiddenOffset) != 0 ? ", Hidden" : "");
+        return PackTrophy.GradeName(grade) + (*(entry + TrophyHiddenOffset) != 0 ? ", Hidden" : "");
     }
 
     private string NumberOf(TreeNode node)
@@ -271,25 +264,37 @@ public unsafe partial class TrophyFileDialog
 
     // ---- the .trp file ----
 
-    private void OpenTrophyPack(string path)
+    private const string PackFilter = "Trophy Pack files (*.trp)|*.trp|all files (*.*)|*.*";
+    private const string DescriptionFilter = "Trophy Description files (*.xml)|*.xml|all files (*.*)|*.*";
+
+    /// <summary>Reads the given file, or one the user chooses after confirming the discard; null when none is read (a failed read is reported).</summary>
+    private TrophyPack ReadChosenPack(ref string path, string filter, string initial, Func<string, TrophyPack> read)
     {
         if (path == null)
         {
             if (!ConfirmDiscard())
-                return;
-            path = TrophyNative.PromptOpenFile("Trophy Pack files (*.trp)|*.trp|all files (*.*)|*.*", currentFile);
+                return null;
+            path = TrophyNative.PromptOpenFile(filter, initial);
             if (path == null)
-                return;
+                return null;
         }
         try
         {
-            ReadPack(path);
+            return read(path);
         }
         catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException)
         {
             MessageBox.Show(this, AppUtilities.GetFormattedResource(path), "Trophy Pack File Utility", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-            return;
+            return null;
         }
+    }
+
+    private void OpenTrophyPack(string path)
+    {
+        TrophyPack pack = ReadChosenPack(ref path, PackFilter, currentFile, TrophyPack.Read);
+        if (pack == null)
+            return;
+        FromPack(pack);
         ShowPack(path);
     }
 
@@ -297,19 +302,12 @@ public unsafe partial class TrophyFileDialog
     private void SaveTrophyPack(string path, int version, bool current)
     {
         if (path == null || path.Length == 0)
-        {
-            using (SaveFileDialog dialog = new SaveFileDialog())
-            {
-                dialog.Filter = "Trophy Pack files (*.trp)|*.trp|all files (*.*)|*.*";
-                dialog.FileName = currentFile;
-                if (dialog.ShowDialog(this) != DialogResult.OK)
-                    return;
-                path = dialog.FileName;
-            }
-        }
+            path = AskSavePath(PackFilter, currentFile);
+        if (path == null)
+            return;
         try
         {
-            WritePack(path, version);
+            ToPack().Write(path, version);
         }
         catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
         {
@@ -407,18 +405,8 @@ public unsafe partial class TrophyFileDialog
         foreach (KeyValuePair<string, byte[]> icon in pack.Icons)
         {
             icons[icon.Key] = icon.Value;
-            lviewCoFiles.Items.Add(new ListViewItem(new[] { icon.Key, "PNG", "", icon.Value.Length.ToString("N0") }));
+            lviewCoFiles.Items.Add(new ListViewItem(new[] { icon.Key, "PNG", "", icon.Value.Length.ToString("N0") }) { Tag = icon.Value });
         }
-    }
-
-    private void WritePack(string path, int version)
-    {
-        ToPack().Write(path, version);
-    }
-
-    private void ReadPack(string path)
-    {
-        FromPack(TrophyPack.Read(path));
     }
 
     /// <summary>Shows a pack that was read: its languages, numbers and the whole view.</summary>
@@ -438,24 +426,9 @@ public unsafe partial class TrophyFileDialog
 
     private void OpenDescriptionFile(string path)
     {
-        if (path == null)
-        {
-            if (!ConfirmDiscard())
-                return;
-            path = TrophyNative.PromptOpenFile("Trophy Description files (*.xml)|*.xml|all files (*.*)|*.*", null);
-            if (path == null)
-                return;
-        }
-        TrophyPack pack;
-        try
-        {
-            pack = TrophyPack.ReadDescription(path);
-        }
-        catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException)
-        {
-            MessageBox.Show(this, AppUtilities.GetFormattedResource(path), "Trophy Pack File Utility", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        TrophyPack pack = ReadChosenPack(ref path, DescriptionFilter, null, TrophyPack.ReadDescription);
+        if (pack == null)
             return;
-        }
         FromPack(pack);
         ShowPack(null);
         MarkModified();
@@ -473,7 +446,7 @@ public unsafe partial class TrophyFileDialog
 
     private void SaveDescriptionFile(string path, int version)
     {
-        path = path ?? AskSavePath("Trophy Description files (*.xml)|*.xml|all files (*.*)|*.*", null);
+        path = path ?? AskSavePath(DescriptionFilter, null);
         if (path != null)
             ToPack().WriteDescription(path, version);
     }
@@ -560,19 +533,18 @@ public unsafe partial class TrophyFileDialog
                 System.Xml.Linq.XElement e = nodes.Find(n => (string)n.Attribute("id") == NumberOf(node));
                 if (e == null)
                     continue;
-                sbyte* text = (sbyte*)TrophyNative.Alloc(2048);
-                PackBuffer* buffer = BufferOf(node);
-                TrophyNative.CopyString(text, ((string)e.Attribute("name")).Replace("\r\n", "\n"), 2048);
+                TrophyTexts texts = TextsOf(BufferOf(node), Header);
+                string name = ((string)e.Attribute("name")).Replace("\r\n", "\n"), details = ((string)e.Attribute("details")).Replace("\r\n", "\n");
                 if (currentLanguage == -1)
-                    TrophyNative.SetName(buffer, text);
+                {
+                    texts.Name = name;
+                    texts.Description = details;
+                }
                 else
-                    TrophyNative.SetLocalizedName(buffer, currentLanguage, text);
-                TrophyNative.CopyString(text, ((string)e.Attribute("details")).Replace("\r\n", "\n"), 2048);
-                if (currentLanguage == -1)
-                    TrophyNative.SetDescription(buffer, text);
-                else
-                    TrophyNative.SetLocalizedDescription(buffer, currentLanguage, text);
-                TrophyNative.Free(text);
+                {
+                    texts.Localized[currentLanguage] = new[] { name, details };
+                }
+                SetTexts(BufferOf(node), texts);
                 if (node.Parent != null)
                     node.Text = Caption(node);
             }
@@ -590,7 +562,10 @@ public unsafe partial class TrophyFileDialog
         foreach (string path in (string[])e.Data.GetData(DataFormats.FileDrop))
         {
             if (File.Exists(path))
-                lviewCoFiles.Items.Add(new ListViewItem(new[] { "", Path.GetExtension(path).TrimStart('.').ToUpperInvariant(), path, new FileInfo(path).Length.ToString("N0") }));
+            {
+                byte[] data = File.ReadAllBytes(path);
+                lviewCoFiles.Items.Add(new ListViewItem(new[] { "", Path.GetExtension(path).TrimStart('.').ToUpperInvariant(), path, data.Length.ToString("N0") }) { Tag = data });
+            }
         }
     }
 
@@ -612,13 +587,9 @@ public unsafe partial class TrophyFileDialog
             target = "GR" + owner.Text.TrimStart('#') + suffix;
         target += ".PNG";
         ListViewItem row = lviewCoFiles.SelectedItems[0];
-        string source = row.SubItems[2].Text;
-        byte[] data = source.Length > 0 && File.Exists(source) ? File.ReadAllBytes(source) : (row.Text.Length > 0 ? icons[row.Text] : null);
-        if (data == null)
-            return;
         if (row.Text.Length > 0)
             icons.Remove(row.Text);
-        icons[target] = data;
+        icons[target] = (byte[])row.Tag;
         row.Text = target;
         MarkModified();
         InvalidateIcons();
@@ -662,9 +633,7 @@ public unsafe partial class TrophyFileDialog
     {
         if (lviewCoFiles.SelectedItems.Count != 1)
             return;
-        ListViewItem row = lviewCoFiles.SelectedItems[0];
-        string source = row.SubItems[2].Text;
-        PaintScaled(e, pboxCoPreview, source.Length > 0 && File.Exists(source) ? File.ReadAllBytes(source) : (icons.ContainsKey(row.Text) ? icons[row.Text] : null));
+        PaintScaled(e, pboxCoPreview, (byte[])lviewCoFiles.SelectedItems[0].Tag);
     }
 
     /// <summary>The selected node's icon: the set's ICON0, a group's GRxxx, a trophy's TROPxxx.</summary>
@@ -750,8 +719,6 @@ public partial class TrophyCompareDialog
         File.WriteAllText(output, Report(paths), Encoding.UTF8);
     }
 
-    private static readonly string[] Grades = { "Gold", "Silver", "Bronze", "Platinum" };
-
     /// <summary>An HTML table of the packs' trophies side by side; a row whose packs differ is marked.</summary>
     public static string Report(List<string> paths)
     {
@@ -766,7 +733,7 @@ public partial class TrophyCompareDialog
             List<string> cells = packs.ConvertAll(p =>
             {
                 PackTrophy t = p == null ? null : p.Trophies.ElementAtOrDefault(i);
-                return t == null ? "-" : string.Format("{0} ({1}{2})", t.Texts.Name, t.Grade >= 0 && t.Grade < Grades.Length ? Grades[t.Grade] : "?", t.Hidden ? ", hidden" : "");
+                return t == null ? "-" : string.Format("{0} ({1}{2})", t.Texts.Name, PackTrophy.GradeName(t.Grade), t.Hidden ? ", hidden" : "");
             });
             bool differs = cells.Distinct().Count() > 1;
             html.AppendFormat("<tr><td>{0:D3}</td>", i);

@@ -21,6 +21,13 @@ public class PackTrophy
 	public TrophyTexts Texts = new TrophyTexts();
 	public int Grade { get { return BitConverter.ToInt32(Fields, 4); } }
 	public bool Hidden { get { return Fields[0] != 0; } }
+
+	private static readonly string[] Grades = { "Gold", "Silver", "Bronze", "Platinum" };
+
+	public static string GradeName(int grade)
+	{
+		return grade >= 0 && grade < Grades.Length ? Grades[grade] : "?";
+	}
 }
 
 public class PackGroup
@@ -41,11 +48,6 @@ public class TrophyPack
 	public TrophyTexts Texts = new TrophyTexts();
 	public readonly List<PackGroup> Groups = new List<PackGroup>();
 	public readonly SortedDictionary<string, byte[]> Icons = new SortedDictionary<string, byte[]>();
-
-	public ulong Languages
-	{
-		get { return BitConverter.ToUInt64(Header, 88); }
-	}
 
 	public IEnumerable<PackTrophy> Trophies
 	{
