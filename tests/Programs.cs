@@ -124,6 +124,14 @@ public abstract class TempDirTest : IDisposable
 		System.IO.Directory.CreateDirectory(dir);
 	}
 
+	protected static T Named<T>(Control root, string name) where T : Control => SfoEditorTests.Find<T>(root).Single(c => c.Name == name);
+
+	protected static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
+
+	/// <summary>Calls the target's own non-public method of that name and argument count.</summary>
+	protected static object Call(object target, string name, params object[] args) =>
+		target.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(target, args);
+
 	public virtual void Dispose()
 	{
 		System.IO.Directory.Delete(dir, true);

@@ -78,11 +78,8 @@ public class DirectoryTabTests : TempDirTest
 	private TreeView Tree => SfoEditorTests.Find<TreeView>(view).Single();
 	private ListView List => SfoEditorTests.Find<ListView>(view).Single(l => l.Name == "lviewDir");
 
-	private object Call(string name, params object[] args) =>
-		typeof(MainView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(view, args);
-
 	private void Drop(bool onTree, IDataObject data, Point at) =>
-		Call("DropItems", onTree, view, new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
+		Call(view, "DropItems", onTree, view, new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
 
 	private Point OnItem(string name) => List.PointToScreen(List.Items[name].Bounds.Location + new Size(4, 4));
 
@@ -96,7 +93,7 @@ public class DirectoryTabTests : TempDirTest
 		Assert.Equal(new[] { "a.bin:1,234", "b.txt:5", "folder:" }, Listed);
 		Assert.EndsWith(" *", window.Text);
 
-		Call("CreateNewDirectory");
+		Call(view, "CreateNewDirectory");
 		Assert.Contains("New Directory:", Listed);
 		List.SelectedItems.Clear();
 		List.Items["b.txt"].Selected = true;
@@ -105,16 +102,16 @@ public class DirectoryTabTests : TempDirTest
 		Assert.Equal("b.txt", view.GetType().GetMethod("GetNodeEntry", BindingFlags.Instance | BindingFlags.NonPublic)
 			.Invoke(view, new object[] { Tree.Nodes[0] }) is ProjectEntry root0 ? root0.Find("New Directory").Children.Single().Name : null);
 
-		Call("lviewDir_AfterLabelEdit", List, new LabelEditEventArgs(List.Items["a.bin"].Index, "renamed.bin"));
+		Call(view, "lviewDir_AfterLabelEdit", List, new LabelEditEventArgs(List.Items["a.bin"].Index, "renamed.bin"));
 		Application.DoEvents();
 		Assert.Contains("renamed.bin:1,234", Listed);
 
 		List.Items["renamed.bin"].Selected = true;
-		Call("SetFileAttribute", 5u);
+		Call(view, "SetFileAttribute", 5u);
 		Assert.Equal("Compressed", List.Items["renamed.bin"].SubItems[3].Text);
 
 		string exported = Path.Combine(dir, "exported.bin");
-		MessageBoxes.Answer(() => Call("ExportSelectedFile"), form =>
+		MessageBoxes.Answer(() => Call(view, "ExportSelectedFile"), form =>
 		{
 			SfoEditorTests.Find<ComboBox>(form).Single(c => c.Text == "renamed.bin").Text = exported;
 			SfoEditorTests.Find<Button>(form).Single(b => b.Text == "Save").PerformClick();
@@ -141,11 +138,6 @@ public class DirectoryTabTests : TempDirTest
 
 public class ProjectFileTests : TempDirTest
 {
-
-	public ProjectFileTests()
-	{
-	}
-
 	private static MainView View(Form1 window) => SfoEditorTests.Find<MainView>(window).Single();
 
 	private static Project ProjectOf(Form1 window) => (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(View(window));
@@ -212,13 +204,6 @@ public class ProjectFileTests : TempDirTest
 public class SettingsTests : TempDirTest
 {
 
-	public SettingsTests()
-	{
-	}
-
-	private static T Control<T>(Control root, string name) where T : Control =>
-		SfoEditorTests.Find<T>(root).Single(c => c.Name == name);
-
 	[Fact]
 	public void ProjectSettingsSurviveSaveAndOpen()
 	{
@@ -230,8 +215,8 @@ public class SettingsTests : TempDirTest
 			Project project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
 			using (ProjectSettingDialog dialog = new ProjectSettingDialog(project))
 			{
-				Control<TextBox>(dialog, "tboxContentId").Text = "UP0000-ABCD12345_00-0000000000000000";
-				Control<TextBox>(dialog, "tboxPasscode").Text = new string('a', 32);
+				Named<TextBox>(dialog, "tboxContentId").Text = "UP0000-ABCD12345_00-0000000000000000";
+				Named<TextBox>(dialog, "tboxPasscode").Text = new string('a', 32);
 				Assert.True(dialog.Apply());
 			}
 			project.Mdids[1] = "123456789";
@@ -248,10 +233,10 @@ public class SettingsTests : TempDirTest
 	{
 		using (KeyGenDialog dialog = new KeyGenDialog(false, "too short"))
 		{
-			Assert.Equal("(Passcode is not valid)", Control<TextBox>(dialog, "tboxFingerprint").Text);
-			Assert.False(Control<Button>(dialog, "buttonOK").Enabled);
-			Control<TextBox>(dialog, "tboxCode").Text = new string('Z', 31) + "!";
-			Assert.False(Control<Button>(dialog, "buttonOK").Enabled);
+			Assert.Equal("(Passcode is not valid)", Named<TextBox>(dialog, "tboxFingerprint").Text);
+			Assert.False(Named<Button>(dialog, "buttonOK").Enabled);
+			Named<TextBox>(dialog, "tboxCode").Text = new string('Z', 31) + "!";
+			Assert.False(Named<Button>(dialog, "buttonOK").Enabled);
 		}
 		string[] seen = ProgramRun.RunApart(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "exe_key.exe"), main =>
 		{
@@ -274,13 +259,13 @@ public class SettingsTests : TempDirTest
 			using (ProxySettingsDialog dialog = new ProxySettingsDialog())
 			{
 				dialog.Show();
-				Control<RadioButton>(dialog, "radioProxyManual").Checked = true;
-				Control<TextBox>(dialog, "tboxProxyName").Text = "proxy.local";
-				Control<TextBox>(dialog, "tboxProxyPort").Text = "70000";
+				Named<RadioButton>(dialog, "radioProxyManual").Checked = true;
+				Named<TextBox>(dialog, "tboxProxyName").Text = "proxy.local";
+				Named<TextBox>(dialog, "tboxProxyPort").Text = "70000";
 				dialog.DialogResult = DialogResult.OK;
 				Assert.Single(MessageBoxes.Answer(dialog.Close));
 				Assert.True(dialog.Visible);
-				Control<TextBox>(dialog, "tboxProxyPort").Text = "8080";
+				Named<TextBox>(dialog, "tboxProxyPort").Text = "8080";
 				SfoEditorTests.Find<CheckBox>(dialog).Single().Checked = true;
 				dialog.DialogResult = DialogResult.OK;
 				dialog.Close();
@@ -568,13 +553,6 @@ public class DiscDriveTests : TempDirTest
 
 public class PlayGoTests : TempDirTest
 {
-
-	public PlayGoTests()
-	{
-	}
-
-	private static T Named<T>(Control root, string name) where T : Control => SfoEditorTests.Find<T>(root).Single(c => c.Name == name);
-
 	[Fact]
 	public void ChunksAreAddedMovedAndKept()
 	{
@@ -644,19 +622,17 @@ public class ChunkAssignmentTests : TempDirTest
 		base.Dispose();
 	}
 
-	private T Field<T>(string name) => (T)typeof(MainView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-
 	private ToolStripMenuItem OpenFileMenu(string submenu, params string[] selected)
 	{
-		ListView list = Field<ListView>("lviewDir");
+		ListView list = Field<ListView>(view, "lviewDir");
 		list.SelectedItems.Clear();
 		foreach (string name in selected)
 			list.Items[name].Selected = true;
-		ContextMenuStrip menu = Field<ContextMenuStrip>("cmenu");
+		ContextMenuStrip menu = Field<ContextMenuStrip>(view, "cmenu");
 		// As a right click on the list opens it.
 		typeof(ContextMenuStrip).GetField("source_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, list);
 		menu.Show(list, new Point(5, 5));
-		ToolStripMenuItem item = Field<ToolStripMenuItem>(submenu);
+		ToolStripMenuItem item = Field<ToolStripMenuItem>(view, submenu);
 		menu.Close();
 		return item;
 	}
@@ -681,13 +657,13 @@ public class ChunkAssignmentTests : TempDirTest
 	[Fact]
 	public void DragBetweenChunkListsSortsAndSaves()
 	{
-		ItemListView left = Field<ItemListView>("chunkViewLeft"), right = Field<ItemListView>("chunkViewRight");
-		Field<ComboBox>("comboDispModeRight").SelectedIndex = 3;
-		Assert.Equal("#2 : two", Field<ComboBox>("comboDispModeRight").Text);
+		ItemListView left = Field<ItemListView>(view, "chunkViewLeft"), right = Field<ItemListView>(view, "chunkViewRight");
+		Field<ComboBox>(view, "comboDispModeRight").SelectedIndex = 3;
+		Assert.Equal("#2 : two", Field<ComboBox>(view, "comboDispModeRight").Text);
 		Assert.Equal(new[] { "Root", "a.bin", "b.bin", "c.bin" }, left.TreeItems.Count == 4 ? Enumerable.Range(0, 4).Select(i => left.TreeItems.GetItemAt(i).Text).ToArray() : null);
 		left.Focus();
 		left.Items[3].Selected = true;
-		Call("chunkView_DragDrop", right, new DragEventArgs(null, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+		Call(view, "chunkView_DragDrop", right, new DragEventArgs(null, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
 		Assert.Equal(new[] { 2 }, project.FindEntry("/c.bin").Chunks);
 		Assert.Equal("c.bin", right.TreeItems.GetItemAt(1).Text);
 		project.FindEntry("/a.bin").Chunks.Add(1);
@@ -700,8 +676,6 @@ public class ChunkAssignmentTests : TempDirTest
 		Assert.Equal(new[] { "a.bin", "c.bin", "b.bin" }, opened.LayoutFiles().Select(f => f.Name));
 	}
 
-	private void Call(string name, params object[] args) =>
-		typeof(MainView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, args);
 }
 
 public class LayoutTests : TempDirTest
@@ -723,7 +697,7 @@ public class LayoutTests : TempDirTest
 			File.WriteAllBytes(Path.Combine(dir, name), new byte[5000]);
 			project.AddFromDisk(project.Root, Path.Combine(dir, name));
 		}
-		Call("RefreshLayoutLists");
+		Call(view, "RefreshLayoutLists");
 	}
 
 	public override void Dispose()
@@ -732,42 +706,39 @@ public class LayoutTests : TempDirTest
 		base.Dispose();
 	}
 
-	private T Field<T>(string name) => (T)typeof(MainView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-	private void Call(string name, params object[] args) =>
-		typeof(MainView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, args);
 	private static string[] Rows(ListView list, int column) =>
 		Enumerable.Range(0, list.VirtualListSize).Select(i => list.Items[i].SubItems[column].Text).ToArray();
 
 	[Fact]
 	public void FilesArePlacedSplitZonedAndReordered()
 	{
-		ListView layer0 = Field<ListView>("lviewLayoutD0L0"), layer1 = Field<ListView>("lviewLayoutD0L1");
+		ListView layer0 = Field<ListView>(view, "lviewLayoutD0L0"), layer1 = Field<ListView>(view, "lviewLayoutD0L1");
 		Assert.Equal(new[] { "/a", "/b", "/c", "/d" }, Rows(layer0, 1));
 		Assert.Equal(new[] { "0", "3", "6", "9" }, Rows(layer0, 2));
-		Field<ToolStripComboBox>("tscboxDisc").SelectedIndex = 1;
+		Field<ToolStripComboBox>(view, "tscboxDisc").SelectedIndex = 1;
 		Assert.Equal(new[] { "/e", "/f", "/g", "/h" }, Rows(layer0, 1));
-		Field<ToolStripComboBox>("tscboxDisc").SelectedIndex = 0;
+		Field<ToolStripComboBox>(view, "tscboxDisc").SelectedIndex = 0;
 
-		Field<CheckBox>("checkLayoutSplitLayer").Checked = true;
+		Field<CheckBox>(view, "checkLayoutSplitLayer").Checked = true;
 		Assert.Equal(new[] { "/a", "/b" }, Rows(layer0, 1));
 		Assert.Equal(new[] { "/c", "/d" }, Rows(layer1, 1));
 
 		layer0.Items[0].Selected = true;
 		layer0.Items[1].Selected = true;
-		ContextMenuStrip menu = Field<ContextMenuStrip>("cmenu");
+		ContextMenuStrip menu = Field<ContextMenuStrip>(view, "cmenu");
 		typeof(ContextMenuStrip).GetField("source_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, layer0);
-		Field<ToolStripMenuItem>("mitemNewZone").PerformClick();
+		Field<ToolStripMenuItem>(view, "mitemNewZone").PerformClick();
 		Assert.Equal(new[] { 0, 0, -1, -1 }, new[] { "/a", "/b", "/c", "/d" }.Select(p => project.FindEntry(p).Zone));
 		Assert.Equal(0, layer0.Items[0].Tag);
 		Assert.Equal(2, layer0.Items[1].Tag);
 		layer0.SelectedIndices.Clear();
 		layer0.Items[1].Selected = true;
-		Field<ToolStripMenuItem>("mitemSelectZone").PerformClick();
+		Field<ToolStripMenuItem>(view, "mitemSelectZone").PerformClick();
 		Assert.Equal(new[] { 0, 1 }, layer0.SelectedIndices.Cast<int>().OrderBy(i => i));
 
 		layer1.Items[1].Selected = true;
 		Point onFirst = layer1.PointToScreen(layer1.Items[0].Bounds.Location + new Size(4, 4));
-		Call("lviewLayout_DragDrop", layer1, new DragEventArgs(null, 0, onFirst.X, onFirst.Y, DragDropEffects.Move, DragDropEffects.Move));
+		Call(view, "lviewLayout_DragDrop", layer1, new DragEventArgs(null, 0, onFirst.X, onFirst.Y, DragDropEffects.Move, DragDropEffects.Move));
 		Assert.Equal(new[] { "/a", "/b", "/d", "/c" }, project.LayoutFiles().Take(4).Select(f => f.GetPath()));
 	}
 
@@ -808,8 +779,6 @@ public class ComponentTests : TempDirTest
 		base.Dispose();
 	}
 
-	private T Field<T>(string name) => (T)typeof(MainView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-
 	private string Package(string name)
 	{
 		string path = Path.Combine(dir, name);
@@ -825,7 +794,7 @@ public class ComponentTests : TempDirTest
 	{
 		view.AddComponent(Package("first.pkg"), 0);
 		view.AddComponent(Package("second.pkg"), 0);
-		ListView list = Field<ListView>("lviewCompoL0");
+		ListView list = Field<ListView>(view, "lviewCompoL0");
 		Assert.Equal(new[] { "first.pkg", "second.pkg" }, list.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
 		list.Focus();
 		list.Items[1].Selected = true;
@@ -836,7 +805,7 @@ public class ComponentTests : TempDirTest
 		File.WriteAllText(Path.Combine(dir, "data"), "data");
 		project.AddFromDisk(project.Root, Path.Combine(dir, "data"));
 		Assert.Equal(new[] { "second.pkg", "first.pkg", "data" }, project.LayoutFiles().Select(f => f.Name));
-		Field<CheckBox>("checkCompoMoveOuter").Checked = true;
+		Field<CheckBox>(view, "checkCompoMoveOuter").Checked = true;
 		Assert.Equal(new[] { "data", "second.pkg", "first.pkg" }, project.LayoutFiles().Select(f => f.Name));
 		string gp4 = Path.Combine(dir, "iso.gp4");
 		Assert.Equal(0, view.SaveProjectFile(gp4, "gp4"));
@@ -859,7 +828,7 @@ public class ComponentTests : TempDirTest
 		ProjectFile.Save(new Project(9, 0), nested);
 		File.WriteAllText(Path.Combine(dir, "added.bin"), "added");
 		view.AddComponent(nested, 0);
-		ListView list = Field<ListView>("lviewCompoL0");
+		ListView list = Field<ListView>(view, "lviewCompoL0");
 		list.Items[0].Selected = true;
 		MessageBoxes.Answer(() => typeof(MainView).GetMethod("SetupComponent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, null), form =>
 		{

@@ -7,11 +7,6 @@ using Xunit;
 
 public class TrophyPackTests : TempDirTest
 {
-	private static T Named<T>(Control root, string name) where T : Control => SfoEditorTests.Find<T>(root).Single(c => c.Name == name);
-
-	private static object Call(TrophyFileDialog dialog, string name, params object[] args) =>
-		typeof(TrophyFileDialog).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, args);
-
 	[Fact]
 	public void UtilityStartsWithAnEmptyPack()
 	{
@@ -81,11 +76,6 @@ public class TrophyPackTests : TempDirTest
 
 public class TrophyFilesTests : TempDirTest
 {
-	private static T Named<T>(Control root, string name) where T : Control => SfoEditorTests.Find<T>(root).Single(c => c.Name == name);
-
-	private static object Call(object target, string name, params object[] args) =>
-		target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(target, args);
-
 	/// <summary>A pack of three named bronze trophies, French enabled, saved to the file.</summary>
 	private TrophyFileDialog NewPack(string file, int gradeOfFirst = 2)
 	{
@@ -158,11 +148,11 @@ public class TrophyFilesTests : TempDirTest
 			Assert.Equal(2, files.Items.Count);
 			files.Items[0].Selected = true;
 			Call(dialog, "CtxtMenuCoFile_Opened", null, EventArgs.Empty);
-			ToolStripMenuItem setIcons = (ToolStripMenuItem)typeof(TrophyFileDialog).GetField("ctxtMitemTropRootBase", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+			ToolStripMenuItem setIcons = Field<ToolStripMenuItem>(dialog, "ctxtMitemTropRootBase");
 			Call(dialog, "CtxtMenuCoFileSubset_Click", setIcons.DropDownItems[0], EventArgs.Empty);
 			files.Items[0].Selected = false;
 			files.Items[1].Selected = true;
-			ToolStripMenuItem trophyIcons = (ToolStripMenuItem)typeof(TrophyFileDialog).GetField("ctxtMitemTropItemBase", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+			ToolStripMenuItem trophyIcons = Field<ToolStripMenuItem>(dialog, "ctxtMitemTropItemBase");
 			Call(dialog, "CtxtMenuCoFile_Opened", null, EventArgs.Empty);
 			Call(dialog, "CtxtMenuCoFileSubset_Click", trophyIcons.DropDownItems[1], EventArgs.Empty);
 			Call(dialog, "SaveTrophyPack", pack, 0x0101, true);
