@@ -128,6 +128,8 @@ public abstract class TempDirTest : IDisposable
 
 	protected static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
 
+	protected static Project ProjectOf(MainView view) => (Project)typeof(MainView).GetProperty("CurrentProject", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view);
+
 	/// <summary>Calls the target's own non-public method of that name and argument count.</summary>
 	protected static object Call(object target, string name, params object[] args) =>
 		target.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(target, args);

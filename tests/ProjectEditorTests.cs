@@ -140,8 +140,6 @@ public class ProjectFileTests : TempDirTest
 {
 	private static MainView View(Form1 window) => SfoEditorTests.Find<MainView>(window).Single();
 
-	private static Project ProjectOf(Form1 window) => (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(View(window));
-
 	[Fact]
 	public void SavedProjectOpensWithSameTreeAndChunks()
 	{
@@ -150,7 +148,7 @@ public class ProjectFileTests : TempDirTest
 		string gp4 = Path.Combine(dir, "p.gp4");
 		using (Form1 window = new Form1(null))
 		{
-			Project project = ProjectOf(window);
+			Project project = ProjectOf(View(window));
 			ProjectEntry sub = new ProjectEntry("sub", true);
 			project.Root.Add(sub);
 			project.AddFromDisk(sub, file);
@@ -161,7 +159,7 @@ public class ProjectFileTests : TempDirTest
 		using (Form1 window = new Form1(gp4))
 		{
 			Assert.EndsWith("p.gp4", window.Text);
-			Project project = ProjectOf(window);
+			Project project = ProjectOf(View(window));
 			ProjectEntry data = project.FindEntry("/sub/data.bin");
 			Assert.Equal(file, data.SourcePath);
 			Assert.True(data.Compressed);
@@ -176,11 +174,11 @@ public class ProjectFileTests : TempDirTest
 		string xml = Path.Combine(dir, "chunks.xml");
 		using (Form1 window = new Form1(null))
 		{
-			ProjectOf(window).Chunks.Add(new ProjectChunk { Id = 1, Label = "extra", Location = 0 });
+			ProjectOf(View(window)).Chunks.Add(new ProjectChunk { Id = 1, Label = "extra", Location = 0 });
 			Assert.Equal(0, View(window).SaveProjectFile(xml, "playgo-chunks"));
 			View(window).newProj(10, 0);
 			Assert.Equal(0, View(window).loadProj(xml, true));
-			Assert.Equal(new[] { "Chunk #0", "extra" }, ProjectOf(window).Chunks.Select(c => c.Label));
+			Assert.Equal(new[] { "Chunk #0", "extra" }, ProjectOf(View(window)).Chunks.Select(c => c.Label));
 		}
 	}
 
@@ -191,12 +189,12 @@ public class ProjectFileTests : TempDirTest
 		File.WriteAllText(other, "<chunks/>");
 		using (Form1 window = new Form1(null))
 		{
-			Project before = ProjectOf(window);
+			Project before = ProjectOf(View(window));
 			int rc = 0;
 			var shown = MessageBoxes.Answer(() => rc = View(window).loadProj(other, false));
 			Assert.NotEqual(0, rc);
 			Assert.Single(shown);
-			Assert.Same(before, ProjectOf(window));
+			Assert.Same(before, ProjectOf(View(window)));
 		}
 	}
 }
@@ -212,7 +210,7 @@ public class SettingsTests : TempDirTest
 		{
 			MainView view = SfoEditorTests.Find<MainView>(window).Single();
 			view.newProj(2, 1);
-			Project project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+			Project project = ProjectOf(view);
 			using (ProjectSettingDialog dialog = new ProjectSettingDialog(project))
 			{
 				Named<TextBox>(dialog, "tboxContentId").Text = "UP0000-ABCD12345_00-0000000000000000";
@@ -306,7 +304,7 @@ public class BuildImageTests : TempDirTest
 	private Project NewProject(int type)
 	{
 		view.newProj(type, 0);
-		Project project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+		Project project = ProjectOf(view);
 		project.ContentId = "UP0000-ABCD12345_00-0000000000000000";
 		project.Passcode = new string('a', 32);
 		project.AddFromDisk(project.Root, Path.Combine(dir, "eboot.bin"));
@@ -559,7 +557,7 @@ public class PlayGoTests : TempDirTest
 		using (Form1 window = new Form1(null))
 		{
 			MainView view = SfoEditorTests.Find<MainView>(window).Single();
-			Project project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+			Project project = ProjectOf(view);
 			var shown = MessageBoxes.Answer(view.ShowPlayGoSettings, form =>
 			{
 				if (form is PlayGoChunkCountSettingDialog)
@@ -607,7 +605,7 @@ public class ChunkAssignmentTests : TempDirTest
 		window.Show();
 		Application.DoEvents();
 		view = SfoEditorTests.Find<MainView>(window).Single();
-		project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+		project = ProjectOf(view);
 		project.ChunkCount = 3;
 		project.Chunks.Add(new ProjectChunk { Id = 1, Label = "one" });
 		project.Chunks.Add(new ProjectChunk { Id = 2, Label = "two" });
@@ -691,7 +689,7 @@ public class LayoutTests : TempDirTest
 		Application.DoEvents();
 		view = SfoEditorTests.Find<MainView>(window).Single();
 		view.newProj(2, 1);
-		project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+		project = ProjectOf(view);
 		foreach (string name in new[] { "a", "b", "c", "d", "e", "f", "g", "h" })
 		{
 			File.WriteAllBytes(Path.Combine(dir, name), new byte[5000]);
@@ -770,7 +768,7 @@ public class ComponentTests : TempDirTest
 		Application.DoEvents();
 		view = SfoEditorTests.Find<MainView>(window).Single();
 		view.newProj(1, 0);
-		project = (Project)typeof(MainView).GetProperty("CurrentProject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+		project = ProjectOf(view);
 	}
 
 	public override void Dispose()
