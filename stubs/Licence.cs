@@ -1,5 +1,5 @@
 // Stand-in for the edition checks of the licence service, which is outside this project: the
-// non-game and PS2-emulation editions are never available here.
+// non-game and emulation editions are never available here.
 public static partial class NativeMethods
 {
 	public static bool IsNonGameAvailable() { return false; }

@@ -440,7 +440,7 @@ public class ImageCheckerTests : TempDirTest
 	public void CheckerStartsAndVerifiesImages()
 	{
 		string[] title = ProgramRun.RunApart(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "exe_chk.exe"), main => new[] { main.Text });
-		Assert.Equal("Image Checker for ORBIS", title[0]);
+		Assert.StartsWith("Image Checker", title[0]);
 
 		string changed = Path.Combine(dir, "changed.pkg");
 		byte[] bytes = File.ReadAllBytes(pkg);

@@ -69,8 +69,6 @@ public static unsafe class DriveList
 	}
 }
 
-public static unsafe partial class Module1Drives { }
-
 public partial class BurnStartDialog
 {
 	private unsafe void InitializeValue()

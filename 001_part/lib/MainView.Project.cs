@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 /// <summary>
 /// The project editor's view over the project model: creating a project and showing its tree.
-/// The members of jobs not yet joined have plain bodies.
 /// </summary>
 public partial class MainView
 {
@@ -130,7 +129,5 @@ public partial class MainView
     {
         ShowHelp();
     }
-
-    // ---- plain bodies, filled by the issue of each job ----
 
 }

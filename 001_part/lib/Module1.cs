@@ -186,6 +186,9 @@ public static unsafe class Module1
 /// <summary>Row operations of the owner-drawn item lists.</summary>
 public static class Globals
 {
+	/// <summary>The row under the mouse in an OwnerDrawListBox, -1 for none.</summary>
+	public static int HoverIndex = -1;
+
 	public static void ReplaceItem(ItemCollection items, TreeItem item, int index)
 	{
 		items.RemoveAt(index);

@@ -248,11 +248,11 @@ public unsafe partial class TrophyFileDialog
         pboxPageTIcon.Invalidate();
     }
 
-    /// <summary>The output formats the platform row offers: 1 for PS3, 2 for PS Vita, 3 for PS4, in each combination; the given one is selected if offered.</summary>
+    /// <summary>The output formats the platform row offers: formats 1, 2 and 3, in each combination; the given one is selected if offered.</summary>
     private void UpdateOutputFormatCombo(int platformRow, int format)
     {
         int[][] offered = { new[] { 1 }, new[] { 2 }, new[] { 3 }, new[] { 1, 2 }, new[] { 1, 3 }, new[] { 2, 3 }, new[] { 1, 2, 3 } };
-        string[] names = { "", "Format 1 (PS3)", "Format 2 (PS Vita)", "Format 3 (PS4)" };
+        string[] names = { "", "Format 1", "Format 2", "Format 3" };
         comboRootOutputFormat.Items.Clear();
         if (platformRow < 0 || platformRow >= offered.Length)
             return;
@@ -284,7 +284,7 @@ public unsafe partial class TrophyFileDialog
         }
         catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException)
         {
-            MessageBox.Show(this, AppUtilities.GetFormattedResource(path), "Trophy Pack File Utility", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(this, AppUtilities.GetFormattedResource(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return null;
         }
     }
@@ -311,7 +311,7 @@ public unsafe partial class TrophyFileDialog
         }
         catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
         {
-            MessageBox.Show(this, AppUtilities.GetFormattedSdkMessage(path), "Trophy Pack File Utility", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(this, AppUtilities.GetFormattedSdkMessage(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return;
         }
         if (current)
@@ -494,7 +494,7 @@ public unsafe partial class TrophyFileDialog
         }
         catch (Exception e) when (e is IOException || e is XmlException || e is FormatException || e is ArgumentException || e is NullReferenceException)
         {
-            MessageBox.Show(this, AppUtilities.GetFormattedResource(path), "Trophy Pack File Utility", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(this, AppUtilities.GetFormattedResource(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
     }
 
