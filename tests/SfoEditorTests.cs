@@ -158,6 +158,21 @@ public class SfoEditorTests : IDisposable
 	}
 
 	[Fact]
+	public void SaveDataDirectoryIsAddedAndRemovedByItsBox()
+	{
+		window.Show();
+		StripItem("Save Data").PerformClick();
+		Assert.False(Find<TextBox>(Page).Single(t => t.Name == "INSTALL_DIR_SAVEDATA").Enabled);
+		Find<CheckBox>(Page).Single(c => c.Name == "EXIST:INSTALL_DIR_SAVEDATA").Checked = true;
+		TextBox box = Find<TextBox>(Page).Single(t => t.Name == "INSTALL_DIR_SAVEDATA");
+		Assert.True(box.Enabled);
+		box.Text = "SAVE0";
+		Assert.Equal("SAVE0", Value("INSTALL_DIR_SAVEDATA"));
+		Find<CheckBox>(Page).Single(c => c.Name == "EXIST:INSTALL_DIR_SAVEDATA").Checked = false;
+		Assert.Null(Value("INSTALL_DIR_SAVEDATA"));
+	}
+
+	[Fact]
 	public void ContentIdFillsTitleId()
 	{
 		window.Show();

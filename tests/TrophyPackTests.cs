@@ -133,6 +133,33 @@ public class TrophyFilesTests : TempDirTest
 	}
 
 	[Fact]
+	public void ConfigKeepsGroupsAndNewPackHasNoIcons()
+	{
+		string pack = Path.Combine(dir, "groups.trp"), config = Path.Combine(dir, "groups.xml"), png = Path.Combine(dir, "icon.png");
+		using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(4, 4))
+			bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+		using (TrophyFileDialog dialog = NewPack(pack))
+		{
+			Call(dialog, "AppendGroup");
+			for (int i = 0; i < 2; i++)
+				Call(dialog, "AppendTrophy", 1);
+			MessageBoxes.Answer(() => Call(dialog, "ExportData", true, 0x0101), form =>
+			{
+				SfoEditorTests.Find<ComboBox>(form).Single(c => c.Text == "config.xml").Text = config;
+				SfoEditorTests.Find<Button>(form).Single(b => b.Text == "Save").PerformClick();
+			});
+			Call(dialog, "TabPageIcon_DragDrop", null, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { png }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+			Call(dialog, "ResetData");
+			Assert.Empty(Named<ListView>(dialog, "lviewCoFiles").Items);
+			Call(dialog, "ImportData", true, config);
+			TreeView tree = Named<TreeView>(dialog, "tviewMain");
+			Assert.Equal(new[] { 3, 2 }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(g => g.Nodes.Count));
+			Call(dialog, "SaveTrophyPack", pack, 0x0101, true);
+		}
+		Assert.Empty(TrophyPack.Read(pack).Icons);
+	}
+
+	[Fact]
 	public void IconsAreKeptInThePack()
 	{
 		string pack = Path.Combine(dir, "icons.trp");

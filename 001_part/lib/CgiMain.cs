@@ -385,7 +385,7 @@ public static class CgiMain
 		{ 26, new[] { "Download", "T|DOWNLOAD_DATA_SIZE|Download data size" } },
 		{ 27, new[] { "Content", "T|CONTENT_ID|Content ID" } },
 		{ 28, new[] { "Limits", "C|BIT:11:ATTRIBUTE|Limited play" } },
-		{ 30, new[] { "Save Data", "T|INSTALL_DIR_SAVEDATA|Save data directory" } },
+		{ 30, new[] { "Save Data", "C|EXIST:INSTALL_DIR_SAVEDATA|Save data directory is set", "T|INSTALL_DIR_SAVEDATA|Save data directory" } },
 		{ 31, new[] { "Save Data\nInstall", "C|EXIST:INSTALL_DIR_SAVEDATA_ADD_1|Installs save data",
 			"T|CAT:INSTALL_DIR_SAVEDATA_ADD_1,INSTALL_DIR_SAVEDATA_ADD_2,INSTALL_DIR_SAVEDATA_ADD_3,INSTALL_DIR_SAVEDATA_ADD_4,INSTALL_DIR_SAVEDATA_ADD_5,INSTALL_DIR_SAVEDATA_ADD_6,INSTALL_DIR_SAVEDATA_ADD_7|Save data directories (one a line)" } },
 		{ 32, new[] { "Additional\nContent", "C|EXIST:IRO_TAG_BMP_0|Tag bitmaps",

@@ -53,9 +53,11 @@ public unsafe partial class TrophyFileDialog
         tviewMain.ExpandAll();
     }
 
-    /// <summary>Empties the tree, then frees its nodes (the tree is cleared first, as clearing selects).</summary>
+    /// <summary>Empties the tree and the icons, then frees its nodes (the tree is cleared first, as clearing selects).</summary>
     private void FreeTree()
     {
+        icons.Clear();
+        lviewCoFiles.Items.Clear();
         List<TreeNode> nodes = tviewMain.Nodes.Count > 0 ? AllNodes() : new List<TreeNode>();
         stopUiResponse = true;
         tviewMain.Nodes.Clear();
@@ -400,8 +402,6 @@ public unsafe partial class TrophyFileDialog
                 trophyNode.Text = Caption(trophyNode);
             }
         }
-        icons.Clear();
-        lviewCoFiles.Items.Clear();
         foreach (KeyValuePair<string, byte[]> icon in pack.Icons)
         {
             icons[icon.Key] = icon.Value;
@@ -474,7 +474,7 @@ public unsafe partial class TrophyFileDialog
             {
                 byte[] fields = new byte[12];
                 System.Runtime.InteropServices.Marshal.Copy((IntPtr)((byte*)buffer + 20), fields, 0, 12);
-                e.Add(new System.Xml.Linq.XAttribute("fields", Convert.ToBase64String(fields)));
+                e.Add(new System.Xml.Linq.XAttribute("fields", Convert.ToBase64String(fields)), new System.Xml.Linq.XAttribute("group", node.Parent.Index));
             }
             if (!config)
                 e.Add(new System.Xml.Linq.XAttribute("name", TextOf(node, currentLanguage, false)), new System.Xml.Linq.XAttribute("details", TextOf(node, currentLanguage, true)));
@@ -498,7 +498,7 @@ public unsafe partial class TrophyFileDialog
         }
     }
 
-    /// <summary>Config makes the groups and trophies as many as exported and takes their attributes; language sets the current language's texts.</summary>
+    /// <summary>Config makes the groups and trophies as many as exported, puts each trophy in its group and takes their attributes; language sets the current language's texts.</summary>
     private void ImportData(bool config, string path)
     {
         System.Xml.Linq.XElement root = System.Xml.Linq.XDocument.Load(path).Root;
@@ -514,17 +514,21 @@ public unsafe partial class TrophyFileDialog
             int groups = nodes.Count(n => ((string)n.Attribute("id")).StartsWith("Group "));
             while (GetGroupCount() < groups)
                 AppendGroup();
-            int trophies = nodes.Count(n => n.Attribute("fields") != null);
-            while (GetTrophyCount() < trophies)
+            List<System.Xml.Linq.XElement> trophies = nodes.Where(n => n.Attribute("fields") != null).ToList();
+            while (GetTrophyCount() < trophies.Count)
                 AppendTrophy(GetGroupCount() - 1);
-            while (GetTrophyCount() > trophies)
+            while (GetTrophyCount() > trophies.Count)
                 RemoveTrophy(GetTrophyCount() - 1);
-            int number = 0;
-            foreach (System.Xml.Linq.XElement n in nodes.Where(n => n.Attribute("fields") != null))
+            List<TreeNode> trophyNodes = Enumerable.Range(0, trophies.Count).Select(GetTrophyNode).ToList();
+            stopUiResponse = true;
+            for (int number = 0; number < trophies.Count; number++)
             {
-                byte[] fields = Convert.FromBase64String((string)n.Attribute("fields"));
-                System.Runtime.InteropServices.Marshal.Copy(fields, 0, (IntPtr)((byte*)BufferOf(GetTrophyNode(number++)) + 20), 12);
+                trophyNodes[number].Remove();
+                GetGroupNode((int)trophies[number].Attribute("group")).Nodes.Add(trophyNodes[number]);
+                byte[] fields = Convert.FromBase64String((string)trophies[number].Attribute("fields"));
+                System.Runtime.InteropServices.Marshal.Copy(fields, 0, (IntPtr)((byte*)BufferOf(trophyNodes[number]) + 20), 12);
             }
+            stopUiResponse = false;
         }
         else
         {
