@@ -439,8 +439,10 @@ public class ImageCheckerTests : TempDirTest
 	[Fact]
 	public void CheckerStartsAndVerifiesImages()
 	{
-		string[] title = ProgramRun.RunApart(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "exe_chk.exe"), main => new[] { main.Text });
+		string[] title = ProgramRun.RunApart(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "exe_chk.exe"), main => new[] { main.Text,
+			SfoEditorTests.Find<Button>(main).Count(b => (b.Name == "buttonCompare" || b.Name == "buttonDebug") && b.Visible).ToString() });
 		Assert.StartsWith("Image Checker", title[0]);
+		Assert.Equal("0", title[1]);
 
 		string changed = Path.Combine(dir, "changed.pkg");
 		byte[] bytes = File.ReadAllBytes(pkg);
@@ -738,6 +740,28 @@ public class LayoutTests : TempDirTest
 		Point onFirst = layer1.PointToScreen(layer1.Items[0].Bounds.Location + new Size(4, 4));
 		Call(view, "lviewLayout_DragDrop", layer1, new DragEventArgs(null, 0, onFirst.X, onFirst.Y, DragDropEffects.Move, DragDropEffects.Move));
 		Assert.Equal(new[] { "/a", "/b", "/d", "/c" }, project.LayoutFiles().Take(4).Select(f => f.GetPath()));
+	}
+
+	[Fact]
+	public void OpenFileAndFolderNameTheSourceOfTheRow()
+	{
+		Call(view, "RefreshDirectory", (object)new[] { "b" });
+		ListView files = Field<ListView>(view, "lviewDir"), layer0 = Field<ListView>(view, "lviewLayoutD0L0");
+		Field<TabControl>(view, "tabMain").SelectedTab = Field<TabPage>(view, "tabPageLayout");
+		layer0.Items[0].Selected = true;
+		ContextMenuStrip menu = Field<ContextMenuStrip>(view, "cmenu");
+		var shown = new List<string>();
+		foreach (ListView list in new[] { files, layer0 })
+		{
+			typeof(ContextMenuStrip).GetField("source_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, list);
+			shown.AddRange(MessageBoxes.Answer(() => Field<ToolStripMenuItem>(view, "mitemOpenFile").PerformClick()));
+			shown.AddRange(MessageBoxes.Answer(() => Field<ToolStripMenuItem>(view, "mitemOpenFolder").PerformClick()));
+		}
+		Assert.Equal(4, shown.Count);
+		Assert.EndsWith("File: " + Path.Combine(dir, "b"), shown[0]);
+		Assert.EndsWith("Folder: " + dir + "\r\nSelected: b", shown[1]);
+		Assert.EndsWith("File: " + Path.Combine(dir, "a"), shown[2]);
+		Assert.EndsWith("Selected: a", shown[3]);
 	}
 
 	[Fact]

@@ -11,6 +11,7 @@ public partial class MainDialog
   public MainDialog()
   {
     InitializeComponent();
+    buttonCompare.Visible = buttonDebug.Visible = false;
     AppUtilities.EnableHelpButton(this, new CancelEventHandler(OnHelpButtonClicked));
     OnListSelChanged();
   }

@@ -431,12 +431,11 @@ public partial class MainView : UserControl
 
         try {
             if (bUseShell) {
-                Process.Start(name);
+                FileManager.OpenFile(name);
             }
             else {
-                // The path is quoted so spaces in it survive; explorer opens the parent folder
-                // with the file selected.
-                Process.Start("explorer.exe", "/select,\"" + name + "\"");
+                // The file manager shows the parent folder with the file selected.
+                FileManager.ShowInFolder(name);
             }
         }
         catch (Win32Exception e) {
