@@ -48,6 +48,9 @@ public class ProjectEditorTests : IDisposable
 			Assert.Equal(type.Text.Substring(0, type.Text.LastIndexOf('(')), ProjectLabel(window));
 			Assert.Equal("Root", RootText(window));
 			Assert.Equal(type.Text.StartsWith("ISO"), tabs.TabPages.Cast<TabPage>().Any(p => p.Text == "Component"));
+			Assert.Equal(!type.Text.StartsWith("ISO"), tabs.TabPages.Cast<TabPage>().Any(p => p.Text == "Chunk"));
+			foreach (string chunkDefinition in new[] { "mitemImportChunkDef", "mitemExportChunkDef" })
+				Assert.Equal(!type.Text.StartsWith("ISO"), ((ToolStripMenuItem)typeof(Form1).GetField(chunkDefinition, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window)).Enabled);
 		}
 	}
 }
@@ -743,6 +746,20 @@ public class LayoutTests : TempDirTest
 	}
 
 	[Fact]
+	public void SelectZoneLeavesTheRowsAroundItUnselected()
+	{
+		Field<TabControl>(view, "tabMain").SelectedTab = Field<TabPage>(view, "tabPageLayout");
+		Application.DoEvents();
+		project.FindEntry("/b").Zone = project.FindEntry("/c").Zone = 0;
+		Call(view, "RefreshLayoutLists");
+		ListView layer0 = Field<ListView>(view, "lviewLayoutD0L0");
+		layer0.Items[2].Selected = true;
+		typeof(ContextMenuStrip).GetField("source_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Field<ContextMenuStrip>(view, "cmenu"), layer0);
+		Field<ToolStripMenuItem>(view, "mitemSelectZone").PerformClick();
+		Assert.Equal(new[] { 1, 2 }, layer0.SelectedIndices.Cast<int>().OrderBy(i => i));
+	}
+
+	[Fact]
 	public void OpenFileAndFolderNameTheSourceOfTheRow()
 	{
 		Call(view, "RefreshDirectory", (object)new[] { "b" });
@@ -834,6 +851,24 @@ public class ComponentTests : TempDirTest
 		Project opened = ProjectFile.Load(gp4);
 		Assert.True(opened.ComponentsOuter);
 		Assert.Equal(new[] { "second.pkg", "first.pkg" }, opened.Components.Select(c => c.Label));
+	}
+
+	[Fact]
+	public void LayerOneComponentIsPlacedAndEstimated()
+	{
+		File.WriteAllText(Path.Combine(dir, "data"), "data");
+		project.AddFromDisk(project.Root, Path.Combine(dir, "data"));
+		view.AddComponent(Package("first.pkg"), 0);
+		view.UpdateCapacity();
+		string before = Field<ToolStripLabel>(view, "tslabelCapacity").Text;
+		File.WriteAllBytes(Path.Combine(dir, "late.pkg"), new byte[3 << 20]);
+		view.AddComponent(Path.Combine(dir, "late.pkg"), 1);
+		Assert.Equal(new[] { "first.pkg", "data", "late.pkg" }, project.LayoutFiles().Select(f => f.Name));
+		ListView layer0 = Field<ListView>(view, "lviewLayoutD0L0");
+		Assert.Equal("/late.pkg", layer0.Items[layer0.VirtualListSize - 1].SubItems[1].Text);
+		view.UpdateCapacity();
+		Assert.Contains("9 MiB", before);
+		Assert.Contains("12 MiB", Field<ToolStripLabel>(view, "tslabelCapacity").Text);
 	}
 
 	[Fact]

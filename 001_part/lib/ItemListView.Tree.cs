@@ -8,6 +8,8 @@ public partial class ItemListView
     protected override void OnRetrieveVirtualItem(RetrieveVirtualItemEventArgs e)
     {
         e.Item = this.ItemCollection.GetItemAt(e.ItemIndex);
+        // The row is indented by its level, so that a press on its drawn name is a press on its text.
+        e.Item.IndentCount = this.ItemCollection.GetItemAt(e.ItemIndex).Level;
         base.OnRetrieveVirtualItem(e);
     }
 

@@ -11,8 +11,10 @@ public partial class MainView
     protected void RefreshComponentList()
     {
         Project project = CurrentProject;
+        UpdateLayerBoxes();
         lviewCompoL0.Items.Clear();
         lviewCompoL1.Items.Clear();
+        buttonDelete.Enabled = buttonSetup.Enabled = false;
         if (project == null) {
             return;
         }

@@ -340,6 +340,9 @@ public partial class MainView
         else if (e.TabPage == tabPageLayout) {
             RefreshLayoutLists();
         }
+        else if (e.TabPage == tabPageCompo) {
+            RefreshComponentList();
+        }
     }
 
     /// <summary>Scrolls the tree or list when a drag nears its top or bottom edge.</summary>

@@ -239,8 +239,11 @@ public partial class MainView
         ListView lview = ZoneMenuList;
         HashSet<int> zones = new HashSet<int>(SelectedLayoutFiles(lview).Select(f => f.Zone).Where(z => z >= 0));
         List<ProjectEntry> rows = LayoutRows[GetListLayer(lview)];
+        lview.SelectedIndices.Clear();
         for (int i = 0; i < rows.Count; i++) {
-            lview.Items[i].Selected = zones.Contains(rows[i].Zone);
+            if (zones.Contains(rows[i].Zone)) {
+                lview.Items[i].Selected = true;
+            }
         }
     }
 
@@ -273,7 +276,7 @@ public partial class MainView
     {
         Project project = CurrentProject;
         long bytes = project.IsPackage ? 1L << 20 : 8L << 20;
-        foreach (ProjectEntry file in project.Root.Files()) {
+        foreach (ProjectEntry file in project.LayoutFiles()) {
             bytes += Math.Max(1, (file.Length + SectorSize - 1) / SectorSize) * SectorSize;
         }
         long mib = (bytes + (1 << 20) - 1) >> 20;

@@ -21,7 +21,7 @@ public partial class MainView
         LoadItems(project.Handle);
     }
 
-    /// <summary>The tabs and disc choice a project type has: ISO projects place components on the disc.</summary>
+    /// <summary>The tabs and disc choice a project type has: ISO projects place components on the disc, package projects assign chunks.</summary>
     public void SetViewMode(int type, bool multiDisc, bool compilation)
     {
         bool iso = type < 9 || type > 15;
@@ -30,6 +30,12 @@ public partial class MainView
         }
         else if (!tabMain.TabPages.Contains(tabPageCompo)) {
             tabMain.TabPages.Insert(0, tabPageCompo);
+        }
+        if (iso) {
+            tabMain.TabPages.Remove(tabPageChunk);
+        }
+        else if (!tabMain.TabPages.Contains(tabPageChunk)) {
+            tabMain.TabPages.Add(tabPageChunk);
         }
         tscboxDisc.Visible = multiDisc;
         tabMain.SelectedTab = tabPageDir;
@@ -42,19 +48,24 @@ public partial class MainView
     {
         Project project = CurrentProject;
         if (project == null) {
+            RaiseClosed();
             return;
         }
         tslabelProj.Text = GenProjSetting.projTypeToInfoStr(project.Type, project.Flag);
         RaiseUpdated();
-        // PlayGo System Setting, the chunk tab and sorting by chunk order are for package projects.
+        // PlayGo System Setting, the chunk tab, chunk definitions and sorting by chunk order are for package projects.
         if (project.IsPackage) {
             RaiseConfigChanged();
             RaiseItemsChanged();
+            RaiseListActivated();
+            RaisePageChanged();
             PopulateDiscCombos();
         }
         else {
             RaiseDiscChanged();
             RaiseRefreshed();
+            RaisePathChanged();
+            RaiseSplitChanged();
         }
         RefreshTreeSelection(keepSelection);
     }
@@ -81,6 +92,7 @@ public partial class MainView
         try {
             if (format == "gp4") {
                 ProjectFile.Save(CurrentProject, path);
+                RaiseCacheCleared();
             }
             else if (format == "playgo-chunks") {
                 ProjectFile.SaveChunks(CurrentProject, path);

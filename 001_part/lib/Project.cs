@@ -235,12 +235,11 @@ public unsafe class Project
 		return true;
 	}
 
-	/// <summary>The files in layout order; an ISO project's layer-0 components come first, or last when moved to the outer edge.</summary>
+	/// <summary>The files in layout order; an ISO project's layer-0 components come first, or after the files when moved to the outer edge; its layer-1 components come last.</summary>
 	public List<ProjectEntry> LayoutFiles()
 	{
 		List<ProjectEntry> files = Root.Files();
-		List<ProjectEntry> components = Components.FindAll(c => c.Layer == 0)
-			.ConvertAll(c => new ProjectEntry(c.Label, false) { SourcePath = c.Path, Parent = Root, Component = c });
+		List<ProjectEntry> components = Components.ConvertAll(c => new ProjectEntry(c.Label, false) { SourcePath = c.Path, Parent = Root, Component = c });
 		List<ProjectEntry> ordered = new List<ProjectEntry>();
 		foreach (string path in LayoutOrder)
 		{
@@ -249,7 +248,8 @@ public unsafe class Project
 				ordered.Add(file);
 		}
 		ordered.AddRange(files.FindAll(f => !ordered.Contains(f)));
-		ordered.InsertRange(ComponentsOuter ? ordered.Count : 0, components);
+		ordered.InsertRange(ComponentsOuter ? ordered.Count : 0, components.FindAll(c => c.Component.Layer == 0));
+		ordered.AddRange(components.FindAll(c => c.Component.Layer == 1));
 		return ordered;
 	}
 

@@ -322,6 +322,8 @@ public partial class MainView : UserControl
         RefreshLayoutLists();
         SetStatusPath((string)null);
         SetEditMode(false);
+        UpdateCapacity();
+        RaiseLayoutChanged();
 
         this.Cursor = Cursors.Default;
     }
@@ -3258,6 +3260,7 @@ public partial class MainView : UserControl
 
         // Leaving the Component tab is cancelled while a component error exists.
         if ((e.TabPage == tabPageCompo) && HasComponentError(ref message)) {
+            RefreshComponentList();
             MessageBox.Show(string.Format(NativeMethods.GetMessageString(2147520565u), message), "Component tab", MessageBoxButtons.OK, MessageBoxIcon.Error);
             e.Cancel = true;
         }
