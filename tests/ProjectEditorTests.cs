@@ -230,6 +230,25 @@ public class SettingsTests : TempDirTest
 	}
 
 	[Fact]
+	public void ProjectSettingRefusesAnInvalidPasscode()
+	{
+		using (Form1 window = new Form1(null))
+		{
+			MainView view = SfoEditorTests.Find<MainView>(window).Single();
+			var shown = MessageBoxes.Answer(view.ShowProjectSettings, form =>
+			{
+				Named<TextBox>(form, "tboxPasscode").Text = "abc";
+				SfoEditorTests.Find<Button>(form).Single(b => b.Text == "OK").PerformClick();
+				Assert.True(form.Visible);
+				Named<TextBox>(form, "tboxPasscode").Text = new string('b', 32);
+				SfoEditorTests.Find<Button>(form).Single(b => b.Text == "OK").PerformClick();
+			});
+			Assert.Single(shown);
+			Assert.Equal(new string('b', 32), ProjectOf(view).Passcode);
+		}
+	}
+
+	[Fact]
 	public void PasscodeIsCheckedAndKeystoneGeneratorStarts()
 	{
 		using (KeyGenDialog dialog = new KeyGenDialog(false, "too short"))
@@ -317,13 +336,14 @@ public class BuildImageTests : TempDirTest
 		return project;
 	}
 
-	private System.Collections.Generic.List<string> Build(string outPath)
+	private System.Collections.Generic.List<string> Build(string outPath, Action<Form> choose = null)
 	{
 		return MessageBoxes.Answer(view.BuildImage, form =>
 		{
 			TextBox path = SfoEditorTests.Find<TextBox>(form).Single(t => t.Name == "tboxOutPath");
 			if (outPath != null)
 				path.Text = outPath;
+			choose?.Invoke(form);
 			SfoEditorTests.Find<Button>(form).Single(b => b.Name == "buttonOK").PerformClick();
 			if (form.Visible)
 				form.Close();
@@ -354,6 +374,61 @@ public class BuildImageTests : TempDirTest
 		Assert.True(image.IsIso);
 		Assert.True(image.Entries.All(e => e.Compressed));
 		Assert.Equal("some data", System.Text.Encoding.UTF8.GetString(image.ReadEntry(iso, image.Entries[1])));
+	}
+
+	[Fact]
+	public void TwoDiscIsoProjectBuildsAnImageADiscWithItsComponent()
+	{
+		view.newProj(2, 1);
+		Project project = ProjectOf(view);
+		project.Mdids[1] = "123456789";
+		Project inner = new Project(9, 0);
+		inner.AddFromDisk(inner.Root, Path.Combine(dir, "data.txt"));
+		ProjectFile.Save(inner, Path.Combine(dir, "nested.gp4"));
+		view.AddComponent(Path.Combine(dir, "nested.gp4"), 0);
+		project.AddFromDisk(project.Root, Path.Combine(dir, "eboot.bin"));
+		project.AddFromDisk(project.Root, Path.Combine(dir, "data.txt"));
+		view.SetAltPath(Path.Combine(dir, "two.gp4"));
+		Assert.Contains("Build succeeded", Build(null).Single());
+		string first = Path.Combine(dir, "two-disc1.ciso"), second = Path.Combine(dir, "two-disc2.ciso"), nested = Path.Combine(dir, "nested.pkg");
+		ImageContainer disc1 = ImageContainer.Read(first), disc2 = ImageContainer.Read(second);
+		Assert.Equal(new[] { "/nested.pkg" }, disc1.Entries.Select(e => e.Path));
+		Assert.Equal(new[] { "/eboot.bin", "/data.txt" }, disc2.Entries.Select(e => e.Path));
+		Assert.Equal("123456789", disc2.Mdid);
+		File.WriteAllBytes(nested, disc1.ReadEntry(first, disc1.Entries[0]));
+		Assert.Equal("/data.txt", ImageContainer.Read(nested).Entries.Single().Path);
+	}
+
+	[Fact]
+	public void TickedOptionsAndBuildInfoShowInTheChecker()
+	{
+		NewProject(9);
+		string pkg = Path.Combine(dir, "info.pkg");
+		Build(pkg, form =>
+		{
+			SfoEditorTests.Find<CheckBox>(form).Single(c => c.Name == "chkResvForLargePkg").Checked = true;
+			SfoEditorTests.Find<CheckBox>(form).Single(c => c.Name == "chkBuildInfo").Checked = true;
+			SfoEditorTests.Find<TextBox>(form).Single(t => t.Name == "tboxBuildInfo").Text = "BUILD-42";
+		});
+		using (MainDialog checker = new MainDialog())
+		{
+			checker.Show();
+			checker.AddItem(pkg, true);
+			SfoEditorTests.Find<ListView>(checker).Single().Items[0].Selected = true;
+			string info = SfoEditorTests.Find<TextBox>(checker).Single(t => t.Name == "tboxInfo").Text;
+			Assert.Contains("reserved for a large package, build info", info);
+			Assert.Contains("Build info: BUILD-42", info);
+		}
+	}
+
+	[Fact]
+	public void FailedBuildLeavesNoImage()
+	{
+		NewProject(9);
+		File.Delete(Path.Combine(dir, "data.txt"));
+		string pkg = Path.Combine(dir, "failed.pkg");
+		Assert.Contains("Build failed", Build(pkg).Single());
+		Assert.False(File.Exists(pkg));
 	}
 
 	[Fact]

@@ -8,13 +8,17 @@ using System.Text;
 /// <summary>
 /// The one container the package (.pkg) and ISO images (.iso, .ciso) are written in, and that
 /// the checker, burn and copy read: a header (content id, project type, options, passcode
-/// fingerprint), the file table, the file data (deflated where compressed) and a SHA-256 digest
-/// of all that precedes it (zero when the digest was skipped).
+/// fingerprint), the build info text and master data ID, the file table, the file data (deflated
+/// where compressed) and a SHA-256 digest of all that precedes it (zero when the digest was skipped).
 /// </summary>
 public class ImageContainer
 {
 	public const uint OptionCompress = 0x01, OptionSparse = 0x02, OptionSkipDigest = 0x04, OptionModifiable = 0x08,
-		OptionRegion = 0x10, OptionMoveOuter = 0x20;
+		OptionRegion = 0x10, OptionMoveOuter = 0x20, OptionReserveLarge = 0x40, OptionDeleteRedundant = 0x80, OptionSubmission = 0x100,
+		OptionBuildInfo = 0x200;
+	/// <summary>The options' names, one a bit from the lowest.</summary>
+	public static readonly string[] OptionNames = { "compressed", "sparse", "digest skipped", "modifiable", "region",
+		"components at the outer edge", "reserved for a large package", "redundant files deleted", "submission", "build info" };
 	private static readonly byte[] Magic = Encoding.ASCII.GetBytes("CNTR");
 	private const int HeaderSize = 108;
 
@@ -35,6 +39,8 @@ public class ImageContainer
 	public uint Options;
 	public string ContentId = "";
 	public string Fingerprint = "";
+	public string BuildInfo = "";
+	public string Mdid = "";
 	public readonly List<Entry> Entries = new List<Entry>();
 
 	public bool IsIso
@@ -42,31 +48,33 @@ public class ImageContainer
 		get { return Type < 9 || Type > 15; }
 	}
 
-	/// <summary>Writes the container with its entries' source files.</summary>
+	/// <summary>Writes the container with its entries' source files, which are all read before the file is made.</summary>
 	public void Write(string path)
 	{
+		MemoryStream data = new MemoryStream();
+		foreach (Entry e in Entries)
+		{
+			byte[] bytes = e.Data ?? File.ReadAllBytes(e.SourcePath);
+			e.Length = bytes.Length;
+			e.Offset = data.Length;
+			if (e.Compressed)
+			{
+				using (DeflateStream deflate = new DeflateStream(data, CompressionMode.Compress, true))
+					deflate.Write(bytes, 0, bytes.Length);
+			}
+			else
+			{
+				data.Write(bytes, 0, bytes.Length);
+			}
+			e.StoredLength = data.Length - e.Offset;
+		}
 		using (FileStream file = File.Create(path))
 		{
 			BinaryWriter w = new BinaryWriter(file);
-			MemoryStream data = new MemoryStream();
-			foreach (Entry e in Entries)
-			{
-				byte[] bytes = e.Data ?? File.ReadAllBytes(e.SourcePath);
-				e.Length = bytes.Length;
-				e.Offset = data.Length;
-				if (e.Compressed)
-				{
-					using (DeflateStream deflate = new DeflateStream(data, CompressionMode.Compress, true))
-						deflate.Write(bytes, 0, bytes.Length);
-				}
-				else
-				{
-					data.Write(bytes, 0, bytes.Length);
-				}
-				e.StoredLength = data.Length - e.Offset;
-			}
 			MemoryStream table = new MemoryStream();
 			BinaryWriter t = new BinaryWriter(table);
+			t.Write(BuildInfo ?? "");
+			t.Write(Mdid ?? "");
 			foreach (Entry e in Entries)
 			{
 				byte[] name = Encoding.UTF8.GetBytes(e.Path);
@@ -130,6 +138,8 @@ public class ImageContainer
 				c.Fingerprint = Unfixed(r.ReadBytes(32));
 				int count = r.ReadInt32();
 				long dataStart = r.ReadInt64();
+				c.BuildInfo = r.ReadString();
+				c.Mdid = r.ReadString();
 				for (int i = 0; i < count; i++)
 				{
 					Entry e = new Entry();

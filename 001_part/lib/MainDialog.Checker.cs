@@ -65,9 +65,13 @@ public partial class MainDialog
       long total = 0;
       foreach (ImageContainer.Entry e in image.Entries)
         total += e.Length;
-      return string.Format("Content ID: {0}\r\nType: {1} (project type {2})\r\nFiles: {3}\r\nTotal size: {4:N0} bytes\r\nPasscode: {5}\r\nOptions: 0x{6:X2}",
+      List<string> options = new List<string>();
+      for (int bit = 0; bit < ImageContainer.OptionNames.Length; bit++)
+        if ((image.Options & (1u << bit)) != 0)
+          options.Add(ImageContainer.OptionNames[bit]);
+      return string.Format("Content ID: {0}\r\nType: {1} (project type {2})\r\nFiles: {3}\r\nTotal size: {4:N0} bytes\r\nPasscode: {5}\r\nOptions: 0x{6:X2} ({7})\r\nBuild info: {8}\r\nMaster data ID: {9}",
         image.ContentId, TypeText(image), image.Type, image.Entries.Count, total,
-        image.Fingerprint.Length > 0 ? "required" : "none", image.Options);
+        image.Fingerprint.Length > 0 ? "required" : "none", image.Options, string.Join(", ", options.ToArray()), image.BuildInfo, image.Mdid);
     }
     catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException)
     {

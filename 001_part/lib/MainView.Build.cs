@@ -21,13 +21,13 @@ public partial class MainView
             dialog.SetContentId(project.ContentId);
             dialog.SetTargetDirectory(dir);
             dialog.SetOptionBits(0);
-            dialog.SetMovePkg(false);
+            dialog.SetMovePkg(project.ComponentsOuter);
             if (dialog.ShowDialog(this) != DialogResult.OK) {
                 return;
             }
             string result;
             try {
-                result = Build(project, dialog);
+                result = Build(project, dialog, isoPaths);
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException) {
                 MessageBox.Show(this, "Build failed: " + e.Message, AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -37,24 +37,33 @@ public partial class MainView
         }
     }
 
-    /// <summary>Writes what the dialog chose; the paths written.</summary>
-    protected string Build(Project project, BuildStartDialog dialog)
+    /// <summary>Writes what the dialog chose, an ISO project one image a disc (the first at the output path, the others beside it); the paths written.</summary>
+    protected string Build(Project project, BuildStartDialog dialog, string[] isoPaths)
     {
         uint options = (dialog.IsSkipDigest() ? ImageContainer.OptionSkipDigest : 0)
             | (dialog.IsModPkg() ? ImageContainer.OptionModifiable : 0)
             | ((dialog.GetOptionBits() & 1) != 0 ? ImageContainer.OptionRegion : 0)
-            | (dialog.IsMovePkg() ? ImageContainer.OptionMoveOuter : 0);
+            | (dialog.IsMovePkg() ? ImageContainer.OptionMoveOuter : 0)
+            | (dialog.IsResvForLargePkg() ? ImageContainer.OptionReserveLarge : 0)
+            | (dialog.IsDeleteRedundant() ? ImageContainer.OptionDeleteRedundant : 0)
+            | (dialog.IsSubmission() ? ImageContainer.OptionSubmission : 0)
+            | (dialog.IsBuildInfoEmbedded() ? ImageContainer.OptionBuildInfo : 0);
+        string buildInfo = dialog.IsBuildInfoEmbedded() ? dialog.GetBuildInfoText() : "";
         string outPath = dialog.GetOutPath();
         if (dialog.IsIsoSelected() && !project.IsPackage) {
-            WriteImage(project, project.Type, options | IsoOptions(dialog), outPath, FilesOf(project));
-            return outPath;
+            string[] written = new string[isoPaths.Length];
+            for (int disc = 0; disc < written.Length; disc++) {
+                written[disc] = disc == 0 ? outPath : Path.Combine(Path.GetDirectoryName(Path.GetFullPath(outPath)), Path.GetFileName(isoPaths[disc]));
+                WriteImage(project, project.Type, options | IsoOptions(dialog), written[disc], DiscEntries(project, disc), buildInfo, project.Mdids[disc]);
+            }
+            return string.Join(", ", written);
         }
         string pkgPath = dialog.IsIsoSelected() ? Path.ChangeExtension(outPath, ".pkg") : outPath;
-        WriteImage(project, project.Type, options, pkgPath, FilesOf(project));
+        WriteImage(project, project.Type, options, pkgPath, FilesOf(project), buildInfo, "");
         if (!dialog.IsPkgSelected()) {
             string isoPath = dialog.IsIsoSelected() ? outPath : Path.ChangeExtension(outPath, dialog.IsCompress() ? ".ciso" : ".iso");
             ImageContainer.Entry pkg = new ImageContainer.Entry { Path = "/" + Path.GetFileName(pkgPath), SourcePath = pkgPath, Compressed = dialog.IsCompress(), Modified = DateTime.Now };
-            WriteImage(project, 1, options | IsoOptions(dialog), isoPath, new[] { pkg });
+            WriteImage(project, 1, options | IsoOptions(dialog), isoPath, new[] { pkg }, buildInfo, "");
             if (dialog.IsIsoSelected()) {
                 File.Delete(pkgPath);
                 return isoPath;
@@ -69,9 +78,9 @@ public partial class MainView
         return (dialog.IsCompress() ? ImageContainer.OptionCompress : 0) | (dialog.IsSparse() ? ImageContainer.OptionSparse : 0);
     }
 
-    private static void WriteImage(Project project, int type, uint options, string path, System.Collections.Generic.IEnumerable<ImageContainer.Entry> entries)
+    private static void WriteImage(Project project, int type, uint options, string path, System.Collections.Generic.IEnumerable<ImageContainer.Entry> entries, string buildInfo, string mdid)
     {
-        ImageContainer image = new ImageContainer { Type = type, Options = options, ContentId = project.ContentId,
+        ImageContainer image = new ImageContainer { Type = type, Options = options, ContentId = project.ContentId, BuildInfo = buildInfo, Mdid = mdid,
             Fingerprint = Module1.IsValidPasscode(project.Passcode) ? Module1.PasscodeFingerprint(project.Passcode) : "" };
         foreach (ImageContainer.Entry e in entries) {
             if ((options & ImageContainer.OptionCompress) != 0) {
@@ -80,6 +89,25 @@ public partial class MainView
             image.Entries.Add(e);
         }
         image.Write(path);
+    }
+
+    /// <summary>The files the layout puts on the disc, in layout order; a nested project goes in as the package built from it.</summary>
+    protected static System.Collections.Generic.List<ImageContainer.Entry> DiscEntries(Project project, int disc)
+    {
+        System.Collections.Generic.List<ImageContainer.Entry> list = new System.Collections.Generic.List<ImageContainer.Entry>();
+        foreach (ProjectEntry file in project.DiscFiles(disc)) {
+            ImageContainer.Entry entry = new ImageContainer.Entry { Path = file.GetPath(), SourcePath = file.SourcePath, Compressed = file.Compressed, Modified = file.Modified };
+            if (file.Component != null && file.Component.IsProject) {
+                Project nested = ProjectFile.Load(file.SourcePath);
+                string pkg = Path.GetTempFileName();
+                WriteImage(nested, nested.Type, 0, pkg, FilesOf(nested), "", "");
+                entry.Path = Path.ChangeExtension(entry.Path, ".pkg");
+                entry.Data = File.ReadAllBytes(pkg);
+                File.Delete(pkg);
+            }
+            list.Add(entry);
+        }
+        return list;
     }
 
     /// <summary>The project's files, with their paths in the image.</summary>

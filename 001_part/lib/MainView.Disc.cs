@@ -11,23 +11,28 @@ public partial class MainView
             if (dialog.ShowDialog(this) != DialogResult.OK) {
                 return;
             }
-            string result = Burn(dialog.GetFileName(), DriveList.Find(dialog.GetSelectedDrive()), dialog.IsVerifyEnabled(), dialog.IsDontFormatEnabled());
-            MessageBox.Show(this, result, AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+            try {
+                string result = Burn(dialog.GetFileName(), DriveList.Find(dialog.GetSelectedDrive()), dialog.IsVerifyEnabled(), dialog.IsDontFormatEnabled());
+                MessageBox.Show(this, result, AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            catch (IOException e) {
+                MessageBox.Show(this, e.Message, AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
     }
 
-    /// <summary>Writes the image to the drive's disc and, with verify, reads it back.</summary>
+    /// <summary>Writes the image to the drive's disc and, with verify, reads it back; an IOException says why it failed.</summary>
     public static string Burn(string image, DiscDrive drive, bool verify, bool dontFormat)
     {
         if (drive == null || !drive.HasDisc) {
-            return "No disc in the drive " + (drive == null ? "" : drive.Name);
+            throw new IOException("No disc in the drive " + (drive == null ? "" : drive.Name));
         }
         if (dontFormat && !drive.IsBlank) {
-            return "The disc in " + drive.Name + " is not blank";
+            throw new IOException("The disc in " + drive.Name + " is not blank");
         }
         File.Copy(image, drive.MediaPath, true);
         if (verify && Convert.ToBase64String(File.ReadAllBytes(image)) != Convert.ToBase64String(File.ReadAllBytes(drive.MediaPath))) {
-            return "Verify failed: the disc in " + drive.Name + " differs from " + image;
+            throw new IOException("Verify failed: the disc in " + drive.Name + " differs from " + image);
         }
         return (verify ? "Burned and verified: " : "Burned: ") + image + " to " + drive.Name;
     }

@@ -88,11 +88,8 @@ public partial class MainView
         }
         Placements.Clear();
         if (project != null) {
-            List<ProjectEntry> files = project.LayoutFiles();
-            int discs = Math.Max(1, project.Mdids.Length);
-            int from = files.Count * ShownDisc / discs, to = files.Count * (ShownDisc + 1) / discs;
             long sector = 0;
-            List<ProjectEntry> disc = files.GetRange(from, to - from);
+            List<ProjectEntry> disc = project.DiscFiles(ShownDisc);
             foreach (ProjectEntry file in disc) {
                 long sectors = Math.Max(1, (file.Length + SectorSize - 1) / SectorSize);
                 Placements[file] = new Placement { Start = sector, End = sector + sectors - 1 };

@@ -253,6 +253,15 @@ public unsafe class Project
 		return ordered;
 	}
 
+	/// <summary>The layout's files on one disc: the layout is shared out over the discs in order.</summary>
+	public List<ProjectEntry> DiscFiles(int disc)
+	{
+		List<ProjectEntry> files = LayoutFiles();
+		int discs = Math.Max(1, Mdids.Length);
+		int from = files.Count * disc / discs, to = files.Count * (disc + 1) / discs;
+		return files.GetRange(from, to - from);
+	}
+
 	/// <summary>The entry at a path relative to the root ("/a/b"), or null.</summary>
 	public ProjectEntry FindEntry(string path)
 	{

@@ -50,6 +50,16 @@ public class ProjectSettingDialog : Form
         AcceptButton = ok;
         CancelButton = cancel;
         ClientSize = new Size(394, y + 43);
+        FormClosing += RefuseInvalidPasscode;
+    }
+
+    /// <summary>OK takes a passcode only when it is empty or valid by the keystone generator's rule.</summary>
+    private void RefuseInvalidPasscode(object sender, FormClosingEventArgs e)
+    {
+        if (DialogResult == DialogResult.OK && tboxPasscode.Text.Length > 0 && !Module1.IsValidPasscode(tboxPasscode.Text)) {
+            MessageBox.Show(this, "The passcode is not valid: it has 32 characters of 0-9, A-Z, a-z, - and _.", Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            e.Cancel = true;
+        }
     }
 
     private void AddRow(string label, Control control, ref int y)

@@ -733,6 +733,10 @@ public partial class BuildStartDialog : System.Windows.Forms.Form
 					OutputPaths[i] = Path.ChangeExtension(OutputPaths[i], ".iso");
 				}
 			}
+			// The output path of an ISO image takes the same extension.
+			if (IsIsoSelected()) {
+				tboxOutPath.Text = Path.ChangeExtension(tboxOutPath.Text, cb.Checked ? ".ciso" : ".iso");
+			}
 		}
 	}
 
