@@ -48,29 +48,35 @@ public class ImageContainer
 		get { return Type < 9 || Type > 15; }
 	}
 
-	/// <summary>Writes the container with its entries' source files, which are all read before the file is made.</summary>
+	/// <summary>Writes the container with its entries' source files; the file is made only once they are all read.</summary>
 	public void Write(string path)
 	{
-		MemoryStream data = new MemoryStream();
-		foreach (Entry e in Entries)
-		{
-			byte[] bytes = e.Data ?? File.ReadAllBytes(e.SourcePath);
-			e.Length = bytes.Length;
-			e.Offset = data.Length;
-			if (e.Compressed)
-			{
-				using (DeflateStream deflate = new DeflateStream(data, CompressionMode.Compress, true))
-					deflate.Write(bytes, 0, bytes.Length);
-			}
-			else
-			{
-				data.Write(bytes, 0, bytes.Length);
-			}
-			e.StoredLength = data.Length - e.Offset;
-		}
-		using (FileStream file = File.Create(path))
+		File.WriteAllBytes(path, ToArray());
+	}
+
+	/// <summary>The container's bytes, with its entries' source files.</summary>
+	public byte[] ToArray()
+	{
+		using (MemoryStream file = new MemoryStream())
 		{
 			BinaryWriter w = new BinaryWriter(file);
+			MemoryStream data = new MemoryStream();
+			foreach (Entry e in Entries)
+			{
+				byte[] bytes = e.Data ?? File.ReadAllBytes(e.SourcePath);
+				e.Length = bytes.Length;
+				e.Offset = data.Length;
+				if (e.Compressed)
+				{
+					using (DeflateStream deflate = new DeflateStream(data, CompressionMode.Compress, true))
+						deflate.Write(bytes, 0, bytes.Length);
+				}
+				else
+				{
+					data.Write(bytes, 0, bytes.Length);
+				}
+				e.StoredLength = data.Length - e.Offset;
+			}
 			MemoryStream table = new MemoryStream();
 			BinaryWriter t = new BinaryWriter(table);
 			t.Write(BuildInfo ?? "");
@@ -105,6 +111,7 @@ public class ImageContainer
 			}
 			file.Position = file.Length;
 			file.Write(digest, 0, digest.Length);
+			return file.ToArray();
 		}
 	}
 

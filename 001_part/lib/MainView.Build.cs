@@ -80,6 +80,11 @@ public partial class MainView
 
     private static void WriteImage(Project project, int type, uint options, string path, System.Collections.Generic.IEnumerable<ImageContainer.Entry> entries, string buildInfo, string mdid)
     {
+        NewImage(project, type, options, entries, buildInfo, mdid).Write(path);
+    }
+
+    private static ImageContainer NewImage(Project project, int type, uint options, System.Collections.Generic.IEnumerable<ImageContainer.Entry> entries, string buildInfo, string mdid)
+    {
         ImageContainer image = new ImageContainer { Type = type, Options = options, ContentId = project.ContentId, BuildInfo = buildInfo, Mdid = mdid,
             Fingerprint = Module1.IsValidPasscode(project.Passcode) ? Module1.PasscodeFingerprint(project.Passcode) : "" };
         foreach (ImageContainer.Entry e in entries) {
@@ -88,7 +93,7 @@ public partial class MainView
             }
             image.Entries.Add(e);
         }
-        image.Write(path);
+        return image;
     }
 
     /// <summary>The files the layout puts on the disc, in layout order; a nested project goes in as the package built from it.</summary>
@@ -99,11 +104,8 @@ public partial class MainView
             ImageContainer.Entry entry = new ImageContainer.Entry { Path = file.GetPath(), SourcePath = file.SourcePath, Compressed = file.Compressed, Modified = file.Modified };
             if (file.Component != null && file.Component.IsProject) {
                 Project nested = ProjectFile.Load(file.SourcePath);
-                string pkg = Path.GetTempFileName();
-                WriteImage(nested, nested.Type, 0, pkg, FilesOf(nested), "", "");
                 entry.Path = Path.ChangeExtension(entry.Path, ".pkg");
-                entry.Data = File.ReadAllBytes(pkg);
-                File.Delete(pkg);
+                entry.Data = NewImage(nested, nested.Type, 0, FilesOf(nested), "", "").ToArray();
             }
             list.Add(entry);
         }
