@@ -29,7 +29,7 @@ public partial class MainView
             try {
                 result = Build(project, dialog, isoPaths);
             }
-            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException) {
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is InvalidDataException) {
                 MessageBox.Show(this, "Build failed: " + e.Message, AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
