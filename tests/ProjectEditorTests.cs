@@ -323,9 +323,9 @@ public class BuildImageTests : TempDirTest
 		base.Dispose();
 	}
 
-	private Project NewProject(int type)
+	private Project NewProject(int type, uint flag = 0)
 	{
-		view.newProj(type, 0);
+		view.newProj(type, flag);
 		Project project = ProjectOf(view);
 		project.ContentId = "UP0000-ABCD12345_00-0000000000000000";
 		project.Passcode = new string('a', 32);
@@ -424,11 +424,18 @@ public class BuildImageTests : TempDirTest
 	[Fact]
 	public void FailedBuildLeavesNoImage()
 	{
+		string data = Path.Combine(dir, "data.txt");
 		NewProject(9);
-		File.Delete(Path.Combine(dir, "data.txt"));
+		File.Move(data, data + ".gone");
 		string pkg = Path.Combine(dir, "failed.pkg");
 		Assert.Contains("Build failed", Build(pkg).Single());
 		Assert.False(File.Exists(pkg));
+		File.Move(data + ".gone", data);
+		NewProject(2, 1);
+		File.Delete(data);
+		view.SetAltPath(Path.Combine(dir, "two.gp4"));
+		Assert.Contains("Build failed", Build(null).Single());
+		Assert.Empty(Directory.GetFiles(dir, "*.ciso"));
 	}
 
 	[Fact]
@@ -573,7 +580,7 @@ public class DiscDriveTests : TempDirTest
 		Environment.SetEnvironmentVariable("DLL_PRX_DRIVES", "E:=" + Path.Combine(dir, "e") + ";F:=" + Path.Combine(dir, "f"));
 		File.WriteAllText(Path.Combine(dir, "a.txt"), "disc data");
 		iso = Path.Combine(dir, "game.iso");
-		ImageContainer image = new ImageContainer { Type = 1, ContentId = "UP0000-ABCD12345_00-0000000000000000" };
+		ImageContainer image = new ImageContainer { Type = 1, ContentId = "UP0000-ABCD12345_00-0000000000000000", Mdid = "123456789" };
 		image.Entries.Add(new ImageContainer.Entry { Path = "/a.txt", SourcePath = Path.Combine(dir, "a.txt") });
 		image.Write(iso);
 	}
@@ -604,6 +611,7 @@ public class DiscDriveTests : TempDirTest
 		string plain = Path.Combine(dir, "copy.iso"), compressed = Path.Combine(dir, "copy.ciso");
 		Assert.Null(DriveList.CopyImage(DriveList.Find("E:").MediaPath, plain, false));
 		Assert.Null(DriveList.CopyImage(DriveList.Find("E:").MediaPath, compressed, true));
+		Assert.Equal(File.ReadAllBytes(iso), File.ReadAllBytes(plain));
 		Assert.Empty(MainDialog.Verify(plain, null, true, true));
 		Assert.Empty(MainDialog.Verify(compressed, null, true, true));
 		Assert.True(ImageContainer.Read(compressed).Entries.Single().Compressed);

@@ -58,7 +58,7 @@ public static unsafe class DriveList
 		{
 			return e.Message;
 		}
-		ImageContainer copy = new ImageContainer { Type = image.Type, ContentId = image.ContentId, Fingerprint = image.Fingerprint,
+		ImageContainer copy = new ImageContainer { Type = image.Type, ContentId = image.ContentId, Fingerprint = image.Fingerprint, BuildInfo = image.BuildInfo, Mdid = image.Mdid,
 			Options = compress ? image.Options | ImageContainer.OptionCompress : image.Options & ~ImageContainer.OptionCompress };
 		foreach (ImageContainer.Entry e in image.Entries)
 		{

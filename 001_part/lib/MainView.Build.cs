@@ -52,9 +52,13 @@ public partial class MainView
         string outPath = dialog.GetOutPath();
         if (dialog.IsIsoSelected() && !project.IsPackage) {
             string[] written = new string[isoPaths.Length];
+            byte[][] images = new byte[written.Length][];
             for (int disc = 0; disc < written.Length; disc++) {
                 written[disc] = disc == 0 ? outPath : Path.Combine(Path.GetDirectoryName(Path.GetFullPath(outPath)), Path.GetFileName(isoPaths[disc]));
-                WriteImage(project, project.Type, options | IsoOptions(dialog), written[disc], DiscEntries(project, disc), buildInfo, project.Mdids[disc]);
+                images[disc] = NewImage(project, project.Type, options | IsoOptions(dialog), DiscEntries(project, disc), buildInfo, project.Mdids[disc]).ToArray();
+            }
+            for (int disc = 0; disc < written.Length; disc++) {
+                File.WriteAllBytes(written[disc], images[disc]);
             }
             return string.Join(", ", written);
         }
