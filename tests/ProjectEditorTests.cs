@@ -42,9 +42,12 @@ public class ProjectEditorTests : IDisposable
 		ToolStripMenuItem newProject = SfoEditorTests.Find<MenuStrip>(window).Single().Items.OfType<ToolStripMenuItem>().First()
 			.DropDownItems.OfType<ToolStripMenuItem>().First();
 		TabControl tabs = SfoEditorTests.Find<TabControl>(window).Single();
+		window.Show();
 		foreach (ToolStripMenuItem type in newProject.DropDownItems.OfType<ToolStripMenuItem>())
 		{
+			tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Layout");
 			type.PerformClick();
+			Assert.True(tabs.SelectedTab.Text == "Directory" && tabs.SelectedTab.Visible);
 			Assert.Equal(type.Text.Substring(0, type.Text.LastIndexOf('(')), ProjectLabel(window));
 			Assert.Equal("Root", RootText(window));
 			Assert.Equal(type.Text.StartsWith("ISO"), tabs.TabPages.Cast<TabPage>().Any(p => p.Text == "Component"));
@@ -949,6 +952,9 @@ public class ComponentTests : TempDirTest
 		Assert.Equal(new[] { "first.pkg", "data", "late.pkg" }, project.LayoutFiles().Select(f => f.Name));
 		ListView layer0 = Field<ListView>(view, "lviewLayoutD0L0");
 		Assert.Equal("/late.pkg", layer0.Items[layer0.VirtualListSize - 1].SubItems[1].Text);
+		Field<CheckBox>(view, "checkLayoutSplitLayer").Checked = true;
+		ListView layer1 = Field<ListView>(view, "lviewLayoutD0L1");
+		Assert.Equal("/late.pkg", layer1.Items[layer1.VirtualListSize - 1].SubItems[1].Text);
 		view.UpdateCapacity();
 		Assert.Contains("9 MiB", before);
 		Assert.Contains("12 MiB", Field<ToolStripLabel>(view, "tslabelCapacity").Text);

@@ -79,7 +79,7 @@ public partial class MainView
         RefreshLayoutLists();
     }
 
-    /// <summary>Places the shown disc's files one after another in 2048-byte sectors; split per layer, the second half goes to layer 1.</summary>
+    /// <summary>Places the shown disc's files one after another in 2048-byte sectors; split per layer, the second half, or from a component placed on layer 1 on, goes to layer 1.</summary>
     protected void RefreshLayoutLists()
     {
         Project project = CurrentProject;
@@ -95,9 +95,13 @@ public partial class MainView
                 Placements[file] = new Placement { Start = sector, End = sector + sectors - 1 };
                 sector += sectors;
             }
+            int onLayer = 0;
             foreach (ProjectEntry file in disc) {
                 Placement place = Placements[file];
-                place.Layer = (checkLayoutSplitLayer.Checked && place.Start >= sector / 2 && sector > 1) ? 1 : 0;
+                if (checkLayoutSplitLayer.Checked && ((place.Start >= sector / 2 && sector > 1) || (file.Component != null && file.Component.Layer == 1))) {
+                    onLayer = 1;
+                }
+                place.Layer = onLayer;
                 LayoutRows[place.Layer].Add(file);
             }
             for (int layer = 0; layer < 2; layer++) {

@@ -25,6 +25,8 @@ public partial class MainView
     public void SetViewMode(int type, bool multiDisc, bool compilation)
     {
         bool iso = type < 9 || type > 15;
+        // Mono keeps the selected index while tabs are removed or inserted, so the Directory tab is selected before and after.
+        tabMain.SelectedTab = tabPageDir;
         if (!iso) {
             tabMain.TabPages.Remove(tabPageCompo);
         }
