@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Xunit;
 
 public class TrophyPackTests : TempDirTest
@@ -157,6 +158,34 @@ public class TrophyFilesTests : TempDirTest
 			Call(dialog, "SaveTrophyPack", pack, 0x0101, true);
 		}
 		Assert.Empty(TrophyPack.Read(pack).Icons);
+	}
+
+	[Fact]
+	public void RefusedConfigLeavesThePackAsItWas()
+	{
+		string pack = Path.Combine(dir, "kept.trp"), config = Path.Combine(dir, "config.xml"), before = Path.Combine(dir, "before.trp"), after = Path.Combine(dir, "after.trp");
+		using (TrophyFileDialog dialog = NewPack(pack))
+		{
+			MessageBoxes.Answer(() => Call(dialog, "ExportData", true, 0x0101), form =>
+			{
+				SfoEditorTests.Find<ComboBox>(form).Single(c => c.Text == "config.xml").Text = config;
+				SfoEditorTests.Find<Button>(form).Single(b => b.Text == "Save").PerformClick();
+			});
+			XDocument file = XDocument.Load(config);
+			file.Descendants().Attributes("group").Remove();
+			file.Save(config);
+			Call(dialog, "AppendGroup");
+			Call(dialog, "AppendTrophy", 1);
+			TreeView tree = Named<TreeView>(dialog, "tviewMain");
+			Func<string> state = () => string.Join("|", tree.Nodes[0].Nodes.Cast<TreeNode>().Select(g => g.Text + ":" + string.Join(",", g.Nodes.Cast<TreeNode>().Select(t => t.Text))))
+				+ Named<Label>(dialog, "labelRootNumTrops").Text + Named<Label>(dialog, "labelRootTotalPoints").Text;
+			string shown = state();
+			Call(dialog, "SaveTrophyPack", before, 0x0101, true);
+			Assert.ThrowsAny<Exception>(() => Call(dialog, "ImportData", true, config));
+			Assert.Equal(shown, state());
+			Call(dialog, "SaveTrophyPack", after, 0x0101, true);
+		}
+		Assert.Equal(File.ReadAllBytes(before), File.ReadAllBytes(after));
 	}
 
 	[Fact]

@@ -508,13 +508,15 @@ public unsafe partial class TrophyFileDialog
         if (config)
         {
             byte[] header = Convert.FromBase64String((string)root.Attribute("header"));
+            int groups = nodes.Count(n => ((string)n.Attribute("id")).StartsWith("Group "));
+            List<System.Xml.Linq.XElement> trophies = nodes.Where(n => n.Attribute("fields") != null).ToList();
+            int[] groupOf = trophies.Select(t => (int)t.Attribute("group")).ToArray();
+            byte[][] fields = trophies.Select(t => Convert.FromBase64String((string)t.Attribute("fields"))).ToArray();
             ulong languages = Header->Languages;
             System.Runtime.InteropServices.Marshal.Copy(header, 20, (IntPtr)((byte*)Header + 20), TrophyPack.HeaderSize - 20);
             Header->Languages = languages;
-            int groups = nodes.Count(n => ((string)n.Attribute("id")).StartsWith("Group "));
             while (GetGroupCount() < groups)
                 AppendGroup();
-            List<System.Xml.Linq.XElement> trophies = nodes.Where(n => n.Attribute("fields") != null).ToList();
             while (GetTrophyCount() < trophies.Count)
                 AppendTrophy(GetGroupCount() - 1);
             while (GetTrophyCount() > trophies.Count)
@@ -524,9 +526,8 @@ public unsafe partial class TrophyFileDialog
             for (int number = 0; number < trophies.Count; number++)
             {
                 trophyNodes[number].Remove();
-                GetGroupNode((int)trophies[number].Attribute("group")).Nodes.Add(trophyNodes[number]);
-                byte[] fields = Convert.FromBase64String((string)trophies[number].Attribute("fields"));
-                System.Runtime.InteropServices.Marshal.Copy(fields, 0, (IntPtr)((byte*)BufferOf(trophyNodes[number]) + 20), 12);
+                GetGroupNode(groupOf[number]).Nodes.Add(trophyNodes[number]);
+                System.Runtime.InteropServices.Marshal.Copy(fields[number], 0, (IntPtr)((byte*)BufferOf(trophyNodes[number]) + 20), 12);
             }
             stopUiResponse = false;
         }
