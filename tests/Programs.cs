@@ -77,6 +77,7 @@ public static class MessageBoxes
 	{
 		var texts = new System.Collections.Generic.List<string>();
 		var handled = new System.Collections.Generic.HashSet<Form>();
+		Exception failed = null;
 		var timer = new Timer { Interval = 100 };
 		timer.Tick += (s, e) =>
 		{
@@ -96,7 +97,8 @@ public static class MessageBoxes
 				{
 					handled.Add(form);
 					// Run from the message loop, so the timer can answer the dialogs this one opens.
-					form.BeginInvoke(new Action(() => dialog(form)));
+					// A callback that fails closes its dialog, and the action then fails with it.
+					form.BeginInvoke(new Action(() => { try { dialog(form); } catch (Exception x) { failed = x; form.Close(); } }));
 				}
 			}
 		};
@@ -104,6 +106,8 @@ public static class MessageBoxes
 		try
 		{
 			action();
+			if (failed != null)
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failed).Throw();
 		}
 		finally
 		{

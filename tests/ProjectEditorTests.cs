@@ -362,6 +362,8 @@ public class BuildImageTests : TempDirTest
 		ImageContainer image = ImageContainer.Read(pkg);
 		Assert.Equal(new[] { "/eboot.bin", "/sub/data.txt" }, image.Entries.Select(e => e.Path));
 		Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "eboot.bin")), image.ReadEntry(pkg, image.Entries[0]));
+		using (Stream section = NativeStream.OfFile(pkg, image.Entries[0].Offset, image.Entries[0].StoredLength))
+			Assert.Equal(section.Length - 1, section.Seek(-1, SeekOrigin.End));
 		Assert.Equal(Module1.PasscodeFingerprint(new string('a', 32)), image.Fingerprint);
 		Assert.True(image.DigestMatches(pkg));
 	}
@@ -455,6 +457,7 @@ public class BuildImageTests : TempDirTest
 			Assert.False(build.Enabled);
 			path.Text = Path.Combine(dir, "missing", "out.pkg");
 			Assert.True(build.Enabled);
+			Assert.False(SfoEditorTests.Find<CheckBox>(dialog).Single(c => c.Name == "chkSubmission").Enabled);
 			dialog.DialogResult = DialogResult.OK;
 			Assert.Single(MessageBoxes.Answer(dialog.Close));
 			Assert.True(dialog.Visible);
@@ -659,6 +662,14 @@ public class PlayGoTests : TempDirTest
 				}
 				TreeView chunks = SfoEditorTests.Find<TreeView>(form).Single();
 				Named<Button>(form, "buttonChunkCount").PerformClick();
+				Field<TabControl>(form, "tabCtrl").SelectedTab = Field<TabPage>(form, "tabScenario");
+				Application.DoEvents();
+				ListView sequence = Named<ListView>(form, "lviewLoadSeq");
+				sequence.Items[1].Selected = true;
+				sequence.Items[2].Focused = true;
+				Named<Button>(form, "buttonMoveDown").PerformClick();
+				Assert.Equal(new[] { "#0", "#2", "#1" }, sequence.Items.Cast<ListViewItem>().Select(i => i.Text.Split(' ')[0]));
+				Field<TabControl>(form, "tabCtrl").SelectedTab = Field<TabPage>(form, "tabChunk");
 				chunks.SelectedNode = chunks.Nodes[0].Nodes[0];
 				Named<Button>(form, "buttonDelete").PerformClick();
 				chunks.SelectedNode = chunks.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith("#1 "));

@@ -53,6 +53,8 @@ public class SfoEditorTests : IDisposable
 		typeof(SfoMainView).GetMethod("SetValue", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { key, value });
 	}
 
+	private object Call(string name, params object[] args) => typeof(SfoMainView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, args);
+
 	private Panel Page => (Panel)typeof(SfoMainView).GetField("DropPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
 
 	[Fact]
@@ -170,6 +172,10 @@ public class SfoEditorTests : IDisposable
 		Assert.Equal("SAVE0", Value("INSTALL_DIR_SAVEDATA"));
 		Find<CheckBox>(Page).Single(c => c.Name == "EXIST:INSTALL_DIR_SAVEDATA").Checked = false;
 		Assert.Null(Value("INSTALL_DIR_SAVEDATA"));
+		Call("AddItemWithValue", "INSTALL_DIR_SAVEDATA_ADD_2", Call("GetCategoryCode"), "SAVE2");
+		StripItem("Save Data\nInstall").PerformClick();
+		Find<TextBox>(Page).Single(t => t.Name.StartsWith("CAT:")).Text += "X";
+		Assert.Equal("SAVE2X", Value("INSTALL_DIR_SAVEDATA_ADD_2"));
 	}
 
 	[Fact]

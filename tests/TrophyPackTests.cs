@@ -234,10 +234,15 @@ public class TrophyFilesTests : TempDirTest
 		using (TrophyCompareDialog compare = new TrophyCompareDialog())
 		{
 			compare.Show();
-			Call(compare, "AddFileEntry", good, false);
-			Call(compare, "AddFileEntry", other, false);
+			Call(compare, "AddFileEntry", good, true);
 			Named<RadioButton>(compare, "radioSaveFile").Checked = true;
 			Named<TextBox>(compare, "tboxOutPath").Text = report;
+			Assert.True(Named<Button>(compare, "buttonCompare").Enabled);
+			Field<ContextMenuStrip>(compare, "cmenuList").Show(compare, System.Drawing.Point.Empty);
+			Field<ToolStripMenuItem>(compare, "mitemDelete").PerformClick();
+			Assert.False(Named<Button>(compare, "buttonCompare").Enabled);
+			Call(compare, "AddFileEntry", good, false);
+			Call(compare, "AddFileEntry", other, false);
 			compare.DialogResult = DialogResult.OK;
 			compare.Close();
 			Assert.False(compare.Visible);

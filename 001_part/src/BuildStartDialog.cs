@@ -872,8 +872,10 @@ public partial class BuildStartDialog : System.Windows.Forms.Form
 			chkSparse.Checked = false;
 			chkSkipDigest.Enabled = true;
 			labelSkipDigest.Enabled = true;
-			chkSubmission.Enabled = true;
-			labelSubmission.Enabled = true;
+			if (AllowSubmission) {
+				chkSubmission.Enabled = true;
+				labelSubmission.Enabled = true;
+			}
 			chkModPkg.Enabled = true;
 			labelModPkg.Enabled = true;
 			chkResvForLargePkg.Enabled = true;
@@ -990,7 +992,7 @@ public partial class BuildStartDialog : System.Windows.Forms.Form
 				chkSubmission.Enabled = false;
 				labelSubmission.Enabled = false;
 				chkSubmission.Checked = false;
-			} else {
+			} else if (AllowSubmission) {
 				chkSubmission.Enabled = true;
 				labelSubmission.Enabled = true;
 			}

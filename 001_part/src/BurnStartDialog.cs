@@ -397,9 +397,11 @@ public partial class BurnStartDialog : AbstractForm
 		openFileDialog.Filter = "ISO Image Files (*.iso,*.ciso)|*.iso;*.ciso|all files (*.*)|*.*";
 		if (openFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
 		{
+			openFileDialog.Dispose();
 			return;
 		}
 		this.tboxFileName.Text = openFileDialog.FileName;
+		openFileDialog.Dispose();
 	}
 
 	private void buttonLoad_Click(object sender, System.EventArgs e)

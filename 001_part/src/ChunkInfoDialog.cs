@@ -379,8 +379,8 @@ public unsafe partial class ChunkInfoDialog : Form {
 			int firstUnused = FindUnusedChunkId(0);
 			ChunkInfo chunk = (ChunkInfo)node.Tag;
 			// Up is disabled only for the first node in its group when no free ID lies below the
-			// chunk. A free lower ID lets the chunk move up into it.
-			canMoveUp = !(node.PrevNode == null && (chunk == null || firstUnused >= chunk.ChunkId));
+			// chunk (-1: no free ID at all). A free lower ID lets the chunk move up into it.
+			canMoveUp = !(node.PrevNode == null && (chunk == null || firstUnused < 0 || firstUnused >= chunk.ChunkId));
 		}
 
 		tboxChunkNo.Enabled = isChunk;
@@ -1144,7 +1144,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 		}
 		// Focus falls back to the first selected row when the shifted focus row is off the list or
 		// was not selected.
-		if (0 > focus || !lviewLoadSeq.Items[focus].Selected)
+		if (0 > focus || focus >= lviewLoadSeq.Items.Count || !lviewLoadSeq.Items[focus].Selected)
 		{
 			focus = lviewLoadSeq.SelectedIndices[0];
 		}
@@ -1576,6 +1576,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 		{
 			retName = orgName;
 		}
+		dialog.Dispose();
 
 		return retName;
 	}
@@ -1924,13 +1925,15 @@ public unsafe partial class ChunkInfoDialog : Form {
 		PlayGoChunkCountSettingDialog dialog = new PlayGoChunkCountSettingDialog(_titleId, _chunkCount);
 		if (DialogResult.OK != dialog.ShowDialog())
 		{
+			dialog.Dispose();
 			return;
 		}
 
 		int i = 0, i2 = 0, count = 0, start = 0;
 		int newNum = dialog.GetChunkCount();
-		if ((newNum <= 0) || (Module1.aqo(_titleId) < newNum) || (newNum == _chunkCount)) { return; }
 		bool add = false, createUnused = dialog.IsCreateUnusedChecked();
+		dialog.Dispose();
+		if ((newNum <= 0) || (Module1.aqo(_titleId) < newNum) || (newNum == _chunkCount)) { return; }
 
 		if (_chunkCount < newNum)
 		{
@@ -2131,9 +2134,9 @@ public unsafe partial class ChunkInfoDialog : Form {
 		tnode.Text = name;
 
 		int i = chunk.ChunkId;
-		// FindItemWithText matches by prefix, so "#1" can hit "#10 : ..." before "#1 : ..." when
-		// that item comes first.
-		lvitem = lviewLoadSeq.FindItemWithText("#" + i.ToString());
+		// FindItemWithText matches by prefix, so the search text ends with the separator that
+		// keeps "#1 : " from hitting "#10 : ...".
+		lvitem = lviewLoadSeq.FindItemWithText("#" + i.ToString() + " : ");
 		if (lvitem != null)
 		{
 			lvitem.Text = name;

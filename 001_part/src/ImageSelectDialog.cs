@@ -348,6 +348,7 @@ public partial class ImageSelectDialog : Form
             // Set file name to control
             this.tboxFile.Text = openFileDialog.FileName;
         }
+        openFileDialog.Dispose();
     }
     
     //-------------------------------------------------------------------

@@ -181,6 +181,7 @@ public partial class KeyGenDialog : Form
 		randombytes = new byte[32];
 		RNGCryptoServiceProvider rc = new RNGCryptoServiceProvider();
 		rc.GetBytes(randombytes);
+		rc.Dispose();
 		newstr = new StringBuilder();
 		counter = 0;
 		while (counter < 32) {
@@ -202,6 +203,6 @@ public partial class KeyGenDialog : Form
 	}
 
 	private void buttonAbout_Click(object sender, EventArgs e) {
-		new VersionDialog().ShowDialog();
+		using (VersionDialog dialog = new VersionDialog()) dialog.ShowDialog();
 	}
 }

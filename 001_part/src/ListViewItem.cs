@@ -110,14 +110,14 @@ public virtual void SetBit(int flag, bool isSet)
 }
 
 /// <summary>
-/// Returns true for any flag outside 0 to 31, so callers cannot tell such a flag from a set bit.
+/// Returns false for any flag outside 0 to 31, as SetBit never sets such a flag.
 /// </summary>
 public virtual bool GetBit(int flag)
 {
 	bool func_result = false;
 	if ((flag < 0) || (flag >= 32)) 
 	{
-		return true;
+		return false;
 	}
 	
 	var func_result2 = false;

@@ -371,7 +371,7 @@ public partial class MainDialog : Form
   
   private void OnButtonAboutClick(object sender, EventArgs e)
   {
-    (new VersionDialog()).ShowDialog();
+    using (VersionDialog dialog = new VersionDialog()) dialog.ShowDialog();
   }//End of OnButtonAboutClick()
   
   private void OnButtonCancelClick(object sender, EventArgs e)

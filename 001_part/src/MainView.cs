@@ -266,8 +266,12 @@ public partial class MainView : UserControl
         chunkViewRight.ItemEdited += new ItemChangedHandler(chunkView_ItemEdited);
     }
 
-    protected void ResetView()
+    protected unsafe void ResetView()
     {
+        if (ItemPointers != null) {
+            System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)ItemPointers);
+            ItemPointers = null;
+        }
     }
 
     public unsafe ItemHandle* GetCurrentItem()
@@ -306,8 +310,9 @@ public partial class MainView : UserControl
             ClearCaches();
 
             ItemCount = 1;
-            // The pointer array always holds exactly one entry here. It is allocated natively and
-            // is not freed when replaced, so every load allocates anew.
+            // The pointer array always holds exactly one entry here. The old array is freed
+            // before the new one is allocated.
+            ResetView();
             ItemPointers = (ItemHandle**)NativeMethods.Allocate((uint)(ItemCount * sizeof(ItemHandle*)));
             ItemPointers[0] = item;
             ItemIndex = 0;
@@ -360,6 +365,7 @@ public partial class MainView : UserControl
 
         f = new ProxySettingsDialog();
         f.ShowDialog();
+        f.Dispose();
     }
 
     public void ShowLayoutInfo()
@@ -3697,7 +3703,7 @@ public partial class MainView : UserControl
                 int y = bounds.Top + half;
                 Color color = (selected && lview.Focused) ? SystemColors.HighlightText : e.Item.ForeColor;
 
-                // New pens are created on every draw and never disposed.
+                // New pens are created on every draw and disposed after it.
                 Pen dotPen = new Pen(color);
                 dotPen.DashStyle = DashStyle.Dot;
                 Pen solidPen = new Pen(color);
@@ -3724,6 +3730,8 @@ public partial class MainView : UserControl
                     e.Graphics.DrawLine(solidPen, x, y, x, bounds.Bottom);
                     e.Graphics.DrawLine(solidPen, x, y, right, y);
                 }
+                dotPen.Dispose();
+                solidPen.Dispose();
             }
         }
         else if (leftmost) {
@@ -3753,6 +3761,7 @@ public partial class MainView : UserControl
                 Pen focusPen = selected ? new Pen(Color.Chocolate) : new Pen(Color.Black);
                 focusPen.DashStyle = DashStyle.Dot;
                 e.Graphics.DrawRectangle(focusPen, focusRect);
+                focusPen.Dispose();
             }
         }
         else {

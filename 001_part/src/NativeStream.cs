@@ -76,17 +76,17 @@ public partial class NativeStream : System.IO.Stream {
         long r = 0;
         switch (origin) {
             case System.IO.SeekOrigin.Begin:
-                r = this.innerStream.Seek((offset + this.baseOffset), origin);
+                r = this.innerStream.Seek((offset + this.baseOffset), origin) - this.baseOffset;
                 break;
             case System.IO.SeekOrigin.Current:
-                r = this.innerStream.Seek(offset, origin);
+                r = this.innerStream.Seek(offset, origin) - this.baseOffset;
                 break;
             case System.IO.SeekOrigin.End:
                 // The offset is turned into one that is relative to the end of the inner stream.
                 // For example, with base 100, length 50, a file length of 400 and offset -10, the
                 // value passed is -260. That gives an absolute position of 140, which is 10 bytes
-                // before the section end.
-                r = this.innerStream.Seek((this.baseOffset + this.streamLength + offset - this.innerStream.Length), origin);
+                // before the section end and is returned as 40, like Position.
+                r = this.innerStream.Seek((this.baseOffset + this.streamLength + offset - this.innerStream.Length), origin) - this.baseOffset;
                 break;
             default:
                 Module1.ᜀ(0, 0);

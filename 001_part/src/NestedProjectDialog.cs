@@ -225,9 +225,11 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 			dialog.FileName = path;
 			if (DialogResult.OK != dialog.ShowDialog())
 			{
+				dialog.Dispose();
 				return false;
 			}
 			path = dialog.FileName;
+			dialog.Dispose();
 		}
 		int error;
 		if ((error = mainView.SaveProjectFile(path, extension)) != 0)

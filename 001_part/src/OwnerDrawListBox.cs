@@ -127,6 +127,7 @@ protected override void OnDrawItem(System.Windows.Forms.DrawItemEventArgs e)
         
         RectangleF __t6 = (RectangleF) tmprect;
         e.Graphics.DrawString(Items[e.Index].ToString(), e.Font, tmp_brush, __t6, __t4);
+        __t4.Dispose();
         
         if ((tmp_brush != null)&&(tmp_brush != null)) 
         {
@@ -195,6 +196,7 @@ protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
             OnDrawItem(e2);
             
             if (Globals.HoverIndex >= 0 && 
+                Globals.HoverIndex < Items.Count && 
                 SelectedIndex != Globals.HoverIndex) 
             {
                 Rectangle rect2 = GetItemRectangle(Globals.HoverIndex);
@@ -232,6 +234,7 @@ protected override void OnMouseLeave(System.EventArgs e)
     if (g != null) 
     {
         if (Globals.HoverIndex >= 0 && 
+            Globals.HoverIndex < Items.Count && 
             SelectedIndex != Globals.HoverIndex) 
         {
             Rectangle rect = GetItemRectangle(Globals.HoverIndex);

@@ -491,6 +491,7 @@ public class PackageDialog : Form
             // Setting the text raises TextChanged, which re-evaluates the OK button.
             this.tboxPkg.Text = dialog.FileName;
         }
+        dialog.Dispose();
     }
 
     //-------------------------------------------------------------------

@@ -232,6 +232,7 @@ public partial class SfoMainView : UserControl
 		stat = diag.Setup(key, f_attr, maxcnt, 0);
 		if ( stat != 0 || new_param )
 			diag.ShowDialog();
+		diag.Dispose();
     }
 	//
 	//
@@ -312,10 +313,10 @@ public partial class SfoMainView : UserControl
 			item = o as ToolStripButton;
 			if ( null != item && item.Checked )
 				break;
+			item = null;
 		}
-		// This assumes a checked button was found. If none is checked, item holds the last button
-		// or null.
-		switch ( CgiMain.ExtractDigit(item.Name) ) {
+		// With no checked button, item is null and the default setting is kept.
+		switch ( item == null ? -1 : CgiMain.ExtractDigit(item.Name) ) {
 		case 0:
 		case 1:
 			recent_pl = 15002;
@@ -364,7 +365,7 @@ public partial class SfoMainView : UserControl
 			recent_pl = 15013;
 			break;
 		}
-		if ( string.Equals(item.Name, "Title Text") )
+		if ( item != null && string.Equals(item.Name, "Title Text") )
 			recent_pl = 15003;
 		AppUtilities.SetSetting(recent_pl);
 	}
@@ -998,14 +999,16 @@ public partial class SfoMainView : UserControl
 		*orig_exist = false;
 
 		// "CAT:" keys name several parameters separated by commas. Their present values are joined
-		// with CRLF, and missing ones are skipped without leaving an empty line. orig_exist is set
-		// when at least one of them exists.
+		// with CRLF, each on the line of its key, as TextChangedHandler writes them back; missing
+		// ones after the last present one leave no line. orig_exist is set when at least one of
+		// them exists.
 		if ( 0 == string.Compare("CAT:", key.Substring(0, 4)) ) {
 			keys = key.Substring(4).Split(',');
 			result = new StringBuilder();
+			int lines = 0;
 			for ( int i = 0; i < keys.Length; i++ ) {
 				if ( this.ContainsParam(keys[i]) ) {
-					if ( result.Length > 0 )
+					for ( ; lines < i; lines++ )
 						result.Append("\r\n");
 					result.Append(this.GetValue(keys[i]));
 					*orig_exist = true;
@@ -1217,7 +1220,8 @@ public partial class SfoMainView : UserControl
 			for ( int i = 0; i < arr.Length; i++ ) {
 				// KeyExist vs NoExist
 				bool cond = ( i < arrval.Length );
-				if ( cond && ! this.ContainsParam(arr[i]) )
+				// An empty line stands for a missing key, as ReadParamString shows it.
+				if ( cond && ! this.ContainsParam(arr[i]) && arrval[i].TrimEnd(new char[]{ '\r' }).Length > 0 )
 					this.AddItemWithoutValue(arr[i], this.GetCategoryCode());
 				if ( ! cond && this.ContainsParam(arr[i]) )
 					this.RemoveItem(arr[i]);

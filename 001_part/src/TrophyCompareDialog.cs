@@ -486,6 +486,7 @@ public partial class TrophyCompareDialog : System.Windows.Forms.Form
 		else if ((object)val == mitemDelete)
 		{
 			this.RemoveSelectedFiles();
+			this.UpdateCompareState();
 		}
 	}
 

@@ -289,7 +289,7 @@ public partial class TrophyFileDialog : Form
         {
             if (!constructed)
             {
-                base.Dispose(true);
+                Dispose(true);
             }
         }
     }
@@ -2706,7 +2706,7 @@ public partial class TrophyFileDialog : Form
     // help
     private void MitemAbout_Click(object sender, EventArgs e)
     {
-        new VersionDialog().ShowDialog();
+        using (VersionDialog dialog = new VersionDialog()) dialog.ShowDialog();
     }
 
     // mitemExit

@@ -964,6 +964,7 @@ namespace exe_gen {
         private void mitemAbout_Click(object sender, System.EventArgs e) {
             dll_prx.VersionDialog v = new VersionDialog();
             v.ShowDialog();
+            v.Dispose();
         }
         private void mitemRelNote_Click(object sender, System.EventArgs e) {
             dll_prx.AppUtil.dispUsrGuide(15999);

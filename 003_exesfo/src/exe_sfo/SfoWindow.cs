@@ -860,6 +860,7 @@ namespace exe_sfo
 		{
             VersionDialog dlg = new VersionDialog();
 			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 
 		private void mitemRelNote_Click(object sender, System.EventArgs e)
