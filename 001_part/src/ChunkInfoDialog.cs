@@ -1931,9 +1931,9 @@ public unsafe partial class ChunkInfoDialog : Form {
 
 		int i = 0, i2 = 0, count = 0, start = 0;
 		int newNum = dialog.GetChunkCount();
+		if ((newNum <= 0) || (Module1.aqo(_titleId) < newNum) || (newNum == _chunkCount)) { dialog.Dispose(); return; }
 		bool add = false, createUnused = dialog.IsCreateUnusedChecked();
 		dialog.Dispose();
-		if ((newNum <= 0) || (Module1.aqo(_titleId) < newNum) || (newNum == _chunkCount)) { return; }
 
 		if (_chunkCount < newNum)
 		{
