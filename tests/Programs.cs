@@ -138,6 +138,10 @@ public abstract class TempDirTest : IDisposable
 	protected static object Call(object target, string name, params object[] args) =>
 		target.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(target, args);
 
+	/// <summary>Makes the menu's source the control, as a right click on the control opens it.</summary>
+	protected static void OpenedFrom(System.Windows.Forms.ContextMenuStrip menu, System.Windows.Forms.Control control) =>
+		typeof(System.Windows.Forms.ContextMenuStrip).GetField("source_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(menu, control);
+
 	public virtual void Dispose()
 	{
 		System.IO.Directory.Delete(dir, true);

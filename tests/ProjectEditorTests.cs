@@ -730,7 +730,7 @@ public class ChunkAssignmentTests : TempDirTest
 			list.Items[name].Selected = true;
 		ContextMenuStrip menu = Field<ContextMenuStrip>(view, "cmenu");
 		// As a right click on the list opens it.
-		typeof(ContextMenuStrip).GetField("source_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, list);
+		OpenedFrom(menu, list);
 		menu.Show(list, new Point(5, 5));
 		ToolStripMenuItem item = Field<ToolStripMenuItem>(view, submenu);
 		menu.Close();
@@ -826,7 +826,7 @@ public class LayoutTests : TempDirTest
 		layer0.Items[0].Selected = true;
 		layer0.Items[1].Selected = true;
 		ContextMenuStrip menu = Field<ContextMenuStrip>(view, "cmenu");
-		typeof(ContextMenuStrip).GetField("source_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, layer0);
+		OpenedFrom(menu, layer0);
 		Field<ToolStripMenuItem>(view, "mitemNewZone").PerformClick();
 		Assert.Equal(new[] { 0, 0, -1, -1 }, new[] { "/a", "/b", "/c", "/d" }.Select(p => project.FindEntry(p).Zone));
 		Assert.Equal(0, layer0.Items[0].Tag);
@@ -851,7 +851,7 @@ public class LayoutTests : TempDirTest
 		Call(view, "RefreshLayoutLists");
 		ListView layer0 = Field<ListView>(view, "lviewLayoutD0L0");
 		layer0.Items[2].Selected = true;
-		typeof(ContextMenuStrip).GetField("source_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Field<ContextMenuStrip>(view, "cmenu"), layer0);
+		OpenedFrom(Field<ContextMenuStrip>(view, "cmenu"), layer0);
 		Field<ToolStripMenuItem>(view, "mitemSelectZone").PerformClick();
 		Assert.Equal(new[] { 1, 2 }, layer0.SelectedIndices.Cast<int>().OrderBy(i => i));
 	}
@@ -867,7 +867,7 @@ public class LayoutTests : TempDirTest
 		var shown = new List<string>();
 		foreach (ListView list in new[] { files, layer0 })
 		{
-			typeof(ContextMenuStrip).GetField("source_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, list);
+			OpenedFrom(menu, list);
 			shown.AddRange(MessageBoxes.Answer(() => Field<ToolStripMenuItem>(view, "mitemOpenFile").PerformClick()));
 			shown.AddRange(MessageBoxes.Answer(() => Field<ToolStripMenuItem>(view, "mitemOpenFolder").PerformClick()));
 		}

@@ -48,10 +48,7 @@ public class SfoEditorTests : IDisposable
 		return item?.SubItems[4].Text;
 	}
 
-	private void SetValue(string key, string value)
-	{
-		typeof(SfoMainView).GetMethod("SetValue", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { key, value });
-	}
+	private void SetValue(string key, string value) => Call("SetValue", key, value);
 
 	private object Call(string name, params object[] args) => typeof(SfoMainView).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, args);
 

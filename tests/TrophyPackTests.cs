@@ -97,6 +97,16 @@ public class TrophyFilesTests : TempDirTest
 		return dialog;
 	}
 
+	/// <summary>Export Config (or Language) to the file, through its save dialog.</summary>
+	private static void Export(TrophyFileDialog dialog, bool config, string file)
+	{
+		MessageBoxes.Answer(() => Call(dialog, "ExportData", config, 0x0101), form =>
+		{
+			SfoEditorTests.Find<ComboBox>(form).Single(c => c.Text == (config ? "config.xml" : "language.xml")).Text = file;
+			SfoEditorTests.Find<Button>(form).Single(b => b.Text == "Save").PerformClick();
+		});
+	}
+
 	[Fact]
 	public void DescriptionFileAndExchangeFilesCarryThePack()
 	{
@@ -104,16 +114,8 @@ public class TrophyFilesTests : TempDirTest
 		using (TrophyFileDialog dialog = NewPack(pack, 0))
 		{
 			Call(dialog, "SaveDescriptionFile", description, 0x0101);
-			MessageBoxes.Answer(() => Call(dialog, "ExportData", true, 0x0101), form =>
-			{
-				SfoEditorTests.Find<ComboBox>(form).Single(c => c.Text == "config.xml").Text = config;
-				SfoEditorTests.Find<Button>(form).Single(b => b.Text == "Save").PerformClick();
-			});
-			MessageBoxes.Answer(() => Call(dialog, "ExportData", false, 0x0101), form =>
-			{
-				SfoEditorTests.Find<ComboBox>(form).Single(c => c.Text == "language.xml").Text = language;
-				SfoEditorTests.Find<Button>(form).Single(b => b.Text == "Save").PerformClick();
-			});
+			Export(dialog, true, config);
+			Export(dialog, false, language);
 		}
 		using (TrophyFileDialog opened = new TrophyFileDialog(null))
 		{
@@ -144,11 +146,7 @@ public class TrophyFilesTests : TempDirTest
 			Call(dialog, "AppendGroup");
 			for (int i = 0; i < 2; i++)
 				Call(dialog, "AppendTrophy", 1);
-			MessageBoxes.Answer(() => Call(dialog, "ExportData", true, 0x0101), form =>
-			{
-				SfoEditorTests.Find<ComboBox>(form).Single(c => c.Text == "config.xml").Text = config;
-				SfoEditorTests.Find<Button>(form).Single(b => b.Text == "Save").PerformClick();
-			});
+			Export(dialog, true, config);
 			Call(dialog, "TabPageIcon_DragDrop", null, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { png }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
 			Call(dialog, "ResetData");
 			Assert.Empty(Named<ListView>(dialog, "lviewCoFiles").Items);
@@ -166,11 +164,7 @@ public class TrophyFilesTests : TempDirTest
 		string pack = Path.Combine(dir, "kept.trp"), config = Path.Combine(dir, "config.xml"), before = Path.Combine(dir, "before.trp"), after = Path.Combine(dir, "after.trp");
 		using (TrophyFileDialog dialog = NewPack(pack))
 		{
-			MessageBoxes.Answer(() => Call(dialog, "ExportData", true, 0x0101), form =>
-			{
-				SfoEditorTests.Find<ComboBox>(form).Single(c => c.Text == "config.xml").Text = config;
-				SfoEditorTests.Find<Button>(form).Single(b => b.Text == "Save").PerformClick();
-			});
+			Export(dialog, true, config);
 			XDocument file = XDocument.Load(config);
 			file.Descendants().Attributes("group").Remove();
 			file.Save(config);
