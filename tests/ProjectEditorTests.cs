@@ -126,7 +126,7 @@ public class DirectoryTabTests : TempDirTest
 
 		view.SelectAll();
 		Assert.Equal(List.Items.Count, List.SelectedItems.Count);
-		view.DeleteSelected();
+		view.DeleteSelectedItems();
 		Assert.Empty(Listed);
 	}
 
@@ -182,8 +182,8 @@ public class ProjectFileTests : TempDirTest
 		{
 			ProjectOf(View(window)).Chunks.Add(new ProjectChunk { Id = 1, Label = "extra", Location = 0 });
 			Assert.Equal(0, View(window).SaveProjectFile(xml, "playgo-chunks"));
-			View(window).newProj(10, 0);
-			Assert.Equal(0, View(window).loadProj(xml, true));
+			View(window).NewProject(10, 0);
+			Assert.Equal(0, View(window).LoadProject(xml, true));
 			Assert.Equal(new[] { "Chunk #0", "extra" }, ProjectOf(View(window)).Chunks.Select(c => c.Label));
 		}
 	}
@@ -197,7 +197,7 @@ public class ProjectFileTests : TempDirTest
 		{
 			Project before = ProjectOf(View(window));
 			int rc = 0;
-			var shown = MessageBoxes.Answer(() => rc = View(window).loadProj(other, false));
+			var shown = MessageBoxes.Answer(() => rc = View(window).LoadProject(other, false));
 			Assert.NotEqual(0, rc);
 			Assert.Single(shown);
 			Assert.Same(before, ProjectOf(View(window)));
@@ -215,7 +215,7 @@ public class SettingsTests : TempDirTest
 		using (Form1 window = new Form1(null))
 		{
 			MainView view = SfoEditorTests.Find<MainView>(window).Single();
-			view.newProj(2, 1);
+			view.NewProject(2, 1);
 			Project project = ProjectOf(view);
 			using (ProjectSettingDialog dialog = new ProjectSettingDialog(project))
 			{
@@ -328,7 +328,7 @@ public class BuildImageTests : TempDirTest
 
 	private Project NewProject(int type, uint flag = 0)
 	{
-		view.newProj(type, flag);
+		view.NewProject(type, flag);
 		Project project = ProjectOf(view);
 		project.ContentId = "UP0000-ABCD12345_00-0000000000000000";
 		project.Passcode = new string('a', 32);
@@ -372,7 +372,7 @@ public class BuildImageTests : TempDirTest
 	public void IsoProjectBuildsCompressedIsoByDefault()
 	{
 		NewProject(1);
-		view.SetAltPath(Path.Combine(dir, "iso.gp4"));
+		view.SetFileName(Path.Combine(dir, "iso.gp4"));
 		Assert.Contains("Build succeeded", Build(null).Single());
 		string iso = Path.Combine(dir, "UP0000-ABCD12345_00-0000000000000000.ciso");
 		ImageContainer image = ImageContainer.Read(iso);
@@ -384,7 +384,7 @@ public class BuildImageTests : TempDirTest
 	[Fact]
 	public void TwoDiscIsoProjectBuildsAnImageADiscWithItsComponent()
 	{
-		view.newProj(2, 1);
+		view.NewProject(2, 1);
 		Project project = ProjectOf(view);
 		project.Mdids[1] = "123456789";
 		Project inner = new Project(9, 0);
@@ -393,7 +393,7 @@ public class BuildImageTests : TempDirTest
 		view.AddComponent(Path.Combine(dir, "nested.gp4"), 0);
 		project.AddFromDisk(project.Root, Path.Combine(dir, "eboot.bin"));
 		project.AddFromDisk(project.Root, Path.Combine(dir, "data.txt"));
-		view.SetAltPath(Path.Combine(dir, "two.gp4"));
+		view.SetFileName(Path.Combine(dir, "two.gp4"));
 		Assert.Contains("Build succeeded", Build(null).Single());
 		string first = Path.Combine(dir, "two-disc1.ciso"), second = Path.Combine(dir, "two-disc2.ciso"), nested = Path.Combine(dir, "nested.pkg");
 		ImageContainer disc1 = ImageContainer.Read(first), disc2 = ImageContainer.Read(second);
@@ -438,7 +438,7 @@ public class BuildImageTests : TempDirTest
 		File.Move(data + ".gone", data);
 		NewProject(2, 1);
 		File.Delete(data);
-		view.SetAltPath(Path.Combine(dir, "two.gp4"));
+		view.SetFileName(Path.Combine(dir, "two.gp4"));
 		Assert.Contains("Build failed", Build(null).Single());
 		Assert.Empty(Directory.GetFiles(dir, "*.ciso"));
 	}
@@ -790,7 +790,7 @@ public class LayoutTests : TempDirTest
 		window.Show();
 		Application.DoEvents();
 		view = SfoEditorTests.Find<MainView>(window).Single();
-		view.newProj(2, 1);
+		view.NewProject(2, 1);
 		project = ProjectOf(view);
 		foreach (string name in new[] { "a", "b", "c", "d", "e", "f", "g", "h" })
 		{
@@ -905,7 +905,7 @@ public class ComponentTests : TempDirTest
 		window.Show();
 		Application.DoEvents();
 		view = SfoEditorTests.Find<MainView>(window).Single();
-		view.newProj(1, 0);
+		view.NewProject(1, 0);
 		project = ProjectOf(view);
 	}
 

@@ -8,7 +8,7 @@ public partial class MainView
     public void BuildImage()
     {
         Project project = CurrentProject;
-        string source = GetAltPath();
+        string source = GetFileName();
         string dir = source != null ? Path.GetDirectoryName(Path.GetFullPath(source)) : Directory.GetCurrentDirectory();
         string name = project.ContentId.Length > 0 ? project.ContentId : Path.GetFileNameWithoutExtension(source ?? "project");
         using (BuildStartDialog dialog = new BuildStartDialog(project.Type, 0, false)) {

@@ -92,7 +92,7 @@ public partial class MainView
                 file.Chunks.Add(chunkId);
             }
         }
-        RaiseDirectoryChanged();
+        RaiseModified();
         RefreshChunkViews();
     }
 
@@ -165,7 +165,7 @@ public partial class MainView
         }
         if (layer == -2) {
             files.ForEach(f => f.Chunks.Clear());
-            RaiseDirectoryChanged();
+            RaiseModified();
             RefreshChunkViews();
             return;
         }
@@ -200,7 +200,7 @@ public partial class MainView
         });
         project.LayoutOrder.Clear();
         project.LayoutOrder.AddRange(sorted.ConvertAll(f => f.GetPath()));
-        RaiseDirectoryChanged();
+        RaiseModified();
         RefreshLayoutLists();
     }
 }

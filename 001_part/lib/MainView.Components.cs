@@ -38,7 +38,7 @@ public partial class MainView
 
     protected void ComponentsChanged()
     {
-        RaiseDirectoryChanged();
+        RaiseModified();
         RefreshComponentList();
         RefreshLayoutLists();
     }
@@ -166,10 +166,10 @@ public partial class MainView
             return;
         }
         using (NestedProjectDialog dialog = new NestedProjectDialog(c.Path, c.Label, nested.Handle)) {
-            if (GetCachedStart() > 0 && GetCachedEnd() > 0) {
+            if (GetSizeWidth() > 0 && GetSizeHeight() > 0) {
                 dialog.StartPosition = FormStartPosition.Manual;
-                dialog.Location = new System.Drawing.Point(GetStartOffset() + 40, GetEndOffset() + 40);
-                dialog.Size = new System.Drawing.Size(GetCachedStart(), GetCachedEnd());
+                dialog.Location = new System.Drawing.Point(GetPointX() + 40, GetPointY() + 40);
+                dialog.Size = new System.Drawing.Size(GetSizeWidth(), GetSizeHeight());
             }
             dialog.ShowDialog(this);
             if (dialog.IsSaved() || dialog.IsModified()) {

@@ -172,7 +172,7 @@ public partial class MainView
                 }
             }
         }
-        RaiseDirectoryChanged();
+        RaiseModified();
         RefreshDirectory(null);
     }
 
@@ -187,7 +187,7 @@ public partial class MainView
             name = string.Format("New Directory ({0})", n);
         }
         dir.Add(new ProjectEntry(name, true));
-        RaiseDirectoryChanged();
+        RaiseModified();
         RefreshDirectory(new[] { name });
         lviewDir.Items[name].BeginEdit();
     }
@@ -197,7 +197,7 @@ public partial class MainView
     {
         // Delete was turned off for the edit (lviewDir_BeforeLabelEdit).
         if (ListHasFocus) {
-            RaiseChunkChanged();
+            RaiseEnableDel();
         }
         e.CancelEdit = true;
         if (e.Label == null || e.Label.Length == 0 || e.Label.IndexOf('/') >= 0 || ShownDirectory.Find(e.Label) != null) {
@@ -205,11 +205,11 @@ public partial class MainView
         }
         ProjectEntry entry = ShownDirectory.Find(lviewDir.Items[e.Item].Text);
         entry.Name = e.Label;
-        RaiseDirectoryChanged();
+        RaiseModified();
         BeginInvoke(new Action(() => RefreshDirectory(new[] { entry.Name })));
     }
 
-    protected void DeleteSelectedItems()
+    public void DeleteSelectedItems()
     {
         if (lviewDir.SelectedItems.Count == 0) {
             return;
@@ -217,13 +217,8 @@ public partial class MainView
         foreach (ProjectEntry entry in SelectedEntries()) {
             entry.Parent.Children.Remove(entry);
         }
-        RaiseDirectoryChanged();
+        RaiseModified();
         RefreshDirectory(null);
-    }
-
-    public void DeleteSelected()
-    {
-        DeleteSelectedItems();
     }
 
     public void SelectAll()
@@ -244,7 +239,7 @@ public partial class MainView
             }
             names.Add(entry.Name);
         }
-        RaiseDirectoryChanged();
+        RaiseModified();
         ShowDirectory((TreeNode)lviewDir.Tag, names.ToArray());
     }
 

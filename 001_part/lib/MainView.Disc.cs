@@ -37,7 +37,7 @@ public partial class MainView
         return (verify ? "Burned and verified: " : "Burned: ") + image + " to " + drive.Name;
     }
 
-    public void copyImg()
+    public void CopyImage()
     {
         using (ImageSelectDialog dialog = new ImageSelectDialog()) {
             if (dialog.ShowDialog(this) != DialogResult.OK) {

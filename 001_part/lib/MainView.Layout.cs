@@ -207,7 +207,7 @@ public partial class MainView
         order.InsertRange(target == null ? order.Count : order.IndexOf(target), moved);
         CurrentProject.LayoutOrder.Clear();
         CurrentProject.LayoutOrder.AddRange(order.ConvertAll(f => f.GetPath()));
-        RaiseDirectoryChanged();
+        RaiseModified();
         RefreshLayoutLists();
     }
 
@@ -224,14 +224,14 @@ public partial class MainView
         }
         int zone = CurrentProject.Root.Files().Select(f => f.Zone).DefaultIfEmpty(-1).Max() + 1;
         files.ForEach(f => f.Zone = zone);
-        RaiseDirectoryChanged();
+        RaiseModified();
         RefreshLayoutLists();
     }
 
     private void mitemRemoveZone_Click(object sender, EventArgs e)
     {
         SelectedLayoutFiles(ZoneMenuList).ForEach(f => f.Zone = -1);
-        RaiseDirectoryChanged();
+        RaiseModified();
         RefreshLayoutLists();
     }
 
@@ -268,7 +268,7 @@ public partial class MainView
                 CurrentProject.AlignedZones.Remove(zone);
             }
         }
-        RaiseDirectoryChanged();
+        RaiseModified();
         RefreshLayoutLists();
     }
 

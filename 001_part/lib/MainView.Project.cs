@@ -14,7 +14,7 @@ public partial class MainView
     }
 
     /// <summary>Creates a project of the type and flag and shows it.</summary>
-    public unsafe void newProj(int type, uint flag)
+    public unsafe void NewProject(int type, uint flag)
     {
         Project project = new Project(type, flag);
         SetViewMode(type, (flag & 1) != 0, (flag & 2) != 0);
@@ -50,30 +50,30 @@ public partial class MainView
     {
         Project project = CurrentProject;
         if (project == null) {
-            RaiseClosed();
+            RaiseDisableUpdateCapacity();
             return;
         }
         tslabelProj.Text = GenProjSetting.projTypeToInfoStr(project.Type, project.Flag);
-        RaiseUpdated();
+        RaiseEnableUpdateCapacity();
         // PlayGo System Setting, the chunk tab, chunk definitions and sorting by chunk order are for package projects.
         if (project.IsPackage) {
-            RaiseConfigChanged();
-            RaiseItemsChanged();
-            RaiseListActivated();
-            RaisePageChanged();
+            RaiseEnablePlayGoChunk();
+            RaiseEnableSortExtent();
+            RaiseEnableImportChunkDef();
+            RaiseEnableExportChunkDef();
             PopulateDiscCombos();
         }
         else {
-            RaiseDiscChanged();
-            RaiseRefreshed();
-            RaisePathChanged();
-            RaiseSplitChanged();
+            RaiseDisablePlayGoChunk();
+            RaiseDisableSortExtent();
+            RaiseDisableImportChunkDef();
+            RaiseDisableExportChunkDef();
         }
         RefreshTreeSelection(keepSelection);
     }
 
     /// <summary>Opens a project file, or builds a new project from a chunk definition; 0 on success.</summary>
-    public unsafe int loadProj(string path, bool isChunkDef)
+    public unsafe int LoadProject(string path, bool isChunkDef)
     {
         Project project;
         try {
@@ -94,7 +94,7 @@ public partial class MainView
         try {
             if (format == "gp4") {
                 ProjectFile.Save(CurrentProject, path);
-                RaiseCacheCleared();
+                RaiseSaved();
             }
             else if (format == "playgo-chunks") {
                 ProjectFile.SaveChunks(CurrentProject, path);
@@ -115,19 +115,19 @@ public partial class MainView
     {
         using (ProjectSettingDialog dialog = new ProjectSettingDialog(CurrentProject)) {
             if (dialog.ShowDialog(this) == DialogResult.OK && dialog.Apply()) {
-                RaiseDirectoryChanged();
+                RaiseModified();
                 RefreshContents(true);
             }
         }
     }
 
     /// <summary>Launches the image checker.</summary>
-    public void runChecker()
+    public void RunChecker()
     {
         new MainDialog().Show();
     }
 
-    public void clearTree()
+    public void ClearTree()
     {
         ResetDirectoryTree();
     }

@@ -116,7 +116,7 @@ public partial class MainView
         project.DefaultLanguage = defaultLanguage;
         project.Scenarios = scenarios;
         project.DefaultScenario = defaultScenario;
-        RaiseDirectoryChanged();
+        RaiseModified();
         RefreshContents(true);
     }
 

@@ -14,27 +14,27 @@ public partial class MainView : UserControl
     protected LayerTable Layers;
     protected bool ListHasFocus;
     protected string CurrentPath;
-    protected string AltPath;
+    protected string FileName;
 
-    public EventHandler DirectoryChanged;
-    public EventHandler LayoutChanged;
-    public EventHandler ChunkChanged;
-    public EventHandler SelectionChanged;
-    public EventHandler ZoneChanged;
-    public EventHandler ImageSizeChanged;
-    public EventHandler LayerChanged;
-    public EventHandler LayoutRefreshed;
-    public EventHandler ConfigChanged;
-    public EventHandler DiscChanged;
-    public EventHandler CacheCleared;
-    public EventHandler ListActivated;
-    public EventHandler PathChanged;
-    public EventHandler PageChanged;
-    public EventHandler SplitChanged;
-    public EventHandler ItemsChanged;
-    public EventHandler Refreshed;
-    public EventHandler Updated;
-    public EventHandler Closed;
+    public EventHandler EvModified;
+    public EventHandler EvUpdated;
+    public EventHandler EvEnableDel;
+    public EventHandler EvDisableDel;
+    public EventHandler EvEnableRename;
+    public EventHandler EvDisableRename;
+    public EventHandler EvEnableSelectAll;
+    public EventHandler EvDisableSelectAll;
+    public EventHandler EvEnablePlayGoChunk;
+    public EventHandler EvDisablePlayGoChunk;
+    public EventHandler EvSaved;
+    public EventHandler EvEnableImportChunkDef;
+    public EventHandler EvDisableImportChunkDef;
+    public EventHandler EvEnableExportChunkDef;
+    public EventHandler EvDisableExportChunkDef;
+    public EventHandler EvEnableSortExtent;
+    public EventHandler EvDisableSortExtent;
+    public EventHandler EvEnableUpdateCapacity;
+    public EventHandler EvDisableUpdateCapacity;
 
     protected ArrayList LayerIndexMap;
     protected BitNode Cache;
@@ -169,10 +169,10 @@ public partial class MainView : UserControl
     private GroupBox gboxLayoutD1L1;
     private BufferedListView lviewLayoutD1L0;
     private BufferedListView lviewLayoutD1L1;
-    private int startOffset;
-    private int endOffset;
-    private int cachedStart;
-    private int cachedEnd;
+    private int pointX;
+    private int pointY;
+    private int sizeWidth;
+    private int sizeHeight;
     private TreeView tviewDir;
     private ListView lviewDir;
     private IContainer components;
@@ -185,7 +185,7 @@ public partial class MainView : UserControl
         Layers = null;
         ListHasFocus = false;
         CurrentPath = "Root";
-        AltPath = null;
+        FileName = null;
         LayerIndexMap = null;
         Cache = null;
         PathLookup = null;
@@ -328,7 +328,7 @@ public partial class MainView : UserControl
         SetStatusPath((string)null);
         SetEditMode(false);
         UpdateCapacity();
-        RaiseLayoutChanged();
+        RaiseUpdated();
 
         this.Cursor = Cursors.Default;
     }
@@ -336,28 +336,28 @@ public partial class MainView : UserControl
     public void SetCurrentPath(string val) { CurrentPath = val; }
     public string GetCurrentPath() { return CurrentPath; }
 
-    public void SetAltPath(string val) { AltPath = val; }
-    public string GetAltPath() { return AltPath; }
+    public void SetFileName(string val) { FileName = val; }
+    public string GetFileName() { return FileName; }
 
-    protected void RaiseDirectoryChanged() { if (DirectoryChanged != null) { DirectoryChanged(this, EventArgs.Empty); } }
-    protected void RaiseLayoutChanged() { if (LayoutChanged != null) { LayoutChanged(this, EventArgs.Empty); } }
-    protected void RaiseChunkChanged() { if (ChunkChanged != null) { ChunkChanged(this, EventArgs.Empty); } }
-    protected void RaiseSelectionChanged() { if (SelectionChanged != null) { SelectionChanged(this, EventArgs.Empty); } }
-    protected void RaiseZoneChanged() { if (ZoneChanged != null) { ZoneChanged(this, EventArgs.Empty); } }
-    protected void RaiseImageSizeChanged() { if (ImageSizeChanged != null) { ImageSizeChanged(this, EventArgs.Empty); } }
-    protected void RaiseLayerChanged() { if (LayerChanged != null) { LayerChanged(this, EventArgs.Empty); } }
-    protected void RaiseLayoutRefreshed() { if (LayoutRefreshed != null) { LayoutRefreshed(this, EventArgs.Empty); } }
-    protected void RaiseConfigChanged() { if (ConfigChanged != null) { ConfigChanged(this, EventArgs.Empty); } }
-    protected void RaiseDiscChanged() { if (DiscChanged != null) { DiscChanged(this, EventArgs.Empty); } }
-    protected void RaiseCacheCleared() { if (CacheCleared != null) { CacheCleared(this, EventArgs.Empty); } }
-    protected void RaiseListActivated() { if (ListActivated != null) { ListActivated(this, EventArgs.Empty); } }
-    protected void RaisePathChanged() { if (PathChanged != null) { PathChanged(this, EventArgs.Empty); } }
-    protected void RaisePageChanged() { if (PageChanged != null) { PageChanged(this, EventArgs.Empty); } }
-    protected void RaiseSplitChanged() { if (SplitChanged != null) { SplitChanged(this, EventArgs.Empty); } }
-    protected void RaiseItemsChanged() { if (ItemsChanged != null) { ItemsChanged(this, EventArgs.Empty); } }
-    protected void RaiseRefreshed() { if (Refreshed != null) { Refreshed(this, EventArgs.Empty); } }
-    protected void RaiseUpdated() { if (Updated != null) { Updated(this, EventArgs.Empty); } }
-    protected void RaiseClosed() { if (Closed != null) { Closed(this, EventArgs.Empty); } }
+    protected void RaiseModified() { if (EvModified != null) { EvModified(this, EventArgs.Empty); } }
+    protected void RaiseUpdated() { if (EvUpdated != null) { EvUpdated(this, EventArgs.Empty); } }
+    protected void RaiseEnableDel() { if (EvEnableDel != null) { EvEnableDel(this, EventArgs.Empty); } }
+    protected void RaiseDisableDel() { if (EvDisableDel != null) { EvDisableDel(this, EventArgs.Empty); } }
+    protected void RaiseEnableRename() { if (EvEnableRename != null) { EvEnableRename(this, EventArgs.Empty); } }
+    protected void RaiseDisableRename() { if (EvDisableRename != null) { EvDisableRename(this, EventArgs.Empty); } }
+    protected void RaiseEnableSelectAll() { if (EvEnableSelectAll != null) { EvEnableSelectAll(this, EventArgs.Empty); } }
+    protected void RaiseDisableSelectAll() { if (EvDisableSelectAll != null) { EvDisableSelectAll(this, EventArgs.Empty); } }
+    protected void RaiseEnablePlayGoChunk() { if (EvEnablePlayGoChunk != null) { EvEnablePlayGoChunk(this, EventArgs.Empty); } }
+    protected void RaiseDisablePlayGoChunk() { if (EvDisablePlayGoChunk != null) { EvDisablePlayGoChunk(this, EventArgs.Empty); } }
+    protected void RaiseSaved() { if (EvSaved != null) { EvSaved(this, EventArgs.Empty); } }
+    protected void RaiseEnableImportChunkDef() { if (EvEnableImportChunkDef != null) { EvEnableImportChunkDef(this, EventArgs.Empty); } }
+    protected void RaiseDisableImportChunkDef() { if (EvDisableImportChunkDef != null) { EvDisableImportChunkDef(this, EventArgs.Empty); } }
+    protected void RaiseEnableExportChunkDef() { if (EvEnableExportChunkDef != null) { EvEnableExportChunkDef(this, EventArgs.Empty); } }
+    protected void RaiseDisableExportChunkDef() { if (EvDisableExportChunkDef != null) { EvDisableExportChunkDef(this, EventArgs.Empty); } }
+    protected void RaiseEnableSortExtent() { if (EvEnableSortExtent != null) { EvEnableSortExtent(this, EventArgs.Empty); } }
+    protected void RaiseDisableSortExtent() { if (EvDisableSortExtent != null) { EvDisableSortExtent(this, EventArgs.Empty); } }
+    protected void RaiseEnableUpdateCapacity() { if (EvEnableUpdateCapacity != null) { EvEnableUpdateCapacity(this, EventArgs.Empty); } }
+    protected void RaiseDisableUpdateCapacity() { if (EvDisableUpdateCapacity != null) { EvDisableUpdateCapacity(this, EventArgs.Empty); } }
 
     public void OpenSettingsDialog()
     {
@@ -1610,13 +1610,13 @@ public partial class MainView : UserControl
         labelLayer.Text = strCHal;
     }
 
-    public void SetRange(int start, int end) { startOffset = start; endOffset = end; }
-    public int GetStartOffset() { return startOffset; }
-    public int GetEndOffset() { return endOffset; }
+    public void SetPoint(int x, int y) { pointX = x; pointY = y; }
+    public int GetPointX() { return pointX; }
+    public int GetPointY() { return pointY; }
 
-    public void SetCachedRange(int start, int end) { cachedStart = start; cachedEnd = end; }
-    public int GetCachedStart() { return cachedStart; }
-    public int GetCachedEnd() { return cachedEnd; }
+    public void SetSize(int width, int height) { sizeWidth = width; sizeHeight = height; }
+    public int GetSizeWidth() { return sizeWidth; }
+    public int GetSizeHeight() { return sizeHeight; }
 
     private void InitializeComponent()
     {
@@ -3394,12 +3394,12 @@ public partial class MainView : UserControl
 
     private void lviewCompo_Enter(object sender, EventArgs e)
     {
-        RaiseChunkChanged();
+        RaiseEnableDel();
     }
 
     private void lviewCompo_Leave(object sender, EventArgs e)
     {
-        RaiseSelectionChanged();
+        RaiseDisableDel();
     }
 
     private void lviewCompo_SelectedIndexChanged(object sender, EventArgs e)
@@ -3464,23 +3464,23 @@ public partial class MainView : UserControl
     private void lviewDir_Enter(object sender, EventArgs e)
     {
         ListHasFocus = true;
-        RaiseLayerChanged();
-        RaiseZoneChanged();
-        RaiseChunkChanged();
+        RaiseEnableSelectAll();
+        RaiseEnableRename();
+        RaiseEnableDel();
     }
 
     private void lviewDir_Leave(object sender, EventArgs e)
     {
-        RaiseLayoutRefreshed();
-        RaiseImageSizeChanged();
-        RaiseSelectionChanged();
+        RaiseDisableSelectAll();
+        RaiseDisableRename();
+        RaiseDisableDel();
         ListHasFocus = false;
     }
 
     private void lviewDir_BeforeLabelEdit(object sender, LabelEditEventArgs e)
     {
         if (ListHasFocus) {
-            RaiseSelectionChanged();
+            RaiseDisableDel();
         }
     }
 
@@ -3536,14 +3536,14 @@ public partial class MainView : UserControl
 
     private void lviewLayout_Enter(object sender, EventArgs e)
     {
-        RaiseLayerChanged();
-        RaiseChunkChanged();
+        RaiseEnableSelectAll();
+        RaiseEnableDel();
     }
 
     private void lviewLayout_Leave(object sender, EventArgs e)
     {
-        RaiseLayoutRefreshed();
-        RaiseSelectionChanged();
+        RaiseDisableSelectAll();
+        RaiseDisableDel();
     }
 
     private void checkLayoutSplitLayer_CheckedChanged(object sender, EventArgs e)
@@ -3786,12 +3786,12 @@ public partial class MainView : UserControl
 
     private void chunkView_Enter(object sender, EventArgs e)
     {
-        RaiseLayerChanged();
+        RaiseEnableSelectAll();
     }
 
     private void chunkView_Leave(object sender, EventArgs e)
     {
-        RaiseLayoutRefreshed();
+        RaiseDisableSelectAll();
     }
 
     private void chunkView_ItemDrag(object sender, ItemDragEventArgs e)

@@ -107,21 +107,21 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 			mainView.HideBuildButton();
 			mainView.AppText();
 			// event handler
-			mainView.DirectoryChanged += OnViewChanged;
-			mainView.LayoutChanged += OnViewReset;
-			mainView.ChunkChanged += OnSelectionActivated;
-			mainView.SelectionChanged += OnSelectionDeactivated;
-			mainView.ZoneChanged += OnRenameEnabled;
-			mainView.ImageSizeChanged += OnRenameDisabled;
-			mainView.LayerChanged += OnSelectAllEnabled;
-			mainView.LayoutRefreshed += OnSelectAllDisabled;
-			mainView.ConfigChanged += OnPlayGoEnabled;
-			mainView.DiscChanged += OnPlayGoDisabled;
-			mainView.CacheCleared += OnViewSaved;
-			mainView.ItemsChanged += OnSortEnabled;
-			mainView.Refreshed += OnSortDisabled;
-			mainView.Updated += OnCapacityEnabled;
-			mainView.Closed += OnCapacityDisabled;
+			mainView.EvModified += OnViewChanged;
+			mainView.EvUpdated += OnViewReset;
+			mainView.EvEnableDel += OnDeleteEnabled;
+			mainView.EvDisableDel += OnDeleteDisabled;
+			mainView.EvEnableRename += OnRenameEnabled;
+			mainView.EvDisableRename += OnRenameDisabled;
+			mainView.EvEnableSelectAll += OnSelectAllEnabled;
+			mainView.EvDisableSelectAll += OnSelectAllDisabled;
+			mainView.EvEnablePlayGoChunk += OnPlayGoEnabled;
+			mainView.EvDisablePlayGoChunk += OnPlayGoDisabled;
+			mainView.EvSaved += OnViewSaved;
+			mainView.EvEnableSortExtent += OnSortEnabled;
+			mainView.EvDisableSortExtent += OnSortDisabled;
+			mainView.EvEnableUpdateCapacity += OnCapacityEnabled;
+			mainView.EvDisableUpdateCapacity += OnCapacityDisabled;
 			// With no root, rootName stays null and RefreshTitle shows titleBase alone.
 			if (root != null)
 			{
@@ -132,7 +132,7 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 			// built next can read the path.
 			mainView.SetViewMode(9, false, false);
 			mainView.LoadItems(handle);
-			mainView.SetAltPath(projectPath);
+			mainView.SetFileName(projectPath);
 			titleBase = BuildTitleBase(handle);
 			RefreshTitle();
 		}
@@ -156,7 +156,7 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 		string path = null;
 		if (rootName != null)
 		{
-			path = mainView.GetAltPath();
+			path = mainView.GetFileName();
 			if (path != null)
 			{
 				// Only the file name part of the project path is shown, e.g. "C:\proj\a.gp4" with
@@ -203,7 +203,7 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 		SaveFileDialog dialog = null;
 		string path = null;
 		string extension = null;
-		path = mainView.GetAltPath();
+		path = mainView.GetFileName();
 		// The extension passed to the view follows legacyFormat even when no dialog is shown, so a
 		// plain save may write a file whose name ends in the other extension.
 		extension = "gp4";
@@ -240,7 +240,7 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 		{
 			// The new path is stored before ClearModified so the refreshed title shows the saved
 			// file name.
-			mainView.SetAltPath(path);
+			mainView.SetFileName(path);
 			ClearModified();
 			hasSavedFile = true;
 			result = true;
@@ -267,7 +267,7 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 	public string GetProjectPath()
 	{
 		string result = null;
-		result = mainView.GetAltPath();
+		result = mainView.GetFileName();
 		return result;
 	}
 
@@ -281,12 +281,12 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 		mainView.RefreshContents(false);
 	}
 
-	protected void OnSelectionActivated(object sender, EventArgs e)
+	protected void OnDeleteEnabled(object sender, EventArgs e)
 	{
 		mitemDelete.Enabled = true;
 	}
 
-	protected void OnSelectionDeactivated(object sender, EventArgs e)
+	protected void OnDeleteDisabled(object sender, EventArgs e)
 	{
 		mitemDelete.Enabled = false;
 	}
@@ -629,7 +629,7 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 
 	private void OnDeleteClick(object sender, EventArgs e)
 	{
-		mainView.DeleteSelected();
+		mainView.DeleteSelectedItems();
 	}
 
 	private void OnRenameClick(object sender, EventArgs e)

@@ -857,23 +857,23 @@ namespace exe_gen {
         }
 
         private void mitemSaveProj_Click(object sender, System.EventArgs e) {
-            byte saveAs, saveAsGp3;
+            bool saveAs, saveAsGp3;
             ToolStripMenuItem miSaveProj = (ToolStripMenuItem)sender;
 
             if ( mitemSaveProjGp3 == miSaveProj ) {
-                saveAsGp3 = 1;
+                saveAsGp3 = true;
             }
             else {
-                saveAsGp3 = 0;
+                saveAsGp3 = false;
             }
             if (mitemSaveAsProj == miSaveProj) {
-                saveAs = 1;
+                saveAs = true;
             }
             else {
-                saveAs = 0;
+                saveAs = false;
             }
 
-            doSaveProj(saveAs != 0, saveAsGp3 != 0);
+            doSaveProj(saveAs, saveAsGp3);
         }
 
         private void mitemImportChunkDef_Click(object sender, System.EventArgs e){
@@ -888,12 +888,12 @@ namespace exe_gen {
                 return;
             }
             string fname = ofdProjFile.FileName;
-            int rc = mainView.loadProj(fname , true);
+            int rc = mainView.LoadProject(fname , true);
             if( 0 != rc ){
                 return;
             }
 
-            mainView.SetAltPath(null);
+            mainView.SetFileName(null);
             clearDirty();
             mainView.RefreshContents(false);
         }
@@ -921,7 +921,7 @@ namespace exe_gen {
         }
 
         private void mitemDelete_Click(object sender, System.EventArgs e) {
-            mainView.DeleteSelected();
+            mainView.DeleteSelectedItems();
         }
 
         private void mitemRename_Click(object sender, System.EventArgs e) {
@@ -958,7 +958,7 @@ namespace exe_gen {
         }
 
         private void mitemVerifyImg_Click(object sender, System.EventArgs e) {
-            mainView.runChecker();
+            mainView.RunChecker();
         }
 
         private void mitemAbout_Click(object sender, System.EventArgs e) {
@@ -979,7 +979,7 @@ namespace exe_gen {
         }
 
         private void mitemCopyImg_Click(object sender, System.EventArgs e) {
-            mainView.copyImg();
+            mainView.CopyImage();
         }
 
         private  void mitemSortExtent_Click(object sender, System.EventArgs e){
@@ -988,14 +988,14 @@ namespace exe_gen {
 
         private void Form1_Load(object sender, EventArgs e) {
             Control c = sender as Control;
-            mainView.SetRange( c.Location.X, c.Location.Y);
-            mainView.SetCachedRange(  c.Size.Width, c.Size.Height );
+            mainView.SetPoint( c.Location.X, c.Location.Y);
+            mainView.SetSize(  c.Size.Width, c.Size.Height );
         }
 
         private void Form1_ResizeEnd(object sender, EventArgs e) {
             Control c = sender as Control;
-            mainView.SetRange(c.Location.X, c.Location.Y);
-            mainView.SetCachedRange(c.Size.Width, c.Size.Height);
+            mainView.SetPoint(c.Location.X, c.Location.Y);
+            mainView.SetSize(c.Size.Width, c.Size.Height);
         }
 
         private void mitemUpdateCapacity_Click(object sender, EventArgs e) {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using dll_prx;
-using System.Runtime.InteropServices;
 using System.IO;
 
 namespace exe_gen {
@@ -14,15 +13,15 @@ namespace exe_gen {
             // Stays false unless initialization finishes. If InitializeComponent or initForm
             // throws, the finally block disposes the half-built form, and the exception still
             // propagates to the caller.
-            bool flag = false;
+            bool initialized = false;
             try {
                 this.InitializeComponent();
 
                 initForm( fname );
-                flag = true;
+                initialized = true;
             }
             finally {
-                if (!flag) {
+                if (!initialized) {
                     base.Dispose(true);
                 }
             }
@@ -74,8 +73,7 @@ namespace exe_gen {
             }
             mitemNewProjBd50CompilationDisc.Text = AppUtil.isoImageNameBd50CompilationDisc() + "(&C)";
 
-            EventHandler h_handler = new EventHandler( buttonHelp_Click );
-            AppUtil.addHelpButton(this.menuStrip1, h_handler);
+            AppUtil.addHelpButton(this.menuStrip1, buttonHelp_Click);
 
             // disable
             mitemNewProj.DropDownItems.Remove(mitemNewProjExFat);
@@ -118,43 +116,43 @@ namespace exe_gen {
 
             // 操作の有効状態管理用ハンドラ
 
-            mainView.DirectoryChanged
+            mainView.EvModified
                 +=  new EventHandler(onModified);
-            mainView.LayoutChanged
+            mainView.EvUpdated
                     += new EventHandler(onUpdated);
-            mainView.ChunkChanged
+            mainView.EvEnableDel
                     += new EventHandler(onEnableDel);
-            mainView.SelectionChanged
+            mainView.EvDisableDel
                     += new EventHandler(onDisableDel);
-            mainView.ZoneChanged
+            mainView.EvEnableRename
                     += new EventHandler(onEnableRename);
-            mainView.ImageSizeChanged
+            mainView.EvDisableRename
                     += new EventHandler(onDisableRename);
-            mainView.LayerChanged
+            mainView.EvEnableSelectAll
                     += new EventHandler(onEnableSelectAll);
-            mainView.LayoutRefreshed
+            mainView.EvDisableSelectAll
                     += new EventHandler(onDisableSelectAll);
-            mainView.ConfigChanged
+            mainView.EvEnablePlayGoChunk
                     += new EventHandler(onEnablePlayGoChunk);
-            mainView.DiscChanged
+            mainView.EvDisablePlayGoChunk
                     += new EventHandler(onDisablePlayGoChunk);
-            mainView.CacheCleared
+            mainView.EvSaved
                     += new EventHandler(onSaved);
-            mainView.ListActivated
+            mainView.EvEnableImportChunkDef
                     += new EventHandler(onEnableImportChunkDef);
-            mainView.PathChanged
+            mainView.EvDisableImportChunkDef
                     += new EventHandler(onDisableImportChunkDef);
-            mainView.PageChanged
+            mainView.EvEnableExportChunkDef
                     += new EventHandler(onEnableExportChunkDef);
-            mainView.SplitChanged
+            mainView.EvDisableExportChunkDef
                     += new EventHandler(onDisableExportChunkDef);
-            mainView.ItemsChanged
+            mainView.EvEnableSortExtent
                     += new EventHandler(onEnableSortExtent);
-            mainView.Refreshed
+            mainView.EvDisableSortExtent
                     += new EventHandler(onDisableSortExtent);
-            mainView.Updated
+            mainView.EvEnableUpdateCapacity
                     += new EventHandler(onEnableUpdateCapacity);
-            mainView.Closed
+            mainView.EvDisableUpdateCapacity
                     += new EventHandler(onDisableUpdateCapacity);
 
             // 指定タイプのプロジェクトを生成する
@@ -171,7 +169,7 @@ namespace exe_gen {
         protected void finiForm() {
             // Called from Dispose, so the tree is cleared before the designer components are
             // released.
-            mainView.clearTree();
+            mainView.ClearTree();
         }
         protected void onModified(object sender, EventArgs e) {
             setDirty();
@@ -180,10 +178,8 @@ namespace exe_gen {
             // The argument is false on every call in this form. Its meaning is set by mainView.
             mainView.RefreshContents(false);
         }
-        [return: MarshalAs(UnmanagedType.U1)]
         protected bool isDirty() {
-            bool flag = mDirty;
-            return flag;
+            return mDirty;
         }
         /// <summary>
         /// Rebuilds the whole title instead of appending to it, so repeated modify events add " *"
@@ -196,8 +192,8 @@ namespace exe_gen {
             // タイトルに修正を反映する
             this.Text = AppUtil.progName();
             this.Text += AppUtil.progNameSuffix();
-            if (mainView.GetAltPath() != null) {
-                this.Text += string.Format(" - {0}", Path.GetFileName(mainView.GetAltPath()));
+            if (mainView.GetFileName() != null) {
+                this.Text += string.Format(" - {0}", Path.GetFileName(mainView.GetFileName()));
             }
             this.Text += " *";
         }
@@ -208,8 +204,8 @@ namespace exe_gen {
             // タイトルから修正を外す
             this.Text = AppUtil.progName();
             this.Text += AppUtil.progNameSuffix();
-            if (mainView.GetAltPath() != null) {
-                this.Text += string.Format(" - {0}", Path.GetFileName(mainView.GetAltPath()));
+            if (mainView.GetFileName() != null) {
+                this.Text += string.Format(" - {0}", Path.GetFileName(mainView.GetFileName()));
             }
         }
         protected void onEnableDel(object sender, EventArgs e) {
@@ -272,37 +268,36 @@ namespace exe_gen {
             mitemUpdateCapacity.Enabled = false;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         protected bool askIfDirty()
         {
-            bool flag;
+            bool proceed;
             // Returns true when it is fine to discard the current project: it was clean, the user
             // chose No, or the save succeeded.
             if (!isDirty()) {
-                flag = true;
+                proceed = true;
             }
             else {
                 string str = null;
-                if (mainView.GetAltPath() != null) {
-                    str = Path.GetFileName(mainView.GetAltPath());
+                if (mainView.GetFileName() != null) {
+                    str = Path.GetFileName(mainView.GetFileName());
                 }
                 string messageBoxString = AppUtil.saveChangesMsgString(str);
                 // Cancel is the default button, so pressing Enter keeps the unsaved project
                 // instead of saving or discarding it.
                 DialogResult result = MessageBox.Show(messageBoxString, AppUtil.progName(), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
                 if (result == DialogResult.Cancel) {
-                    flag = false;
+                    proceed = false;
                 }
                 else if (result == DialogResult.No) {
-                    flag = true;
+                    proceed = true;
                 }
                 else {
                     // Yes means save to the current file, or ask for one when there is none.
                     // Closing or replacing goes ahead only if that save succeeds.
-                    flag = doSaveProj(false, false);
+                    proceed = doSaveProj(false, false);
                 }
             }
-            return flag;
+            return proceed;
         }
 
         /// <summary>
@@ -315,10 +310,10 @@ namespace exe_gen {
             // A new project replaces the current one only if the user saves or discards pending
             // changes. Cancel leaves the current project and the title untouched.
             if (askIfDirty()) {
-                mainView.newProj(proj_type, proj_flag);
+                mainView.NewProject(proj_type, proj_flag);
                 // A new project has no file yet. The name is cleared before clearDirty so the
                 // title shows no stale file name, and the next save opens a dialog.
-                mainView.SetAltPath(null);
+                mainView.SetFileName(null);
                 clearDirty();
                 mainView.RefreshContents(false);
             }
@@ -344,10 +339,10 @@ namespace exe_gen {
                 }
                 // Passing false loads a project file rather than a chunk definition. On a nonzero
                 // return the previous file name and dirty state are kept.
-                int rc = mainView.loadProj(fname, false);
+                int rc = mainView.LoadProject(fname, false);
                 if (rc == 0)
                 {
-                    mainView.SetAltPath(fname);
+                    mainView.SetFileName(fname);
                     clearDirty();
                     mainView.RefreshContents(false);
                 }
@@ -359,12 +354,11 @@ namespace exe_gen {
         /// </summary>
         /// <param name="save_as">「サブ名をつけて保存」をするかどうか</param>
         /// <param name="save_as_gp3">「サブ名をつけて保存」をする場合、プロジェクトファイルの拡張子を.gp4に固定するか.gp3に固定するか。</param>
-        [return: MarshalAs(UnmanagedType.U1)]
-        protected bool doSaveProj([MarshalAs(UnmanagedType.U1)] bool save_as, [MarshalAs(UnmanagedType.U1)] bool save_as_gp3)
+        protected bool doSaveProj(bool save_as, bool save_as_gp3)
         {
-            bool flag;
+            bool saved;
             SaveFileDialog dialog;
-            string fileName = mainView.GetAltPath();
+            string fileName = mainView.GetFileName();
             string projType = "gp4";
             if (save_as_gp3) {
                 projType = "gp3";
@@ -376,7 +370,7 @@ namespace exe_gen {
                 dialog.Filter = "Project Files (*.gp4)|*.gp4|all files (*.*)|*.*";
                 if (save_as_gp3) {
                     // Only the visible filter text changes. The "gp3" format itself reaches
-                    // saveProj through projType.
+                    // SaveProjectFile through projType.
                     dialog.Filter = dialog.Filter.Replace("gp4", "gp3");
                 }
 
@@ -391,23 +385,22 @@ namespace exe_gen {
                 fileName = dialog.FileName;
             }
             int result = mainView.SaveProjectFile(fileName, projType);
-            // Any nonzero result from saveProj is a failure. The file name and dirty mark are then
+            // Any nonzero result from SaveProjectFile is a failure. The file name and dirty mark are then
             // left as they were, so the data is not shown as saved.
             if (result != 0) {
-                flag = false;
+                saved = false;
             }
             else {
-                mainView.SetAltPath(fileName);
+                mainView.SetFileName(fileName);
                 clearDirty();
-                flag = true;
+                saved = true;
             }
-            return flag;
+            return saved;
         }
 
         protected  void doDebug()
         {
-            string fname = null;
-            mainView.NotifyCaption(fname);
+            mainView.NotifyCaption(null);
         }
     }
 }
