@@ -70,7 +70,7 @@ public class SfoEditorTests : IDisposable
 		SetValue("TITLE", "My title\r\nsecond line");
 		SetValue("ATTRIBUTE", "4097");
 		string file = Path.Combine(dir, "param.sfo");
-		Assert.Equal(0, view.saveSfo(file, "sfo"));
+		Assert.Equal(0, view.SaveSfo(file, "sfo"));
 		string[] saved = List.Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[4].Text).OrderBy(t => t).ToArray();
 
 		using (SfoWindow opened = new SfoWindow(file))
@@ -86,10 +86,10 @@ public class SfoEditorTests : IDisposable
 	public void OverLongTextAndForeignFileAreRefused()
 	{
 		SetValue("TITLE_ID", new string('X', 20));
-		Assert.NotEqual(0, view.saveSfo(Path.Combine(dir, "long.sfo"), "sfo"));
+		Assert.NotEqual(0, view.SaveSfo(Path.Combine(dir, "long.sfo"), "sfo"));
 		string other = Path.Combine(dir, "other.sfo");
 		File.WriteAllText(other, "not a parameter file");
-		Assert.NotEqual(0, view.loadSfo(other));
+		Assert.NotEqual(0, view.LoadSfo(other));
 		Assert.Equal("gd", Value("CATEGORY"));
 	}
 
@@ -97,7 +97,7 @@ public class SfoEditorTests : IDisposable
 	public void CheckerListsOverLongAndInvalidValues()
 	{
 		string good = Path.Combine(dir, "good.sfo");
-		Assert.Equal(0, view.saveSfo(good, "sfo"));
+		Assert.Equal(0, view.SaveSfo(good, "sfo"));
 		using (MessageDialog dialog = new MessageDialog())
 		{
 			Assert.Equal(0, dialog.Setup(good, 0x00060001, 64, 0));

@@ -8,7 +8,7 @@ public partial class SfoMainView
 	private const string DefaultLanguage = "LANG";
 
 	/// <summary>Opens a parameter file into the list; 0 on success, -1 when it is not one.</summary>
-	public int loadSfo(string fname)
+	public int LoadSfo(string fname)
 	{
 		string error;
 		SfoFile sfo = SfoFile.TryRead(fname, out error);
@@ -26,7 +26,7 @@ public partial class SfoMainView
 	}
 
 	/// <summary>Writes the list as a parameter file; 0 on success, -1 when a value does not fit or the file can't be written.</summary>
-	public int saveSfo(string fname, string fmt)
+	public int SaveSfo(string fname, string fmt)
 	{
 		if (fmt != "sfo")
 		{

@@ -218,19 +218,19 @@ public partial class SfoMainView : UserControl
 		}
 		this.RebuildMenus();
     }
-	//  parameter dialog
-	public void OpenEditor(string key, bool new_param)
+	//  check a parameter file
+	public void CheckSfo(string fname, bool alwaysShow)
     {
         MessageDialog diag = null;
 		// The attribute value, the 64-entry limit and a zero final argument are passed to the
-		// dialog unchanged. It shows when Setup returns non-zero or for a new parameter.
+		// dialog unchanged. It shows when Setup returns non-zero or when alwaysShow is set.
 		uint f_attr = 0x00060001;
 		byte maxcnt = 0x40;
 		int stat;
         //
 		diag = new MessageDialog();
-		stat = diag.Setup(key, f_attr, maxcnt, 0);
-		if ( stat != 0 || new_param )
+		stat = diag.Setup(fname, f_attr, maxcnt, 0);
+		if ( stat != 0 || alwaysShow )
 			diag.ShowDialog();
 		diag.Dispose();
     }
@@ -302,7 +302,7 @@ public partial class SfoMainView : UserControl
 	}
 	//
 	//
-	public void SelectCategory()
+	public void ShowCategoryHelp()
 	{
 		int recent_pl;
 		ToolStripButton item = null;
@@ -367,7 +367,7 @@ public partial class SfoMainView : UserControl
 		}
 		if ( item != null && string.Equals(item.Name, "Title Text") )
 			recent_pl = 15003;
-		AppUtilities.SetSetting(recent_pl);
+		AppUtilities.ShowHelp(recent_pl);
 	}
 	//
 	//  Validate as Key

@@ -113,8 +113,7 @@ namespace exe_sfo
 				mitemFile.DropDownItems.Remove(mitemSaveAsFssfo4);
 
 				// ヘルプボタン
-				EventHandler helpButtonClicked = new EventHandler(this.buttonHelp_Click);
-				AppUtil.addHelpButton(menuStrip1, helpButtonClicked);
+				AppUtil.addHelpButton(menuStrip1, this.buttonHelp_Click);
 
 				// 編集済みフラグをクリア
 				this.clearDirty();
@@ -258,7 +257,7 @@ namespace exe_sfo
 			}
 			// Only a result of 0 counts as success. On any other result, mFileName and the title
 			// stay as they were.
-			switch (mainView.loadSfo(fname))
+			switch (mainView.LoadSfo(fname))
 			{
 				case 0:
 					mFileName = fname;
@@ -291,7 +290,7 @@ namespace exe_sfo
 
 			// GUI から GuiData へ読み取る
 			if (!mainView.ValidateParams()) return false;
-			if (0 != mainView.saveSfo(fname, fmt))
+			if (0 != mainView.SaveSfo(fname, fmt))
 			{
 				MessageBox.Show(AppUtil.fileSaveFailedMsgString(fname),
 				AppUtil.progName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -326,7 +325,7 @@ namespace exe_sfo
 				// All fields are checked only for a file the user chose explicitly.
 				doAllFields = true;
 			}
-			mainView.OpenEditor(fname, doAllFields);
+			mainView.CheckSfo(fname, doAllFields);
 		}
 
 		/// <summary>
@@ -348,7 +347,7 @@ namespace exe_sfo
 		private System.ComponentModel.Container components = null;
 
 		// 使用されているリソースに後処理を実行します。
-		private void Dispose2()
+		private void disposeComponents()
 		{
 			if (components != null)
 			{
@@ -877,7 +876,7 @@ namespace exe_sfo
 
 		private void buttonHelp_Click(object sender, System.EventArgs e)
 		{
-			mainView.SelectCategory();
+			mainView.ShowCategoryHelp();
 		}
 
 		private void SfoWindow_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
@@ -886,10 +885,10 @@ namespace exe_sfo
 			if (!askIfDirty()) e.Cancel = true;
 		}
 
-		protected override void Dispose(bool b) {
-				if (b) {
+		protected override void Dispose(bool disposing) {
+				if (disposing) {
 				try {
-					Dispose2();
+					disposeComponents();
 				} finally {
 					// The base dispose runs in finally, so it still happens even if disposing the
 					// components throws.
