@@ -12,20 +12,10 @@ public partial class AppUtilities
 
 	/// <summary>
 	/// The one help-topic function: opens the documentation file at the topic id.
-	/// Also called as ShowHelpTopic, SetSetting and AppUtil.dispUsrGuide.
+	/// Also called as AppUtil.dispUsrGuide.
 	/// </summary>
 	public static void ShowHelp(int topicId)
 	{
 		HelpViewer.ShowTopic(Path.Combine(GetDocumentationPath(), GetDocumentationFileName()), topicId);
-	}
-
-	public static void ShowHelpTopic(int topicId)
-	{
-		ShowHelp(topicId);
-	}
-
-	public static void SetSetting(int topicId)
-	{
-		ShowHelp(topicId);
 	}
 }

@@ -374,7 +374,7 @@ public partial class ImageSelectDialog : Form
     {
         // Suppresses the default help handling and shows the topic held in exitCode.
         e.Cancel = true;
-        AppUtilities.ShowHelpTopic(this.exitCode);
+        AppUtilities.ShowHelp(this.exitCode);
     }
     
     //-------------------------------------------------------------------

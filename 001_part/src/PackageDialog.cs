@@ -520,7 +520,7 @@ public class PackageDialog : Form
         // Cancelling the event stops the default help-button handling so that only the topic
         // lookup runs.
         e.Cancel = true;
-        AppUtilities.ShowHelpTopic(this.resultCode);
+        AppUtilities.ShowHelp(this.resultCode);
     }
 
     //-------------------------------------------------------------------

@@ -627,7 +627,7 @@ public partial class TrophyCompareDialog : System.Windows.Forms.Form
 	private void OnHelpButtonClicked(object sender, System.ComponentModel.CancelEventArgs e)
 	{
 		e.Cancel = true;
-		AppUtilities.ShowHelpTopic(15505);
+		AppUtilities.ShowHelp(15505);
 	}
 
 	protected override void Dispose(bool disposing)
