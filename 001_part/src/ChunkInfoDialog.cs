@@ -189,8 +189,8 @@ public unsafe partial class ChunkInfoDialog : Form {
 				{
 					s = new string(Module1.ᜀ(_titleId, i));
 				}
-				_ = comboChunkLocation.Items.Add(s);
-				_ = tviewChunkList.Nodes.Add(s);
+				comboChunkLocation.Items.Add(s);
+				tviewChunkList.Nodes.Add(s);
 			}
 		}
 	}
@@ -210,7 +210,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 			item.Click += new EventHandler(langChangeMenu_Click);
 			item.Tag = l;
 
-			_ = this.cmenuLangs.Items.Add(item);
+			this.cmenuLangs.Items.Add(item);
 		}
 	}
 
@@ -231,7 +231,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 			item.Click += new EventHandler(scenarioNameChangeMenu_Click);
 			item.Tag = l;
 
-			_ = this.cmenuScenarioLangs.Items.Add(item);
+			this.cmenuScenarioLangs.Items.Add(item);
 		}
 	}
 
@@ -278,8 +278,8 @@ public unsafe partial class ChunkInfoDialog : Form {
 			int lang = Convert.ToInt32(item.Tag);
 			if (IsLangBitSet(_supportLangData, lang))
 			{
-				_ = comboDefLang.Items.Add(item.Text);
-				_ = checkedLBoxChunkLang.Items.Add(item.Text);
+				comboDefLang.Items.Add(item.Text);
+				checkedLBoxChunkLang.Items.Add(item.Text);
 			}
 		}
 	}
@@ -334,7 +334,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 				name = "#" + n.ToString() + " : " + (*_chunkInfo)[i].Label;
 				node = new TreeNode();
 				node.Text = name;
-				_ = tviewChunkList.Nodes[(*_chunkInfo)[i].GroupIndex].Nodes.Add(node);
+				tviewChunkList.Nodes[(*_chunkInfo)[i].GroupIndex].Nodes.Add(node);
 				node.Tag = (*_chunkInfo)[i];
 			}
 		}
@@ -355,7 +355,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 				selected = tviewChunkList.Nodes[group].Nodes[index];
 			}
 			tviewChunkList.SelectedNode = selected;
-			_ = tviewChunkList.Focus();
+			tviewChunkList.Focus();
 		}
 	}
 
@@ -592,7 +592,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 		int numUsed = tviewChunkList.GetNodeCount(true) - tviewChunkList.GetNodeCount(false);
 		if (numUsed >= _chunkCount)
 		{
-			_ = MessageBox.Show(String.Format(Module1.ᜑ(2147520555u), buttonChunkCount.Text, groupBox1.Text),
+			MessageBox.Show(String.Format(Module1.ᜑ(2147520555u), buttonChunkCount.Text, groupBox1.Text),
 				"Adding used chunk", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			return;
 		}
@@ -614,7 +614,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 			}
 			if (newId < 0)
 			{
-				_ = MessageBox.Show(String.Format(Module1.ᜑ(2147520555u), buttonChunkCount.Text, groupBox1.Text),
+				MessageBox.Show(String.Format(Module1.ᜑ(2147520555u), buttonChunkCount.Text, groupBox1.Text),
 					"Adding used chunk", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
@@ -688,7 +688,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 		int id = chunk.ChunkId;
 		if (id == 0)
 		{
-			_ = MessageBox.Show(Module1.ᜑ(2147520546u), "Deleting used chunk", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			MessageBox.Show(Module1.ᜑ(2147520546u), "Deleting used chunk", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			return;
 		}
 
@@ -742,7 +742,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 		ChunkInfo chunk = (ChunkInfo)node.Tag;
 		if (chunk.ChunkId == 0)
 		{
-			_ = MessageBox.Show(Module1.ᜑ(2147520547u), "Moving chunk", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			MessageBox.Show(Module1.ᜑ(2147520547u), "Moving chunk", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			return;
 		}
 
@@ -809,7 +809,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 			}
 			if (target.ChunkId == 0)
 			{
-				_ = MessageBox.Show(Module1.ᜑ(2147520547u), "Moving chunk", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBox.Show(Module1.ᜑ(2147520547u), "Moving chunk", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
 
@@ -821,7 +821,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 			if (unused != null && 0 > ids.IndexOf(target.ChunkId))
 			{
 				ArrayList pairs = new ArrayList();
-				_ = pairs.Add(new IntTuple(chunk.ChunkId, target.ChunkId));
+				pairs.Add(new IntTuple(chunk.ChunkId, target.ChunkId));
 				ReplaceChunkIds(pairs);
 			}
 
@@ -864,7 +864,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 			int nextId = FindUnusedChunkId(chunk.ChunkId + 1);
 			if (nextId < 0)
 			{
-				_ = MessageBox.Show(String.Format(Module1.ᜑ(2147520556u), buttonChunkCount.Text, groupBox1.Text),
+				MessageBox.Show(String.Format(Module1.ᜑ(2147520556u), buttonChunkCount.Text, groupBox1.Text),
 					"Moving chunk", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
@@ -1053,7 +1053,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 		SetupScenarioList();
 		lviewScenarioList.Items[newIndex].Selected = true;
 		lviewScenarioList.Items[newIndex].Focused = true;
-		_ = lviewScenarioList.Focus();
+		lviewScenarioList.Focus();
 	}
 
 	/// <summary>
@@ -1070,8 +1070,8 @@ public unsafe partial class ChunkInfoDialog : Form {
 		int first = lviewLoadSeq.SelectedIndices[0];
 		if (first == 0 || (up && first - 1 == 0))
 		{
-			_ = MessageBox.Show(Module1.ᜑ(2147520547u), "Changing download sequence", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-			_ = lviewLoadSeq.Focus();
+			MessageBox.Show(Module1.ᜑ(2147520547u), "Changing download sequence", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			lviewLoadSeq.Focus();
 			return;
 		}
 
@@ -1110,7 +1110,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 				int id = (int)item.Tag;
 				ids.RemoveAt(pos);
 				ids.Insert(pos - 1, id);
-				_ = newIndices.Add(pos - 1);
+				newIndices.Add(pos - 1);
 			}
 		}
 		else
@@ -1133,7 +1133,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 				int id = (int)item.Tag;
 				ids.RemoveAt(pos);
 				ids.Insert(pos + 1, id);
-				_ = newIndices.Add(pos + 1);
+				newIndices.Add(pos + 1);
 			}
 		}
 
@@ -1149,7 +1149,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 			focus = lviewLoadSeq.SelectedIndices[0];
 		}
 		lviewLoadSeq.Items[focus].Focused = true;
-		_ = lviewLoadSeq.Focus();
+		lviewLoadSeq.Focus();
 	}
 
 	private unsafe void ShowScenarioSettingTitle() {
@@ -1211,9 +1211,9 @@ public unsafe partial class ChunkInfoDialog : Form {
 		// the default-name label.
 		item = new ListViewItem();
 		item.Text = new string(Module1.ᜪ());
-		_ = item.SubItems.Add(scenario.DefaultName);
+		item.SubItems.Add(scenario.DefaultName);
 		item.Tag = -1;
-		_ = lviewScenarioNames.Items.Add(item);
+		lviewScenarioNames.Items.Add(item);
 
 		for (int i = 0; i < scenario.LanguageNames.Count; i++)
 		{
@@ -1224,9 +1224,9 @@ public unsafe partial class ChunkInfoDialog : Form {
 			}
 			item = new ListViewItem();
 			item.Text = new string(Module1.ᜈ((int)name.LanguageId));
-			_ = item.SubItems.Add(name.Name);
+			item.SubItems.Add(name.Name);
 			item.Tag = name.LanguageId;
-			_ = lviewScenarioNames.Items.Add(item);
+			lviewScenarioNames.Items.Add(item);
 		}
 	}
 
@@ -1272,7 +1272,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 				item.Tag = id;
 				item.ForeColor = SystemColors.GrayText;
 			}
-			_ = lviewLoadSeq.Items.Add(item);
+			lviewLoadSeq.Items.Add(item);
 		}
 	}
 
@@ -1293,8 +1293,8 @@ public unsafe partial class ChunkInfoDialog : Form {
 		for (int i = 0; i < scenario.ChunkIds.Count; i++)
 		{
 			int n = i + 1;
-			_ = comboIniChunk.Items.Add(n.ToString());
-			_ = comboIniChunkDisc.Items.Add(n.ToString());
+			comboIniChunk.Items.Add(n.ToString());
+			comboIniChunkDisc.Items.Add(n.ToString());
 		}
 		// InitialChunks of 0 gives SelectedIndex -1, which leaves the combo blank.
 		comboIniChunk.SelectedIndex = scenario.InitialChunks - 1;
@@ -1343,7 +1343,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 			ArrayList ids = ((ScenarioInfo)(*_scenarioInfo)[i]).ChunkIds;
 			if (ids != null && 0 > ids.IndexOf(chunkId))
 			{
-				_ = ids.Add(chunkId);
+				ids.Add(chunkId);
 			}
 		}
 	}
@@ -1437,11 +1437,11 @@ public unsafe partial class ChunkInfoDialog : Form {
 		scenario.ChunkIds = new ArrayList();
 		for (int i = 0; i < _chunkCount; i++)
 		{
-			_ = scenario.ChunkIds.Add(i);
+			scenario.ChunkIds.Add(i);
 		}
 		scenario.DefaultName = "";
 		scenario.LanguageNames = new ArrayList();
-		_ = (*_scenarioInfo).Add(scenario);
+		(*_scenarioInfo).Add(scenario);
 	}
 
 	/// <summary>
@@ -1478,7 +1478,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 			{
 				item.Text = name;
 			}
-			_ = lviewScenarioList.Items.Add(item);
+			lviewScenarioList.Items.Add(item);
 		}
 	}
 
@@ -1500,7 +1500,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 		string newName = InputScenarioName(langType, orgName);
 		if (orgName == newName)
 		{
-			_ = lviewScenarioNames.Focus();
+			lviewScenarioNames.Focus();
 			return;
 		}
 
@@ -1527,7 +1527,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 		SetupScenarioNameInfo();
 		lviewScenarioNames.Items[nameIndex].Selected = true;
 		lviewScenarioNames.Items[nameIndex].Focused = true;
-		_ = lviewScenarioNames.Focus();
+		lviewScenarioNames.Focus();
 	}
 
 	/// <summary>
@@ -1633,7 +1633,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 
 				if (s_main.ScenarioType == s_sub.ScenarioType)
 				{
-					_ = err.Append(Module1.ᜑ(2147520526u));
+					err.Append(Module1.ᜑ(2147520526u));
 				}
 			}
 
@@ -1641,13 +1641,13 @@ public unsafe partial class ChunkInfoDialog : Form {
 			{
 				if (s_main.DefaultName.Length == 0)
 				{
-					_ = err.AppendFormat(String.Format(Module1.ᜑ(2147520559u),
+					err.AppendFormat(String.Format(Module1.ᜑ(2147520559u),
 								((uint)i1).ToString(), new string(Module1.ᜪ())), new object[0]);
 				}
 
 				if (!ScenarioLabelSizeOk(s_main.DefaultName))
 				{
-					_ = err.AppendFormat(String.Format(Module1.ᜑ(2147520558u), String.Format("Scenario Name (#{0}, {1})",
+					err.AppendFormat(String.Format(Module1.ᜑ(2147520558u), String.Format("Scenario Name (#{0}, {1})",
 							((uint)i1).ToString(), new string(Module1.ᜪ()))), new object[0]);
 				}
 
@@ -1667,13 +1667,13 @@ public unsafe partial class ChunkInfoDialog : Form {
 
 					if (name.Name.Length == 0)
 					{
-						_ = err.AppendFormat(String.Format(Module1.ᜑ(2147520559u),
+						err.AppendFormat(String.Format(Module1.ᜑ(2147520559u),
 								((uint)i1).ToString(), new string(Module1.ᜈ((int)name.LanguageId))), new object[0]);
 					}
 
 					if (!ScenarioLabelSizeOk(name.Name))
 					{
-						_ = err.AppendFormat(String.Format(Module1.ᜑ(2147520558u), String.Format(
+						err.AppendFormat(String.Format(Module1.ᜑ(2147520558u), String.Format(
 									"Scenario Name (#{0}, {1})", ((uint)i1).ToString(),
 									new string(Module1.ᜈ((int)name.LanguageId)))), new object[0]);
 					}
@@ -1686,12 +1686,12 @@ public unsafe partial class ChunkInfoDialog : Form {
 			{
 				if (s_main.InitialChunks == s_main.DiscChunks)
 				{
-					_ = err.AppendFormat(String.Format(Module1.ᜑ(2147520579u),
+					err.AppendFormat(String.Format(Module1.ᜑ(2147520579u),
 							radioIniChunkDiscSameNum.Text, i1), new object[0]);
 				}
 				else if (s_main.InitialChunks < s_main.DiscChunks)
 				{
-					_ = err.AppendFormat(String.Format(Module1.ᜑ(2147520580u),
+					err.AppendFormat(String.Format(Module1.ᜑ(2147520580u),
 							"Number of Initial Chunks for Disc", "Number of Initial Chunks", i1), new object[0]);
 				}
 			}
@@ -1699,13 +1699,13 @@ public unsafe partial class ChunkInfoDialog : Form {
 
 		if (err.Length > 0)
 		{
-			_ = MessageBox.Show(String.Format(Module1.ᜑ(2147520560u),
+			MessageBox.Show(String.Format(Module1.ᜑ(2147520560u),
 				err.ToString()), "PlayGo System Setting", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			e.Cancel = true;
 		}
 		else if (_titleId != 4128u && (Module1.ᜆ(Module1.ᜈ(_titleId))) < _chunkCount)
 		{
-			_ = MessageBox.Show(String.Format(Module1.ᜑ(1073778694u),
+			MessageBox.Show(String.Format(Module1.ᜑ(1073778694u),
 				_chunkCount, Module1.ᜆ(Module1.ᜈ(_titleId))), "PlayGo System Setting",
 				MessageBoxButtons.OK, MessageBoxIcon.Warning);
 		}
@@ -1749,7 +1749,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 		bool multiple = 1 < Convert.ToInt32(labelNumSupportLangs.Text);
 		if (curLoc == name && multiple)
 		{
-			_ = MessageBox.Show(Module1.ᜑ(2147520550u),
+			MessageBox.Show(Module1.ᜑ(2147520550u),
 			"Removing supported language", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			return;
 		}
@@ -1910,7 +1910,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 			SetupScenarioNameInfo();
 			lviewScenarioNames.Items[index2 + 1].Selected = true;
 			lviewScenarioNames.Items[index2 + 1].Focused = true;
-			_ = lviewScenarioNames.Focus();
+			lviewScenarioNames.Focus();
 		}
 	}
 
@@ -2166,7 +2166,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 		// Chunk 0 must stay in location 0; any other choice is reverted.
 		if ((chunk.ChunkId == 0) && (index2 != 0))
 		{
-			_ = MessageBox.Show(Module1.ᜑ(2147520548u),
+			MessageBox.Show(Module1.ᜑ(2147520548u),
 				"Changing location", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			comboChunkLocation.SelectedIndex = 0;
 			return;
@@ -2532,7 +2532,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 		{
 			return;
 		}
-		_ = lview.DoDragDrop(lview.SelectedIndices, DragDropEffects.Move);
+		lview.DoDragDrop(lview.SelectedIndices, DragDropEffects.Move);
 	}
 
 	/// <summary>
@@ -2623,7 +2623,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 		// first chunk in a sequence never changes.
 		if (lview.SelectedIndices[0] == 0 || dest == 0)
 		{
-			_ = MessageBox.Show(Module1.ᜑ(2147520547u), "Edit download sequence", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			MessageBox.Show(Module1.ᜑ(2147520547u), "Edit download sequence", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			return;
 		}
 
@@ -2678,7 +2678,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 			lview.SelectedIndices.Add(dest - k);
 		}
 		lviewLoadSeq.Items[focusIndex].Focused = true;
-		_ = lviewLoadSeq.Focus();
+		lviewLoadSeq.Focus();
 	}
 
 	private unsafe void lviewScenarioList_DragDrop(object sender, DragEventArgs e) {

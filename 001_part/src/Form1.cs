@@ -8,13 +8,9 @@ class IntPair
 {
 	public int First;
 	public int Second;
-	/// <summary>
-	/// Stores the two values unchanged; the parameter names suggest high and low bytes, but nothing
-	/// here limits them to a byte range.
-	/// </summary>
-	public IntPair(int hByte, int lByte) {
-		First = hByte;
-		Second = lByte;
+	public IntPair(int first, int second) {
+		First = first;
+		Second = second;
 	}
 }
 
@@ -57,7 +53,7 @@ public partial class IntInputDialog : Form
 		}
 	}
 
-	private void Dispose1()
+	private void DisposeComponents()
 	{
 	    if (this.components != null) {
 	        IDisposable disposable = this.components;
@@ -127,7 +123,7 @@ public partial class IntInputDialog : Form
 	{
 		if (disposing) {
 			try {
-				Dispose1();
+				DisposeComponents();
 			} finally {
 				base.Dispose(disposing);
 			}

@@ -19,8 +19,7 @@ public class ItemCollection
     public int Count 
     {
       get {
-        int func_result = Entries.Count;
-        return func_result;
+        return Entries.Count;
       }
     }
 
@@ -29,9 +28,7 @@ public class ItemCollection
     /// </summary>
     public virtual TreeItem GetItemAt(int index)
     {
-		TreeItem func_result = default(TreeItem);
-		func_result = (TreeItem)Entries[index];
-		return func_result;
+		return (TreeItem)Entries[index];
     }
 
     public virtual int Add(TreeItem value)
@@ -67,8 +64,7 @@ public class ItemCollection
 
     public virtual int IndexOf(TreeItem value)
     {
-		int func_result = Entries.IndexOf(value);
-		return func_result;
+		return Entries.IndexOf(value);
     }
 
     public virtual void Clear()

@@ -111,8 +111,7 @@ protected override void OnLostFocus(System.EventArgs e)
 public TreeItem Root 
 {
 	get {
-		TreeItem func_result = this.RootItem;
-		return func_result;
+		return this.RootItem;
 	}
 	// Setting Root resets the collection to just the new root, or to empty for null, with the
 	// virtual size cleared first so the view never indexes past the rebuilt list.
@@ -139,8 +138,7 @@ public TreeItem Root
 public ItemCollection TreeItems
 {
 	get {
-		ItemCollection func_result = this.ItemCollection;
-		return func_result;
+		return this.ItemCollection;
 	}
 }
 

@@ -57,7 +57,7 @@ public partial class KeyGenDialog : Form
 		return s;
 	}
 
-	private void Dispose1() {
+	private void DisposeComponents() {
 	    if (this.components != null) {
 	        IDisposable disposable = this.components;
 	        if (disposable != null) {
@@ -163,7 +163,7 @@ public partial class KeyGenDialog : Form
 	{
 		if (disposing) {
 			try {
-				Dispose1();
+				DisposeComponents();
 			} finally {
 				base.Dispose(disposing);
 			}

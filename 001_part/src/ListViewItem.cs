@@ -38,52 +38,44 @@ protected TreeItem ParentItem = null;
 public int Level
 {
 	get {
-		int func_result = Depth;
-		return func_result;
+		return Depth;
 	}
 	set {
 		Depth = value;
-		return;
 	}
 }
 
 public bool Marked
 {
 	get {
-		bool func_result = MarkedFlag;
-		return func_result;
+		return MarkedFlag;
 	}
 	set {
 		MarkedFlag = value;
-		return;
 	}
 }
 
 public byte[] Flags
 {
 	get {
-		byte[] func_result = BitFlags;
-		return func_result;
+		return BitFlags;
 	}
 }
 
 public TreeItem Parent
 {
 	get {
-		TreeItem func_result = ParentItem;
-		return func_result;
+		return ParentItem;
 	}
 	set {
 		ParentItem = value;
-		return;
 	}
 }
 
 public ItemCollection Children
 {
 	get {
-		ItemCollection func_result = ChildList;
-		return func_result;
+		return ChildList;
 	}
 }
 
@@ -98,15 +90,13 @@ public virtual void SetBit(int flag, bool isSet)
 		return;
 	}
 	
-	if (isSet == true) 
+	if (isSet) 
 	{
 		BitFlags[flag / 8] = (byte) (BitFlags[flag / 8] | (1 << (7 - (flag % 8))));
 	}
 	else {
 		BitFlags[flag / 8] = (byte) (BitFlags[flag / 8] & ~(1 << (7 - (flag % 8))));
 	}
-	
-	return;
 }
 
 /// <summary>
@@ -114,16 +104,12 @@ public virtual void SetBit(int flag, bool isSet)
 /// </summary>
 public virtual bool GetBit(int flag)
 {
-	bool func_result = false;
 	if ((flag < 0) || (flag >= 32)) 
 	{
 		return false;
 	}
 	
-	var func_result2 = false;
-	func_result2 = (BitFlags[flag / 8] & (1 << (7 - (flag % 8)))) != 0 ? true : false;
-	func_result = func_result2;
-	return func_result;
+	return (BitFlags[flag / 8] & (1 << (7 - (flag % 8)))) != 0;
 }
 
 /// <summary>
@@ -132,15 +118,8 @@ public virtual bool GetBit(int flag)
 /// </summary>
 public virtual string GetPath()
 {
-	string func_result = default(string);
-	TreeItem temp = default(TreeItem);
-	string itemNames = null;
-	
-	temp = null;
-	
-	itemNames = Text;
-	
-	temp = this;
+	string itemNames = Text;
+	TreeItem temp = this;
 	
 	for (int i = 0; i < Depth; i++) 
 	{
@@ -153,10 +132,9 @@ public virtual string GetPath()
 		itemNames = temp.Text + "/" + itemNames;
 	}
 	
-	func_result = itemNames;
-	return func_result;
+	return itemNames;
 }
-};
+}
 
 public class ItemEventArgs : System.EventArgs
 {
@@ -164,8 +142,6 @@ public class ItemEventArgs : System.EventArgs
     {
         ItemValue = item;
         HandledValue = false;
-        
-        return;
     }
 	protected TreeItem ItemValue = null;
         
@@ -177,23 +153,19 @@ public class ItemEventArgs : System.EventArgs
     
 public TreeItem Item {
 	get {
-		TreeItem func_result = ItemValue;
-		return func_result;
+		return ItemValue;
 	}
 	set {
 		ItemValue = value;
-		return;
 	}
 }
 
 public bool Handled {
 	get {
-		bool func_result = HandledValue;
-		return func_result;
+		return HandledValue;
 	}
 	set {
 		HandledValue = value;
-		return;
 	}
 }
 }

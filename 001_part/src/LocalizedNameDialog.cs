@@ -55,14 +55,12 @@ return;
 	
 	public bool IsModified()
 	{
-		bool func_result = Modified;
-		return func_result;
+		return Modified;
 	}
 	
 	public string GetLocalizedName()
 	{
-		string func_result = this.tboxName.Text;
-		return func_result;
+		return this.tboxName.Text;
 	}
 	/// <summary>
 	/// Sets the flag once and appends a single trailing asterisk to the title; repeated calls never

@@ -10,7 +10,6 @@ using System.IO;
 
 using System.Reflection;
 
-using System.Runtime.InteropServices;
 
 
 using System.Windows.Forms;
@@ -968,7 +967,7 @@ public partial class MessageDialog : Form
 
 
 
-	public void SetRemindCheckVisible([MarshalAs(UnmanagedType.U1)] bool Vis)
+	public void SetRemindCheckVisible(bool Vis)
 
 	{
 
@@ -1011,7 +1010,7 @@ public partial class MessageDialog : Form
 	/// <summary>
 	/// When disposing, the base form is disposed even if disposing the component container throws.
 	/// </summary>
-	protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool Disposing)
+	protected override void Dispose(bool Disposing)
 
 	{
 

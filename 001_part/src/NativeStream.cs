@@ -100,7 +100,7 @@ public partial class NativeStream : System.IO.Stream {
     unsafe public override void Write(byte[] buffer, int offset, int count) {
         Module1.ᜀ(0, 0);
     }
-    protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
+    protected override void Dispose(bool disposing) {
         try {
             if (disposing) {
                 this.CloseInnerStream();

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 public partial class NestedProjectDialog : System.Windows.Forms.Form
@@ -196,8 +195,7 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 		mainView.NotifyCaption(path);
 	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	protected bool SaveProject([MarshalAs(UnmanagedType.U1)] bool saveAs, [MarshalAs(UnmanagedType.U1)] bool legacyFormat)
+	protected bool SaveProject(bool saveAs, bool legacyFormat)
 	{
 		bool result = false;
 		SaveFileDialog dialog = null;
@@ -248,7 +246,6 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 		return result;
 	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
 	public bool IsModified()
 	{
 		bool result = false;
@@ -256,7 +253,6 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 		return result;
 	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
 	public bool IsSaved()
 	{
 		bool result = false;
@@ -678,7 +674,7 @@ public partial class NestedProjectDialog : System.Windows.Forms.Form
 		mainView.ShowHelp();
 	}
 
-	protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected override void Dispose(bool disposing)
 	{
 		// Components are disposed only on an explicit dispose; the finally still lets the base
 		// form release its handle if that throws.

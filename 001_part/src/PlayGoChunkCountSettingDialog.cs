@@ -30,7 +30,7 @@ public partial class PlayGoChunkCountSettingDialog : Form
 		}
 	}
 
-	private void Dispose1() {
+	private void DisposeComponents() {
 	    if (this.components != null) {
 	        IDisposable disposable = this.components;
 	        if (disposable != null) {
@@ -128,7 +128,7 @@ public partial class PlayGoChunkCountSettingDialog : Form
 	{
 		if (disposing) {
 			try {
-				Dispose1();
+				DisposeComponents();
 			} finally {
 				base.Dispose(disposing);
 			}

@@ -207,7 +207,7 @@ public class ReorderDialog : System.Windows.Forms.Form {
             }
         }
     }
-    protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
+    protected override void Dispose(bool disposing) {
         try {
             if (disposing) {
                 this.DisposeComponents();
