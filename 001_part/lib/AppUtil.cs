@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace dll_prx
 {
 	/// <summary>
-	/// The programs' name for AppUtilities (MenuPanel.cs): each member forwards to it.
+	/// The programs' name for AppUtilities (src/AppUtilities.cs): each member forwards to it.
 	/// </summary>
 	public static class AppUtil
 	{
