@@ -15,9 +15,9 @@ namespace dll_prx
 		public static int addHelpButton(Control menu, EventHandler handler) { return AppUtilities.AddHelpButton(menu, handler); }
 		public static int initApp(ulong setupParameter) { return AppUtilities.RunSetupSequence(setupParameter); }
 		public static void finiApp() { AppUtilities.RollbackSetup(); }
-		public static string saveChangesMsgString(string name) { return AppUtilities.GetResourceText(name); }
-		public static string fileOpenFailedMsgString(string path) { return AppUtilities.GetFormattedResource(path); }
-		public static string fileSaveFailedMsgString(string path) { return AppUtilities.GetFormattedSdkMessage(path); }
+		public static string saveChangesMsgString(string name) { return AppUtilities.GetSaveChangesMessage(name); }
+		public static string fileOpenFailedMsgString(string path) { return AppUtilities.GetFileOpenFailedMessage(path); }
+		public static string fileSaveFailedMsgString(string path) { return AppUtilities.GetFileSaveFailedMessage(path); }
 		public static void dispUsrGuide(int id) { AppUtilities.ShowHelp(id); }
 		public static string isoImageNameBd50() { return AppUtilities.GetIsoSingleDiscLabel(); }
 		public static string isoImageNameBd5050() { return AppUtilities.GetIsoMultiDiscLabel(); }

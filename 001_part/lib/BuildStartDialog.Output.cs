@@ -48,7 +48,7 @@ public partial class BuildStartDialog
 	private void BuildStartDialog_FormClosing(object sender, FormClosingEventArgs e)
 	{
 		if (DialogResult == DialogResult.OK && !IsValidOutPath(tboxOutPath.Text)) {
-			MessageBox.Show(this, AppUtilities.GetFormattedSdkMessage(tboxOutPath.Text), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			MessageBox.Show(this, AppUtilities.GetFileSaveFailedMessage(tboxOutPath.Text), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			e.Cancel = true;
 		}
 	}

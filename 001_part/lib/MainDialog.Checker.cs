@@ -32,7 +32,7 @@ public partial class MainDialog
     catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException)
     {
       if (single)
-        MessageBox.Show(this, AppUtilities.GetFormattedResource(path), Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(this, AppUtilities.GetFileOpenFailedMessage(path), Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
       return;
     }
     foreach (ListViewItem row in lviewList.Items)

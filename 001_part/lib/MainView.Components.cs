@@ -162,7 +162,7 @@ public partial class MainView
             nested = ProjectFile.Load(c.Path);
         }
         catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException || e is FormatException || e is ArgumentException) {
-            MessageBox.Show(this, AppUtilities.GetFormattedResource(c.Path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(this, AppUtilities.GetFileOpenFailedMessage(c.Path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return;
         }
         using (NestedProjectDialog dialog = new NestedProjectDialog(c.Path, c.Label, nested.Handle)) {

@@ -80,7 +80,7 @@ public partial class MainView
             project = isChunkDef ? ProjectFile.LoadChunks(path) : ProjectFile.Load(path);
         }
         catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException || e is FormatException || e is ArgumentException) {
-            MessageBox.Show(AppUtilities.GetFormattedResource(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(AppUtilities.GetFileOpenFailedMessage(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return -1;
         }
         SetViewMode(project.Type, (project.Flag & 1) != 0, (project.Flag & 2) != 0);
@@ -104,7 +104,7 @@ public partial class MainView
             }
         }
         catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException) {
-            MessageBox.Show(AppUtilities.GetFormattedSdkMessage(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(AppUtilities.GetFileSaveFailedMessage(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return -1;
         }
         return 0;

@@ -286,7 +286,7 @@ public unsafe partial class TrophyFileDialog
         }
         catch (Exception e) when (e is IOException || e is InvalidDataException || e is UnauthorizedAccessException)
         {
-            MessageBox.Show(this, AppUtilities.GetFormattedResource(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(this, AppUtilities.GetFileOpenFailedMessage(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return null;
         }
     }
@@ -313,7 +313,7 @@ public unsafe partial class TrophyFileDialog
         }
         catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
         {
-            MessageBox.Show(this, AppUtilities.GetFormattedSdkMessage(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(this, AppUtilities.GetFileSaveFailedMessage(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return;
         }
         if (current)
@@ -494,7 +494,7 @@ public unsafe partial class TrophyFileDialog
         }
         catch (Exception e) when (e is IOException || e is XmlException || e is FormatException || e is ArgumentException || e is NullReferenceException)
         {
-            MessageBox.Show(this, AppUtilities.GetFormattedResource(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(this, AppUtilities.GetFileOpenFailedMessage(path), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
     }
 
@@ -714,7 +714,7 @@ public partial class TrophyCompareDialog
             Directory.CreateDirectory(Path.GetDirectoryName(output));
         if (!IsValidOutputPath(output))
         {
-            MessageBox.Show(this, AppUtilities.GetFormattedSdkMessage(output), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(this, AppUtilities.GetFileSaveFailedMessage(output), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             e.Cancel = true;
             return;
         }

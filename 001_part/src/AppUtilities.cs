@@ -268,15 +268,15 @@ public partial class AppUtilities
 	/// With a null name, the unformatted resource string is returned instead of the one with a
 	/// placeholder.
 	/// </summary>
-	public static string GetResourceText(string IconName)
+	public static string GetSaveChangesMessage(string FileName)
 
 	{
 
-		if (IconName != null)
+		if (FileName != null)
 
 		{
 
-			return string.Format(NativeMethods.LoadResourceString(536907778u), IconName);
+			return string.Format(NativeMethods.LoadResourceString(536907778u), FileName);
 
 		}
 
@@ -286,7 +286,7 @@ public partial class AppUtilities
 
 
 
-	public static string GetFormattedResource(string FilePath)
+	public static string GetFileOpenFailedMessage(string FilePath)
 
 	{
 
@@ -296,7 +296,7 @@ public partial class AppUtilities
 
 
 
-	public static string GetFormattedSdkMessage(string FilePath)
+	public static string GetFileSaveFailedMessage(string FilePath)
 
 	{
 
