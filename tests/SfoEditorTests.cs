@@ -100,7 +100,7 @@ public class SfoEditorTests : IDisposable
 		Assert.Equal(0, view.SaveSfo(good, "sfo"));
 		using (MessageDialog dialog = new MessageDialog())
 		{
-			Assert.Equal(0, dialog.Setup(good, 0x00060001, 64, 0));
+			Assert.Equal(0, dialog.CheckFile(good, 0x00060001, 64, 0));
 		}
 		SfoFile sfo = SfoFile.Read(good);
 		sfo.Entries.Single(e => e.Key == "TITLE_ID").MaxLength = 40;
@@ -112,7 +112,7 @@ public class SfoEditorTests : IDisposable
 		sfo.Write(bad);
 		using (MessageDialog dialog = new MessageDialog())
 		{
-			Assert.Equal(2, dialog.Setup(bad, 0x00060001, 64, 0));
+			Assert.Equal(2, dialog.CheckFile(bad, 0x00060001, 64, 0));
 			string text = Find<TextBox>(dialog).Single().Text;
 			Assert.Contains("TITLE_ID", text);
 			Assert.Contains("APP_VER", text);
@@ -120,7 +120,7 @@ public class SfoEditorTests : IDisposable
 		File.WriteAllBytes(bad, new byte[] { 1, 2, 3 });
 		using (MessageDialog dialog = new MessageDialog())
 		{
-			Assert.Equal(1, dialog.Setup(bad, 0x00060001, 64, 0));
+			Assert.Equal(1, dialog.CheckFile(bad, 0x00060001, 64, 0));
 		}
 	}
 

@@ -8,7 +8,7 @@ public partial class MessageDialog
 	/// The one file checker: checks the file of the type the mode's high word names (0x0006 param
 	/// file, 0x0007 trophy pack), lists at most max findings and a summary, and returns the number of findings.
 	/// </summary>
-	public int Setup(string file, uint mode, byte max, uint flags)
+	public int CheckFile(string file, uint mode, byte max, uint flags)
 	{
 		List<string> findings = new List<string>();
 		switch (mode >> 16)
@@ -28,11 +28,6 @@ public partial class MessageDialog
 		ConvertToCloseOnly();
 		tboxErrMsg.Text = string.Join("\r\n", findings.GetRange(0, Math.Min(findings.Count, max)).ToArray());
 		return findings.Count;
-	}
-
-	public int CheckFile(string file, uint mode, byte max, uint flags)
-	{
-		return Setup(file, mode, max, flags);
 	}
 
 	private static void CheckParamFile(string file, List<string> findings)

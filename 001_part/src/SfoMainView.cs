@@ -223,13 +223,13 @@ public partial class SfoMainView : UserControl
     {
         MessageDialog diag = null;
 		// The attribute value, the 64-entry limit and a zero final argument are passed to the
-		// dialog unchanged. It shows when Setup returns non-zero or when alwaysShow is set.
+		// dialog unchanged. It shows when CheckFile returns non-zero or when alwaysShow is set.
 		uint f_attr = 0x00060001;
 		byte maxcnt = 0x40;
 		int stat;
         //
 		diag = new MessageDialog();
-		stat = diag.Setup(fname, f_attr, maxcnt, 0);
+		stat = diag.CheckFile(fname, f_attr, maxcnt, 0);
 		if ( stat != 0 || alwaysShow )
 			diag.ShowDialog();
 		diag.Dispose();

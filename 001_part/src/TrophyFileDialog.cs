@@ -1508,7 +1508,7 @@ public partial class TrophyFileDialog : Form
             }
         }
         MessageDialog dialog = new MessageDialog();
-        int result = dialog.CheckFile(fileName, checkMode, (byte)64, 0u);
+        int result = dialog.CheckFile(fileName, checkMode, 64, 0u);
         // The results dialog is only shown on a nonzero result, unless alwaysShow is set.
         if (result != 0 || alwaysShow)
         {
