@@ -151,13 +151,6 @@ public static class CgiMain
 		return Array.Find(categories, c => c.Code == code);
 	}
 
-	// ---- messages ----
-
-	public static string GetMessage(uint id)
-	{
-		return NativeMethods.LoadResourceString(id);
-	}
-
 	// ---- keys ----
 
 	public static bool IsKnownKey(string key)

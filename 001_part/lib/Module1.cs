@@ -48,7 +48,6 @@ public static unsafe class Module1
 	}
 
 	public static string ᜑ(uint id) { return NativeMethods.LoadResourceString(id); }
-	public static string LoadGlobalResourceString(uint id) { return NativeMethods.LoadResourceString(id); }
 
 	/// <summary>Copies size bytes.</summary>
 	public static void ᜀ(void* dest, void* src, uint size)

@@ -53,11 +53,6 @@ public static unsafe partial class NativeMethods
 		return text;
 	}
 
-	public static string GetMessageString(uint id)
-	{
-		return LoadResourceString(id);
-	}
-
 	/// <summary>
 	/// The one assertion trap: a state the code holds impossible.
 	/// </summary>

@@ -62,8 +62,6 @@ public static unsafe class TrophyNative
 		return lang >= 0 && (header->Languages & (1UL << lang)) != 0;
 	}
 
-	public static void Assert(int condition, int code) { NativeMethods.Assert(condition, code); }
-
 	public static void* Alloc(uint size)
 	{
 		IntPtr memory = Marshal.AllocHGlobal((int)Math.Max(size, 1));

@@ -590,13 +590,13 @@ public partial class BuildStartDialog : System.Windows.Forms.Form
 			tboxInfo.Text = rb.Text + "\r\n";
 			if (rb == radioPkg) {
 				tboxInfo.AppendText(labelPkg.Text + "\r\n");
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907799u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907799u), new object[0]));
 			} else if (rb == radioIso) {
 				tboxInfo.AppendText(labelIso.Text + "\r\n");
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907800u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907800u), new object[0]));
 			} else if (rb == radioPkgIso) {
 				tboxInfo.AppendText(labelPkgIso.Text + "\r\n");
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907801u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907801u), new object[0]));
 			} else {
 				// This clears the text that was just set for a radio button that is not one of the
 				// three known ones.
@@ -606,33 +606,33 @@ public partial class BuildStartDialog : System.Windows.Forms.Form
 			CheckBox cb = (CheckBox)val;
 			tboxInfo.Text = cb.Text + "\r\n";
 			if (cb == chkMovePkg) {
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907802u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907802u), new object[0]));
 			} else if (cb == chkRegionChina) {
 				tboxInfo.AppendText(labelRegionChina.Text + "\r\n");
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907803u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907803u), new object[0]));
 			} else if (cb == chkSparse) {
 				tboxInfo.AppendText(labelSparse.Text + "\r\n");
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907804u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907804u), new object[0]));
 			} else if (cb == chkDeleteRedundantFile) {
 				tboxInfo.AppendText(labelDeleteRedundantFile.Text + "\r\n");
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907810u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907810u), new object[0]));
 			} else if (cb == chkSubmission) {
 				tboxInfo.AppendText(labelSubmission.Text + "\r\n");
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907805u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907805u), new object[0]));
 			} else if (cb == chkSkipDigest) {
 				tboxInfo.AppendText(labelSkipDigest.Text + "\r\n");
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907806u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907806u), new object[0]));
 			} else if (cb == chkModPkg) {
 				tboxInfo.AppendText(labelModPkg.Text + "\r\n");
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907807u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907807u), new object[0]));
 			} else if (cb == chkResvForLargePkg) {
 				tboxInfo.AppendText(labelResvForLargePkg.Text + "\r\n");
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907808u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907808u), new object[0]));
 			} else if (cb == chkBuildInfo) {
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907809u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907809u), new object[0]));
 			} else if (cb == chkCompress) {
 				tboxInfo.AppendText(labelCompress.Text + "\r\n");
-				tboxInfo.AppendText(string.Format(MyResource.GetString(536907811u), new object[0]));
+				tboxInfo.AppendText(string.Format(NativeMethods.LoadResourceString(536907811u), new object[0]));
 			}
 		}
 	}

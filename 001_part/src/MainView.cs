@@ -370,7 +370,7 @@ public partial class MainView : UserControl
 
     public void ShowLayoutInfo()
     {
-        MessageBox.Show(NativeMethods.GetMessageString(2052u), "Edit Layout");
+        MessageBox.Show(NativeMethods.LoadResourceString(2052u), "Edit Layout");
     }
 
     public void HandleIdle()
@@ -451,7 +451,7 @@ public partial class MainView : UserControl
             MessageBox.Show(ex.Message, AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
         catch (SystemException) {
-            MessageBox.Show(string.Format(NativeMethods.GetMessageString(2147520535u), name), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(string.Format(NativeMethods.LoadResourceString(2147520535u), name), AppUtilities.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
     }
 
@@ -3267,7 +3267,7 @@ public partial class MainView : UserControl
         // Leaving the Component tab is cancelled while a component error exists.
         if ((e.TabPage == tabPageCompo) && HasComponentError(ref message)) {
             RefreshComponentList();
-            MessageBox.Show(string.Format(NativeMethods.GetMessageString(2147520565u), message), "Component tab", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(string.Format(NativeMethods.LoadResourceString(2147520565u), message), "Component tab", MessageBoxButtons.OK, MessageBoxIcon.Error);
             e.Cancel = true;
         }
     }

@@ -146,11 +146,11 @@ public partial class PlayGoChunkCountSettingDialog : Form
 			// The count must be from 1 up to the file count; otherwise the box is refocused and
 			// the close is stopped. For example, with 10 files, 0 or 11 is refused.
 			if (___new_num_chunks <= 0 || Module1.get_file_count(_pkg_count) < ___new_num_chunks) {
-				MessageBox.Show(string.Format(Module1.LoadGlobalResourceString(2147520545u), Module1.get_file_count(_pkg_count)), Text, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+				MessageBox.Show(string.Format(NativeMethods.LoadResourceString(2147520545u), Module1.get_file_count(_pkg_count)), Text, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
 				NumChunksBox.Focus();
 				NumChunksBox.SelectAll();
 				e.Cancel = true;
-			} else if (_pkg_chunks > ___new_num_chunks && DialogResult.Yes != MessageBox.Show(this, Module1.LoadGlobalResourceString(536907792u), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1)) {
+			} else if (_pkg_chunks > ___new_num_chunks && DialogResult.Yes != MessageBox.Show(this, NativeMethods.LoadResourceString(536907792u), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1)) {
 				e.Cancel = true;
 			}
 		}

@@ -284,7 +284,7 @@ public partial class SfoMainView : UserControl
 		// error
 		if ( err_key_list.Length > 0 ) {
 			MessageBox.Show(
-				string.Format(CgiMain.GetMessage(2147520557u), err_key_list.ToString()),
+				string.Format(NativeMethods.LoadResourceString(2147520557u), err_key_list.ToString()),
 				AppUtilities.GetProductName(),
 				MessageBoxButtons.OK,
 				MessageBoxIcon.Error);
@@ -293,7 +293,7 @@ public partial class SfoMainView : UserControl
 		//  warning
 		if ( warn_key_list.Length > 0 ) {
 			MessageBox.Show(
-				string.Format(CgiMain.GetMessage(1073778695u), warn_key_list.ToString()),
+				string.Format(NativeMethods.LoadResourceString(1073778695u), warn_key_list.ToString()),
 				AppUtilities.GetProductName(),
 				MessageBoxButtons.OK,
 				MessageBoxIcon.Warning);
@@ -1278,7 +1278,7 @@ public partial class SfoMainView : UserControl
 				if ( DialogResult.Yes !=
 				     MessageBox.Show(
 						this,
-						string.Format(CgiMain.GetMessage(536907784u), "Category"),
+						string.Format(NativeMethods.LoadResourceString(536907784u), "Category"),
 						AppUtilities.GetProductName(),
 						MessageBoxButtons.YesNo,
 						MessageBoxIcon.Question,

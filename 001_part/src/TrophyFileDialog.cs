@@ -335,7 +335,7 @@ public partial class TrophyFileDialog : Form
         // 1 is the root, 2 a group, 3 a trophy by overall number and 4 a trophy inside a group.
         if (((id >> 16) & 0xff) != 3)
         {
-            TrophyNative.Assert(0, 0);
+            NativeMethods.Assert(0, 0);
         }
 
         int index = (int)(id & 0xff);
@@ -362,7 +362,7 @@ public partial class TrophyFileDialog : Form
     {
         if (((id >> 16) & 0xff) != 4)
         {
-            TrophyNative.Assert(0, 0);
+            NativeMethods.Assert(0, 0);
         }
 
         int group = (int)((id >> 8) & 0xff);
@@ -658,7 +658,7 @@ public partial class TrophyFileDialog : Form
         if (n != total)
         {
             MessageBox.Show(".\\TrophyFileDialog.cpp");
-            TrophyNative.Assert(0, 0);
+            NativeMethods.Assert(0, 0);
         }
 
         // group sorting dialog
@@ -1347,7 +1347,7 @@ public partial class TrophyFileDialog : Form
         if (entry == null)
         {
             MessageBox.Show(".\\TrophyFileDialog.cpp");
-            TrophyNative.Assert(0, 0);
+            NativeMethods.Assert(0, 0);
         }
 
         // update
@@ -1375,7 +1375,7 @@ public partial class TrophyFileDialog : Form
         int language = currentLanguage;
         if (language == -3)
         {
-            TrophyNative.Assert(0, 0);
+            NativeMethods.Assert(0, 0);
         }
         else if (language == -1) // default language
         {
