@@ -70,15 +70,10 @@ public unsafe partial class ChunkInfoDialog
 public partial class PlayGoChunkCountSettingDialog
 {
 	/// <summary>The typed count, or -1 when it is no number.</summary>
-	private int __get_new_num_chunks()
+	public int GetChunkCount()
 	{
 		int count;
 		return int.TryParse(NumChunksBox.Text, out count) ? count : -1;
-	}
-
-	public int GetChunkCount()
-	{
-		return __get_new_num_chunks();
 	}
 }
 

@@ -7,15 +7,15 @@ internal class BufferedListView : System.Windows.Forms.ListView
 {
 public BufferedListView()
 {
-	bool err = false;
+	bool initialized = false;
 try
 {
 	DoubleBuffered = true;
-	err = true;
+	initialized = true;
 }
 finally 
 {
-	if (err == false) 
+	if (initialized == false) 
 	{
 		base.Dispose(true);
 	}

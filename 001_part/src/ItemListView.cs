@@ -20,7 +20,7 @@ protected ItemCollection ItemCollection;
 /// </summary>
 public ItemListView()
 {
-    bool err = false;
+    bool initialized = false;
 try
 {
     View = System.Windows.Forms.View.Details;
@@ -30,11 +30,11 @@ try
     CheckBoxes = false;
     GridLines = false;
     this.ItemCollection = new ItemCollection(null);
-    err = true;
+    initialized = true;
 }
 finally 
 {
-	if (err == false) 
+	if (initialized == false) 
 	{
 		base.Dispose(true);
 	}

@@ -17,7 +17,7 @@ public LocalizedNameDialog(string name, string title, string nameLabel, string l
 {
 	originalName = name;
 	
-	bool err = false;
+	bool initialized = false;
 try
 {
 	this.InitializeComponent();
@@ -31,11 +31,11 @@ try
 	this.tboxName.Select();
 	// Reached only when every setup step succeeded; the finally block reads this to decide on
 	// disposal.
-	err = true;
+	initialized = true;
 }
 finally 
 {
-	if (err == false) 
+	if (initialized == false) 
 	{
 		base.Dispose(true);
 	}
@@ -47,8 +47,7 @@ return;
 	{
 		if (components != null)
 		{
-			var __t1 = components;
-			if (__t1 != null) __t1.Dispose();
+			components.Dispose();
 		}
 		return;
 	}

@@ -10,16 +10,16 @@ internal class OwnerDrawListBox : System.Windows.Forms.ListBox
 {
 public OwnerDrawListBox()
 {
-bool err = false;
+bool initialized = false;
 try
 {
 	DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
 	this.DoubleBuffered = true;
-	err = true;
+	initialized = true;
 }
 finally 
 {
-	if (err == false) 
+	if (initialized == false) 
 	{
 		base.Dispose(true);
 	}
@@ -27,13 +27,9 @@ finally
 }
 protected override void OnDrawItem(System.Windows.Forms.DrawItemEventArgs e)
 {
-    Pen __t2 = null;
-    StringFormat __t4 = null;
-    SolidBrush tmp_brush = null;
-    
-    tmp_brush = null;
-    __t4 = null;
-    __t2 = null;
+    Pen borderPen = null;
+    StringFormat format = null;
+    SolidBrush brush = null;
     
     // With no items, e.Index cannot be used to read Items, so only the default drawing runs.
     if (this.Items.Count <= 0) 
@@ -44,19 +40,19 @@ protected override void OnDrawItem(System.Windows.Forms.DrawItemEventArgs e)
     
     // The item bounds are cleared with the back colour first, so a repaint started from a mouse
     // event fully overwrites the previous look of the row.
-    tmp_brush = new SolidBrush(BackColor);
+    brush = new SolidBrush(BackColor);
     
-    if (tmp_brush != null) 
+    if (brush != null) 
     {
         Rectangle rect = default(Rectangle);
         
         rect = e.Bounds;
         
-        e.Graphics.FillRectangle(tmp_brush, rect);
+        e.Graphics.FillRectangle(brush, rect);
         
-        if ((tmp_brush != null)&&(tmp_brush != null)) 
+        if (brush != null) 
         {
-	        tmp_brush.Dispose();
+	        brush.Dispose();
         }
     }
     
@@ -66,9 +62,7 @@ protected override void OnDrawItem(System.Windows.Forms.DrawItemEventArgs e)
         var rect = default(Rectangle);
         var from_color = default(Color);
         var to_color = default(Color);
-        var tmpobject = default(Brush);
-        
-        tmpobject = null;
+        var gradientBrush = default(Brush);
         
         rect = e.Bounds;
 		// Shrinks the fill by one pixel on the right and bottom and shifts it one pixel right,
@@ -77,7 +71,7 @@ protected override void OnDrawItem(System.Windows.Forms.DrawItemEventArgs e)
 		rect.X = rect.X + 1;
 		rect.Width = (rect.Width - 1);
         
-        tmpobject = null;
+        gradientBrush = null;
         
         // The HotLight state comes from OnMouseMove and uses ActiveCaption as its gradient colour
         // instead of ControlDark.
@@ -86,80 +80,79 @@ protected override void OnDrawItem(System.Windows.Forms.DrawItemEventArgs e)
 	        from_color = SystemColors.ActiveCaption;
 	        to_color = SystemColors.ControlLightLight;
 	        
-	        tmpobject = new System.Drawing.Drawing2D.LinearGradientBrush(rect, to_color, from_color, System.Drawing.Drawing2D.LinearGradientMode.ForwardDiagonal);
+	        gradientBrush = new System.Drawing.Drawing2D.LinearGradientBrush(rect, to_color, from_color, System.Drawing.Drawing2D.LinearGradientMode.ForwardDiagonal);
         }
         else 
         {
 	        from_color = SystemColors.ControlDark;
 	        to_color = SystemColors.ControlLightLight;
 	        
-	        tmpobject = new System.Drawing.Drawing2D.LinearGradientBrush(rect, to_color, from_color, System.Drawing.Drawing2D.LinearGradientMode.ForwardDiagonal);
+	        gradientBrush = new System.Drawing.Drawing2D.LinearGradientBrush(rect, to_color, from_color, System.Drawing.Drawing2D.LinearGradientMode.ForwardDiagonal);
         }
         
-        if (tmpobject != null) 
+        if (gradientBrush != null) 
         {
-            e.Graphics.FillRectangle(tmpobject, rect);
+            e.Graphics.FillRectangle(gradientBrush, rect);
             
-            if ((tmpobject != null)&&(tmpobject != null)) 
+            if (gradientBrush != null) 
             {
-	            tmpobject.Dispose();
+	            gradientBrush.Dispose();
             }
         }
     }
     
-    tmp_brush = new SolidBrush(ForeColor);
+    brush = new SolidBrush(ForeColor);
     
-    if (tmp_brush != null) 
+    if (brush != null) 
     {
-        Rectangle tmprect = default(Rectangle);
+        Rectangle textRect = default(Rectangle);
         
-        tmprect = e.Bounds;
+        textRect = e.Bounds;
         
         if ((e.State & System.Windows.Forms.DrawItemState.Selected) == 0) 
         {
             // Unselected text is moved 2 pixels right to line up with the inset gradient.
-            tmprect.X = tmprect.X + 2;
+            textRect.X = textRect.X + 2;
         }
         
-        __t4 = new StringFormat(StringFormat.GenericDefault);
-        __t4.LineAlignment = System.Drawing.StringAlignment.Center;
-        __t4.Alignment = System.Drawing.StringAlignment.Center;
+        format = new StringFormat(StringFormat.GenericDefault);
+        format.LineAlignment = System.Drawing.StringAlignment.Center;
+        format.Alignment = System.Drawing.StringAlignment.Center;
         
-        RectangleF __t6 = (RectangleF) tmprect;
-        e.Graphics.DrawString(Items[e.Index].ToString(), e.Font, tmp_brush, __t6, __t4);
-        __t4.Dispose();
+        e.Graphics.DrawString(Items[e.Index].ToString(), e.Font, brush, textRect, format);
+        format.Dispose();
         
-        if ((tmp_brush != null)&&(tmp_brush != null)) 
+        if (brush != null) 
         {
-	        tmp_brush.Dispose();
+	        brush.Dispose();
         }
     }
     
-    __t2 = new Pen(SystemColors.ControlDarkDark);
+    borderPen = new Pen(SystemColors.ControlDarkDark);
     
-    if (__t2 != null) 
+    if (borderPen != null) 
     {
-        Rectangle tmprect = e.Bounds;
-        Size size = new Size(tmprect.Width - 1, tmprect.Height - 1);
+        Rectangle borderRect = e.Bounds;
+        Size size = new Size(borderRect.Width - 1, borderRect.Height - 1);
         
-        tmprect.Size = size;
+        borderRect.Size = size;
         
         // Selected rows get top, bottom and left lines with no right edge; unselected rows get a
         // full rectangle offset one pixel right.
         if ((e.State & System.Windows.Forms.DrawItemState.Selected) != 0) 
         {
-            e.Graphics.DrawLine(__t2, tmprect.Left, tmprect.Top, tmprect.Right, tmprect.Top);
-            e.Graphics.DrawLine(__t2, tmprect.Left, tmprect.Bottom, tmprect.Right, tmprect.Bottom);
-            e.Graphics.DrawLine(__t2, tmprect.Left, tmprect.Top, tmprect.Left, tmprect.Bottom);
+            e.Graphics.DrawLine(borderPen, borderRect.Left, borderRect.Top, borderRect.Right, borderRect.Top);
+            e.Graphics.DrawLine(borderPen, borderRect.Left, borderRect.Bottom, borderRect.Right, borderRect.Bottom);
+            e.Graphics.DrawLine(borderPen, borderRect.Left, borderRect.Top, borderRect.Left, borderRect.Bottom);
         }
         else 
         {
-            e.Graphics.DrawRectangle(__t2, tmprect.X + 1, tmprect.Y, tmprect.Width - 1, tmprect.Height);
+            e.Graphics.DrawRectangle(borderPen, borderRect.X + 1, borderRect.Y, borderRect.Width - 1, borderRect.Height);
         }
             
-        if ((__t2 != null)&&(__t2 != null)) 
+        if (borderPen != null) 
         {
-            __t2.Dispose();
+            borderPen.Dispose();
         }
     }
     

@@ -6,8 +6,8 @@ using System.Drawing;
 
 public partial class PlayGoChunkCountSettingDialog : Form
 {
-	uint _pkg_count;
-	int _pkg_chunks;
+	uint _titleId;
+	int _chunkCount;
 	public Label NumChunksLabel;
 	public TextBox NumChunksBox;
 	
@@ -17,13 +17,12 @@ public partial class PlayGoChunkCountSettingDialog : Form
 	private RadioButton radioCreateUnused;
 	private System.ComponentModel.Container components;
 
-	public PlayGoChunkCountSettingDialog(uint pkg_count, int pkg_chunks) {
-		_pkg_count = pkg_count;
-		_pkg_chunks = pkg_chunks;
+	public PlayGoChunkCountSettingDialog(uint titleId, int chunkCount) {
+		_titleId = titleId;
+		_chunkCount = chunkCount;
 		try {
 			InitializeComponent();
-			int chunks = pkg_chunks;
-			NumChunksBox.Text = chunks.ToString();
+			NumChunksBox.Text = chunkCount.ToString();
 		} catch {
 			Dispose(true);
 			throw;
@@ -32,10 +31,7 @@ public partial class PlayGoChunkCountSettingDialog : Form
 
 	private void DisposeComponents() {
 	    if (this.components != null) {
-	        IDisposable disposable = this.components;
-	        if (disposable != null) {
-	            disposable.Dispose();
-	        }
+	        this.components.Dispose();
 	    }
 	}
 
@@ -142,52 +138,51 @@ public partial class PlayGoChunkCountSettingDialog : Form
 	/// </summary>
 	private void PlayGoChunkCountSettingDialog_FormClosing(object sender, FormClosingEventArgs e) {
 		if (DialogResult == DialogResult.OK) {
-			int ___new_num_chunks = __get_new_num_chunks();
+			int newCount = GetChunkCount();
 			// The count must be from 1 up to the file count; otherwise the box is refocused and
 			// the close is stopped. For example, with 10 files, 0 or 11 is refused.
-			if (___new_num_chunks <= 0 || Module1.get_file_count(_pkg_count) < ___new_num_chunks) {
-				MessageBox.Show(string.Format(NativeMethods.LoadResourceString(2147520545u), Module1.get_file_count(_pkg_count)), Text, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+			if (newCount <= 0 || Module1.get_file_count(_titleId) < newCount) {
+				MessageBox.Show(string.Format(NativeMethods.LoadResourceString(2147520545u), Module1.get_file_count(_titleId)), Text, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
 				NumChunksBox.Focus();
 				NumChunksBox.SelectAll();
 				e.Cancel = true;
-			} else if (_pkg_chunks > ___new_num_chunks && DialogResult.Yes != MessageBox.Show(this, NativeMethods.LoadResourceString(536907792u), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1)) {
+			} else if (_chunkCount > newCount && DialogResult.Yes != MessageBox.Show(this, NativeMethods.LoadResourceString(536907792u), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1)) {
 				e.Cancel = true;
 			}
 		}
 	}
 
 	private void tboxNumChunks_TextChanged(object sender, EventArgs e) {
-		int ___new_num_chunks = __get_new_num_chunks();
-		byte flag;
+		int newCount = GetChunkCount();
+		bool enable;
 		// The used/unused choice matters only when chunks are added, so the radio buttons are
 		// enabled only when the new count is above the current one.
-		if (___new_num_chunks != -1 && _pkg_chunks < ___new_num_chunks) {
-			flag = 1;
+		if (newCount != -1 && _chunkCount < newCount) {
+			enable = true;
 		} else {
-			flag = 0;
+			enable = false;
 		}
-		__set_chunk_mode(flag != 0);
+		SetChunkModeEnabled(enable);
 		// -1 stands for unparsable text here; any other non-negative value enables OK, and the
 		// closing handler still rejects 0.
-		if (___new_num_chunks != -1 && 0 <= ___new_num_chunks) {
-			flag = 1;
+		if (newCount != -1 && 0 <= newCount) {
+			enable = true;
 		} else {
-			flag = 0;
+			enable = false;
 		}
-		__set_buttonok_enabled(flag != 0);
+		SetOkEnabled(enable);
 	}
 
-	private void __set_chunk_mode(bool want_fakehigh) {
-		radioCreateUsed.Enabled = want_fakehigh;
-		radioCreateUnused.Enabled = want_fakehigh;
+	private void SetChunkModeEnabled(bool enable) {
+		radioCreateUsed.Enabled = enable;
+		radioCreateUnused.Enabled = enable;
 	}
 
-	private void __set_buttonok_enabled(bool want_enable) {
-		buttonOK.Enabled = want_enable;
+	private void SetOkEnabled(bool enable) {
+		buttonOK.Enabled = enable;
 	}
 
 	public bool IsCreateUnusedChecked() {
-		bool flag = radioCreateUnused.Checked;
-		return flag;
+		return radioCreateUnused.Checked;
 	}
 }

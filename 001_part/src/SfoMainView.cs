@@ -1541,12 +1541,10 @@ public partial class SfoMainView : UserControl
 						continue;
 					if ( i == 21 && ! AppUtilities.HasPrimaryFlag() )
 						continue;
-					UInt32 uint32_tmp3 = (uint)i;
-					tmp_key = string.Format("IMPORT_SAVEDATA_INFO_{0}", uint32_tmp3.ToString("D2"));
+					tmp_key = string.Format("IMPORT_SAVEDATA_INFO_{0}", i.ToString("D2"));
 					if ( state ) {
 						// Check for existence
-						UInt32 uint32_tmp2 = (uint)i;
-						string tmp_con = string.Format("TITLE_{0}", uint32_tmp2.ToString("D2"));
+						string tmp_con = string.Format("TITLE_{0}", i.ToString("D2"));
 						if ( this.GetValue(tmp_con) == null )
 							continue;
 						this.AddItemWithoutValue(tmp_key, this.GetCategoryCode());
@@ -1555,47 +1553,44 @@ public partial class SfoMainView : UserControl
 					}
 				}
 				for ( int i = 1; i <= 7; i++ ) {
-					UInt32 uint32_tmp = (uint)i;
-					tmp_key = string.Format("INSTALL_DIR_SAVEDATA_ADD_{0}", uint32_tmp.ToString("D1"));
+					tmp_key = string.Format("INSTALL_DIR_SAVEDATA_ADD_{0}", i.ToString("D1"));
 					if ( ! state ) {
 						this.RemoveItem(tmp_key);
 					}
 				}
 				//  update panel
-				string cast_tag = (string)this.DropPanel.Tag;
+				string page = (string)this.DropPanel.Tag;
 				this.RebuildMenus();
-				this.SelectCategoryItem(cast_tag);
+				this.SelectCategoryItem(page);
 			//
 			} else
 			if ( 0 == string.Compare(name.Substring(start_idx), "USER_DEFINED_PARAM_1") ) {
 				string tmp_key;
 				for ( int i = 1; i <= 4; i++ ) {
-					UInt32 uint32_tmp2 = (uint)i;
-					tmp_key = string.Format("USER_DEFINED_PARAM_{0}", uint32_tmp2.ToString("D1"));
+					tmp_key = string.Format("USER_DEFINED_PARAM_{0}", i.ToString("D1"));
 					if ( state ) {
 						this.AddItemWithoutValue(tmp_key, this.GetCategoryCode());
 					} else {
 						this.RemoveItem(tmp_key);
 					}
 				}
-				string cast_tag = (string)this.DropPanel.Tag;
+				string page = (string)this.DropPanel.Tag;
 				this.RebuildMenus();
-				this.SelectCategoryItem(cast_tag);
+				this.SelectCategoryItem(page);
 			} else
 			if ( 0 == string.Compare(name.Substring(start_idx), "IRO_TAG_BMP_0") ) {
 				string tmp_key;
 				for ( int i = 0; i < 8; i++ ) {
-					UInt32 uint32_tmp2 = (uint)i;
-					tmp_key = string.Format("IRO_TAG_BMP_{0}", uint32_tmp2.ToString("D1"));
+					tmp_key = string.Format("IRO_TAG_BMP_{0}", i.ToString("D1"));
 					if ( state ) {
 						this.AddItemWithoutValue(tmp_key, this.GetCategoryCode());
 					} else {
 						this.RemoveItem(tmp_key);
 					}
 				}
-				string cast_tag = (string)this.DropPanel.Tag;
+				string page = (string)this.DropPanel.Tag;
 				this.RebuildMenus();
-				this.SelectCategoryItem(cast_tag);
+				this.SelectCategoryItem(page);
 			} else this.ShowParamPage((string)this.DropPanel.Tag);
 		// NEXIST: + param
 		} else if ( 0 == string.Compare("NEXIST:", name.Substring(0, 7)) ) {
