@@ -895,21 +895,11 @@ public partial class MessageDialog : Form
 
 		pboxIcon.Visible = false;
 
-		Point location = tboxErrMsg.Location;
+		int titleHeight = tboxErrMsg.Location.Y - labelTitle.Location.Y;
 
-		Point location2 = labelTitle.Location;
+		tboxErrMsg.Location = new Point(tboxErrMsg.Location.X, labelTitle.Location.Y);
 
-		int num = location.Y - location2.Y;
-
-		location2 = labelTitle.Location;
-
-		int y = location2.Y;
-
-		Point location3 = tboxErrMsg.Location;
-
-		Point point = (tboxErrMsg.Location = new Point(location3.X, y));
-
-		tboxErrMsg.Height += num;
+		tboxErrMsg.Height += titleHeight;
 
 	}
 

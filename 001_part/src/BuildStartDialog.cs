@@ -970,7 +970,7 @@ public partial class BuildStartDialog : System.Windows.Forms.Form
 				chkSubmission.Enabled = true;
 				labelSubmission.Enabled = true;
 			}
-			chkRegionChina.Checked = ((OptionBits & 0x01) != 0) ? true : false;
+			chkRegionChina.Checked = (OptionBits & 0x01) != 0;
 			type = "iso";
 		} else if (ImageType == 5) {
 			// for exFAT
@@ -981,7 +981,7 @@ public partial class BuildStartDialog : System.Windows.Forms.Form
 			if (IsSubmission() || IsModPkg()) {
 				chkSkipDigest.Enabled = false;
 				labelSkipDigest.Enabled = false;
-				chkSkipDigest.Checked = IsModPkg() ? true : false;
+				chkSkipDigest.Checked = IsModPkg();
 			} else {
 				chkSkipDigest.Enabled = true;
 				labelSkipDigest.Enabled = true;
@@ -1051,16 +1051,15 @@ public partial class BuildStartDialog : System.Windows.Forms.Form
 		// OptionBits bit 0x01 decides the region checkbox, and this line rewrites Checked from it
 		// on every refresh. Setting Checked to the value it already has raises no CheckedChanged,
 		// so the handler's call back into this method does not loop.
-		chkRegionChina.Checked = ((OptionBits & 0x01) != 0) ? true : false;
+		chkRegionChina.Checked = (OptionBits & 0x01) != 0;
 
 		// Build is allowed only with a non-empty output path. When build info is embedded, the
 		// build info text must also be non-empty. Text is not trimmed, so whitespace counts as
 		// content.
-		bool flag1 = (bool)((tboxOutPath.Text.Length > 0) ? true : false);
-		bool flag2 = (bool)((tboxBuildInfo.Text.Length > 0) ? true : false);
+		bool hasOutPath = tboxOutPath.Text.Length > 0;
+		bool hasBuildInfo = tboxBuildInfo.Text.Length > 0;
 
-		bool flag = (bool)((IsBuildInfoEmbedded()) ? flag1 && flag2 : flag1);
-		buttonOK.Enabled = flag;
+		buttonOK.Enabled = IsBuildInfoEmbedded() ? hasOutPath && hasBuildInfo : hasOutPath;
 		// Example: "Output Path(iso):". For ImageType values outside every branch, type stays null
 		// and the label shows "Output Path():".
 		labelOutPath.Text = string.Format("Output Path({0}):", type);

@@ -73,21 +73,20 @@ public partial class BurnStartDialog : AbstractForm
 
 	public string GetSelectedDrive()
 	{
-		string result = null;
 		// SelectedItem must not be null here. For an item such as "E: DVD-RW", the colon is at
 		// index 1 and "E:" is returned; with no colon, or one at the start, the result is null.
-		result = this.comboTargetDrive.SelectedItem.ToString();
-		int num = result.IndexOf(':');
-		string result2;
-		if (num > 0)
+		string item = this.comboTargetDrive.SelectedItem.ToString();
+		int colon = item.IndexOf(':');
+		string drive;
+		if (colon > 0)
 		{
-			result2 = result.Substring(0, num + 1);
+			drive = item.Substring(0, colon + 1);
 		}
 		else
 		{
-			result2 = null;
+			drive = null;
 		}
-		return result2;
+		return drive;
 	}
 
 	public string GetFileName()
@@ -135,14 +134,13 @@ public partial class BurnStartDialog : AbstractForm
 	{
 		// jdAcOk stays true while the drive is being queried and is reset after the query returns.
 		this.jdAcOk = true;
-		int num = this.comboTargetDrive.SelectedIndex;
-		if (num >= 0)
+		int index = this.comboTargetDrive.SelectedIndex;
+		if (index >= 0)
 		{
-			// drvNoList holds 4-byte ints parallel to the combo items, so combo index 2 reads the
-			// int at byte offset 8; the list must stay in step with the combo or this reads the
-			// wrong drive.
-			int num2 = *(int*)((long)this.drvNoList + (long)num * 4L);
-			Module1.GetDriveName(this.driveArray, num2, this.labelInsMediaType);
+			// drvNoList holds the drive numbers parallel to the combo items; the list must stay in
+			// step with the combo or this reads the wrong drive.
+			int driveNumber = this.drvNoList[index];
+			Module1.GetDriveName(this.driveArray, driveNumber, this.labelInsMediaType);
 		}
 		else
 		{
@@ -164,12 +162,12 @@ public partial class BurnStartDialog : AbstractForm
 
 	private unsafe void jdDiscLoad(bool jdLoadOrEjectbool)
 	{
-		int num = this.comboTargetDrive.SelectedIndex;
-		if (num >= 0)
+		int index = this.comboTargetDrive.SelectedIndex;
+		if (index >= 0)
 		{
-			int num2 = *(int*)((long)this.drvNoList + (long)num * 4L);
+			int driveNumber = this.drvNoList[index];
 			// The last argument chooses the tray action: true loads, false ejects.
-			Module1.jdDriveLoadEject(this.driveArray, num2, true, jdLoadOrEjectbool);
+			Module1.jdDriveLoadEject(this.driveArray, driveNumber, true, jdLoadOrEjectbool);
 		}
 	}
 

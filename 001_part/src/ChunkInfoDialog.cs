@@ -285,16 +285,16 @@ public unsafe partial class ChunkInfoDialog : Form {
 	}
 
 	private unsafe void SetupNumSupportLangs() {
-		int num = 0;
+		int count = 0;
 
 		for (int l = 0; l < Module1.ᜄ(); l++)
 		{
 			if (IsLangBitSet(_supportLangData, l))
 			{
-				num++;
+				count++;
 			}
 		}
-		labelNumSupportLangs.Text = num.ToString();
+		labelNumSupportLangs.Text = count.ToString();
 	}
 
 	private void SetupChunkCount() {
@@ -506,15 +506,15 @@ public unsafe partial class ChunkInfoDialog : Form {
 	}
 
 	private unsafe int CountUsedChunks() {
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < (*_chunkInfo).Length; i++)
 		{
 			if ((*_chunkInfo)[i].IsUsed)
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -1623,11 +1623,11 @@ public unsafe partial class ChunkInfoDialog : Form {
 
 		// Only the first *_numScenarios entries are checked. That count is refreshed when the
 		// scenario type changes.
-		for (int i1 = 0; i1 < u_scenario; i1++)
+		for (int i = 0; i < u_scenario; i++)
 		{
-			ScenarioInfo s_main = ((ScenarioInfo)(*_scenarioInfo)[i1]), s_sub;
+			ScenarioInfo s_main = ((ScenarioInfo)(*_scenarioInfo)[i]), s_sub;
 
-			for (int j = i1 + 1; j < u_scenario; j++)
+			for (int j = i + 1; j < u_scenario; j++)
 			{
 				s_sub = ((ScenarioInfo)(*_scenarioInfo)[j]);
 
@@ -1642,13 +1642,13 @@ public unsafe partial class ChunkInfoDialog : Form {
 				if (s_main.DefaultName.Length == 0)
 				{
 					err.AppendFormat(String.Format(Module1.ᜑ(2147520559u),
-								((uint)i1).ToString(), new string(Module1.ᜪ())), new object[0]);
+								i.ToString(), new string(Module1.ᜪ())), new object[0]);
 				}
 
 				if (!ScenarioLabelSizeOk(s_main.DefaultName))
 				{
 					err.AppendFormat(String.Format(Module1.ᜑ(2147520558u), String.Format("Scenario Name (#{0}, {1})",
-							((uint)i1).ToString(), new string(Module1.ᜪ()))), new object[0]);
+							i.ToString(), new string(Module1.ᜪ()))), new object[0]);
 				}
 
 				ArrayList names = s_main.LanguageNames;
@@ -1668,13 +1668,13 @@ public unsafe partial class ChunkInfoDialog : Form {
 					if (name.Name.Length == 0)
 					{
 						err.AppendFormat(String.Format(Module1.ᜑ(2147520559u),
-								((uint)i1).ToString(), new string(Module1.ᜈ((int)name.LanguageId))), new object[0]);
+								i.ToString(), new string(Module1.ᜈ((int)name.LanguageId))), new object[0]);
 					}
 
 					if (!ScenarioLabelSizeOk(name.Name))
 					{
 						err.AppendFormat(String.Format(Module1.ᜑ(2147520558u), String.Format(
-									"Scenario Name (#{0}, {1})", ((uint)i1).ToString(),
+									"Scenario Name (#{0}, {1})", i.ToString(),
 									new string(Module1.ᜈ((int)name.LanguageId)))), new object[0]);
 					}
 				}
@@ -1687,12 +1687,12 @@ public unsafe partial class ChunkInfoDialog : Form {
 				if (s_main.InitialChunks == s_main.DiscChunks)
 				{
 					err.AppendFormat(String.Format(Module1.ᜑ(2147520579u),
-							radioIniChunkDiscSameNum.Text, i1), new object[0]);
+							radioIniChunkDiscSameNum.Text, i), new object[0]);
 				}
 				else if (s_main.InitialChunks < s_main.DiscChunks)
 				{
 					err.AppendFormat(String.Format(Module1.ᜑ(2147520580u),
-							"Number of Initial Chunks for Disc", "Number of Initial Chunks", i1), new object[0]);
+							"Number of Initial Chunks for Disc", "Number of Initial Chunks", i), new object[0]);
 				}
 			}
 		}

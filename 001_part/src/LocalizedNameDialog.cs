@@ -174,14 +174,13 @@ return;
 	/// </summary>
 	private void tboxName_TextChanged(object sender, EventArgs e) 
 	{
-		var box = default(TextBox);
-		box = (TextBox) sender;
+		TextBox box = (TextBox) sender;
 		if (box == null) 
 		{
 			return;
 		}
 		
-		if (((object) box == (object) this.tboxName) && (originalName != box.Text)) 
+		if ((box == this.tboxName) && (originalName != box.Text)) 
 		{
 			MarkModified();
 		}
@@ -191,7 +190,7 @@ return;
 	{
 		// Closing by any route other than OK with unsaved edits asks first; answering No keeps the
 		// dialog open.
-		if ((this.DialogResult != System.Windows.Forms.DialogResult.OK) && (Modified == true)) 
+		if ((this.DialogResult != System.Windows.Forms.DialogResult.OK) && Modified) 
 		{
 			if (System.Windows.Forms.DialogResult.Yes != System.Windows.Forms.MessageBox.Show(this, "Do you want to discard changes?", ("PlayGo System Setting"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1))
 			{

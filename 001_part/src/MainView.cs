@@ -786,7 +786,7 @@ public partial class MainView : UserControl
 
     protected void BeginDragItems(bool bTreeView, object sender, ItemDragEventArgs e)
     {
-        int num;
+        int index;
         IEnumerator myEnumerator;
         string[] array;
         string path, curDir;
@@ -810,13 +810,13 @@ public partial class MainView : UserControl
 
             int selItemNum = lviewDir.SelectedItems.Count;
             array = new string[selItemNum];
-            num = 0;
+            index = 0;
             myEnumerator = lviewDir.SelectedItems.GetEnumerator();
             while (myEnumerator.MoveNext()) {
                 // Each entry is the shown directory's relative path plus "/" plus the item name,
                 // the same form UpdateDragEffect parses by its last '/'.
-                array[num] = curDir + "/" + ((ListViewItem)myEnumerator.Current).Text;
-                num++;
+                array[index] = curDir + "/" + ((ListViewItem)myEnumerator.Current).Text;
+                index++;
             }
             lviewDir.DoDragDrop(array, DragDropEffects.Move);
         }

@@ -184,22 +184,22 @@ protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
         {
             Rectangle rect = GetItemRectangle(idx);
             
-            DrawItemEventArgs e2 = new DrawItemEventArgs(g, Font, rect, idx, DrawItemState.HotLight);
+            DrawItemEventArgs args = new DrawItemEventArgs(g, Font, rect, idx, DrawItemState.HotLight);
             
-            OnDrawItem(e2);
+            OnDrawItem(args);
             
             if (Globals.HoverIndex >= 0 && 
                 Globals.HoverIndex < Items.Count && 
                 SelectedIndex != Globals.HoverIndex) 
             {
-                Rectangle rect2 = GetItemRectangle(Globals.HoverIndex);
+                Rectangle oldRect = GetItemRectangle(Globals.HoverIndex);
                 
-                DrawItemEventArgs e3 = new DrawItemEventArgs(g, Font, rect2, Globals.HoverIndex, DrawItemState.Default);
+                DrawItemEventArgs oldArgs = new DrawItemEventArgs(g, Font, oldRect, Globals.HoverIndex, DrawItemState.Default);
                 
-                OnDrawItem(e3);
+                OnDrawItem(oldArgs);
             }
 
-            if ((g != null)&&(g != null)) 
+            if (g != null) 
             {
                g.Dispose();
             }
@@ -219,10 +219,8 @@ protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
 /// </summary>
 protected override void OnMouseLeave(System.EventArgs e)
 {
-    var g = default(Graphics);
-    var e2 = default(DrawItemEventArgs);
-    
-    g = CreateGraphics();
+    DrawItemEventArgs args = null;
+    Graphics g = CreateGraphics();
     
     if (g != null) 
     {
@@ -231,12 +229,12 @@ protected override void OnMouseLeave(System.EventArgs e)
             SelectedIndex != Globals.HoverIndex) 
         {
             Rectangle rect = GetItemRectangle(Globals.HoverIndex);
-            e2 = new DrawItemEventArgs(g, Font, rect, Globals.HoverIndex, DrawItemState.Default);
+            args = new DrawItemEventArgs(g, Font, rect, Globals.HoverIndex, DrawItemState.Default);
             
-            OnDrawItem(e2);
+            OnDrawItem(args);
         }
         
-        if ((g != null)&&(g != null)) 
+        if (g != null) 
         {
 			g.Dispose();
         }

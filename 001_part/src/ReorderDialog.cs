@@ -162,7 +162,7 @@ public class ReorderDialog : System.Windows.Forms.Form {
         int i;
         int source;
         System.Windows.Forms.ListView.SelectedIndexCollection selected = null;
-        if ((e.Data.GetDataPresent(typeof(System.Windows.Forms.ListView.SelectedIndexCollection)) == true)) {
+        if (e.Data.GetDataPresent(typeof(System.Windows.Forms.ListView.SelectedIndexCollection))) {
             selected = ((System.Windows.Forms.ListView.SelectedIndexCollection)(e.Data.GetData(typeof(System.Windows.Forms.ListView.SelectedIndexCollection))));
             if ((selected.Count > 0)) {
                 System.Windows.Forms.ListViewItem focused = null;

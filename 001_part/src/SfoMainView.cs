@@ -531,7 +531,7 @@ public partial class SfoMainView : UserControl
 		//
 		item.SubItems[this.h_desp.Index].Text = CgiMain.KeyToDescription(key);
 		item.SubItems[this.h_form.Index].Text = CgiMain.FormatToString(format);
-		string is_str_array = (is_strsz == true) ? "*" : "";
+		string is_str_array = is_strsz ? "*" : "";
 		item.SubItems[this.h_len.Index].Text =
 			string.Concat(Convert.ToString(len), is_str_array);
 		item.SubItems[this.h_val.Index].Text = val;

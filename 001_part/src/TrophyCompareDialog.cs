@@ -423,45 +423,45 @@ public partial class TrophyCompareDialog : System.Windows.Forms.Form
 
 	private void OnButtonClick(object sender, System.EventArgs e)
 	{
-		Button val = null;
-		System.Windows.Forms.OpenFileDialog val2 = null;
-		val = (Button)sender;
-		if ((object)val == buttonUp)
+		Button button = null;
+		System.Windows.Forms.OpenFileDialog openDialog = null;
+		button = (Button)sender;
+		if (button == buttonUp)
 		{
 			this.MoveSelectedFiles(true);
 			return;
 		}
-		if ((object)val == buttonDown)
+		if (button == buttonDown)
 		{
 			this.MoveSelectedFiles(false);
 			return;
 		}
-		if ((object)val == buttonAdd)
+		if (button == buttonAdd)
 		{
-			val2 = new System.Windows.Forms.OpenFileDialog();
-			val2.Filter = "Trophy Pack Files (*.trp)|*.trp|all files (*.*)|*.*";
+			openDialog = new System.Windows.Forms.OpenFileDialog();
+			openDialog.Filter = "Trophy Pack Files (*.trp)|*.trp|all files (*.*)|*.*";
 			// If the user cancels the open dialog, the list and the Compare state are left as they
 			// were.
-			if (DialogResult.OK != val2.ShowDialog())
+			if (DialogResult.OK != openDialog.ShowDialog())
 			{
 				return;
 			}
-			this.AddFileEntry(val2.FileName, true);
+			this.AddFileEntry(openDialog.FileName, true);
 			this.UpdateCompareState();
 			return;
 		}
-		if ((object)val == buttonDelete)
+		if (button == buttonDelete)
 		{
 			this.RemoveSelectedFiles();
 			this.UpdateCompareState();
 			return;
 		}
-		if ((object)val == buttonClearDir)
+		if (button == buttonClearDir)
 		{
 			this.EraseTemporaryFiles();
 			return;
 		}
-		if ((object)val == buttonSelectFile)
+		if (button == buttonSelectFile)
 		{
 			tboxOutPath.Text = this.SelectOutputFile();
 		}
@@ -469,21 +469,21 @@ public partial class TrophyCompareDialog : System.Windows.Forms.Form
 
 	private void OnMenuItemClick(object sender, System.EventArgs e)
 	{
-		System.Windows.Forms.ToolStripMenuItem val = null;
-		val = (System.Windows.Forms.ToolStripMenuItem)sender;
-		if (val == null)
+		System.Windows.Forms.ToolStripMenuItem item = null;
+		item = (System.Windows.Forms.ToolStripMenuItem)sender;
+		if (item == null)
 		{
 			return;
 		}
-		if ((object)val == mitemUp)
+		if (item == mitemUp)
 		{
 			this.MoveSelectedFiles(true);
 		}
-		else if ((object)val == mitemDown)
+		else if (item == mitemDown)
 		{
 			this.MoveSelectedFiles(false);
 		}
-		else if ((object)val == mitemDelete)
+		else if (item == mitemDelete)
 		{
 			this.RemoveSelectedFiles();
 			this.UpdateCompareState();
@@ -615,9 +615,9 @@ public partial class TrophyCompareDialog : System.Windows.Forms.Form
 
 	private void OnSaveFileDialogFileOk(object sender, System.ComponentModel.CancelEventArgs e)
 	{
-		System.Windows.Forms.SaveFileDialog val = null;
-		val = (System.Windows.Forms.SaveFileDialog)sender;
-		if (!this.IsValidOutputPath(val.FileName))
+		System.Windows.Forms.SaveFileDialog saveDialog = null;
+		saveDialog = (System.Windows.Forms.SaveFileDialog)sender;
+		if (!this.IsValidOutputPath(saveDialog.FileName))
 		{
 			// Cancelling FileOk keeps the save dialog open until an accepted path is chosen.
 			e.Cancel = true;
