@@ -91,20 +91,17 @@ public partial class BurnStartDialog : AbstractForm
 
 	public string GetFileName()
 	{
-		string text = this.tboxFileName.Text;
-		return text;
+		return this.tboxFileName.Text;
 	}
 
 	public bool IsVerifyEnabled()
 	{
-		bool @checked = this.checkVerify.Checked;
-		return @checked;
+		return this.checkVerify.Checked;
 	}
 
 	public bool IsDontFormatEnabled()
 	{
-		bool @checked = this.checkDontFormat.Checked;
-		return @checked;
+		return this.checkDontFormat.Checked;
 	}
 
 	private void UpdateDriveState()

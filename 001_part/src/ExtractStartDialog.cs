@@ -22,19 +22,16 @@ public partial class ExtractStartDialog : Form {
     }
 
     public int GetCheckedCount() {
-        int count = this.lviewFileList.CheckedItems.Count;
-        return count;
+        return this.lviewFileList.CheckedItems.Count;
     }
 
     public string GetCheckedItemPath(int index) {
         // Leading slashes are stripped so the path is relative to the output folder.
-        string path = this.lviewFileList.CheckedItems[index].Text.TrimStart('/');
-        return path;
+        return this.lviewFileList.CheckedItems[index].Text.TrimStart('/');
     }
 
     public string GetOutputDir() {
-        string outputDir = this.tboxOutputDir.Text;
-        return outputDir;
+        return this.tboxOutputDir.Text;
     }
 
     private void DisposeComponents() {

@@ -42,29 +42,25 @@ public partial class ImageSelectDialog : Form
     //-------------------------------------------------------------------
     public bool IsDriveSelected()
     {
-        bool isChecked = this.radioDrive.Checked;
-        return isChecked;
+        return this.radioDrive.Checked;
     }
 
     //-------------------------------------------------------------------
     public bool IsIsoFileSelected()
     {
-        bool isChecked = this.radioFile.Checked;
-        return isChecked;
+        return this.radioFile.Checked;
     }
 
     //-------------------------------------------------------------------
     public bool IsSkipLongCheckChecked()
     {
-        bool isChecked = this.chkSkipLongChk.Checked;
-        return isChecked;
+        return this.chkSkipLongChk.Checked;
     }
 
     //-------------------------------------------------------------------
     public bool IsCompressedChecked()
     {
-        bool isChecked = this.chkCompressed.Checked;
-        return isChecked;
+        return this.chkCompressed.Checked;
     }
 
     //-------------------------------------------------------------------
@@ -106,8 +102,7 @@ public partial class ImageSelectDialog : Form
     //-------------------------------------------------------------------
     public string GetIsoPath()
     {
-        string path = this.tboxFile.Text;
-        return path;
+        return this.tboxFile.Text;
     }
     
     //-------------------------------------------------------------------

@@ -53,8 +53,7 @@ public partial class KeyGenDialog : Form
 	/// After Close this returns null, because cancelling clears the box before closing.
 	/// </summary>
 	public string GetPasscode() {
-		string s = this.tboxCode.Text;
-		return s;
+		return this.tboxCode.Text;
 	}
 
 	private void DisposeComponents() {

@@ -486,8 +486,7 @@ public partial class MainView : UserControl
 
     protected TreeNode GetRootNode(TreeView tview)
     {
-        TreeNode node = tview.Nodes[0];
-        return node;
+        return tview.Nodes[0];
     }
 
     protected TreeNode FindNode(TreeView tview, string path)

@@ -47,13 +47,11 @@ public partial class MdidSettingDialog : Form
 	/// Returns the raw box text, at most 9 characters, with no format check here.
 	/// </summary>
 	public string GetMdidText() {
-		string s = tboxMdid.Text;
-		return s;
+		return tboxMdid.Text;
 	}
 
 	public bool IsModified() {
-		bool modified = Modified;
-		return modified;
+		return Modified;
 	}
 
 	private void InitializeComponent() {

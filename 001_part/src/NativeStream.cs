@@ -40,20 +40,17 @@ public partial class NativeStream : System.IO.Stream {
     }
     public override bool CanRead {
         get {
-            bool result = true;
-            return result;
+            return true;
         }
     }
     public override bool CanWrite {
         get {
-            bool result = false;
-            return result;
+            return false;
         }
     }
     public override long Length {
         get {
-            long r = this.streamLength;
-            return r;
+            return this.streamLength;
         }
     }
     /// <summary>
@@ -62,8 +59,7 @@ public partial class NativeStream : System.IO.Stream {
     /// </summary>
     public override long Position {
         get {
-            long r = (this.innerStream.Position - this.baseOffset);
-            return r;
+            return (this.innerStream.Position - this.baseOffset);
         }
         set {
             this.innerStream.Position = (value + this.baseOffset);

@@ -133,36 +133,31 @@ public class PackageDialog : Form
     //-------------------------------------------------------------------
     public string GetPasscode()
     {
-        string passcode = this.tboxPasscode.Text;
-        return passcode;
+        return this.tboxPasscode.Text;
     }
 
     //-------------------------------------------------------------------
     public string GetPackagePath()
     {
-        string path = this.tboxPkg.Text;
-        return path;
+        return this.tboxPkg.Text;
     }
 
     //-------------------------------------------------------------------
     public bool IsSkipLongCheckChecked()
     {
-        bool isChecked = this.checkSkipLongChk.Checked;
-        return isChecked;
+        return this.checkSkipLongChk.Checked;
     }
 
     //-------------------------------------------------------------------
     public bool IsFormatCheckChecked()
     {
-        bool isChecked = this.checkFormatChk.Checked;
-        return isChecked;
+        return this.checkFormatChk.Checked;
     }
 
     //-------------------------------------------------------------------
     public bool IsIntegrityCheckChecked()
     {
-        bool isChecked = this.checkIntegrityChk.Checked;
-        return isChecked;
+        return this.checkIntegrityChk.Checked;
     }
 
     //-------------------------------------------------------------------
@@ -285,15 +280,13 @@ public class PackageDialog : Form
     //-------------------------------------------------------------------
     public bool IsExecutingWithoutPasscode()
     {
-        bool result = this.executeWithoutPasscode;
-        return result;
+        return this.executeWithoutPasscode;
     }
 
     //-------------------------------------------------------------------
     public bool IsVerifyMode()
     {
-        bool result = verifyMode;
-        return result;
+        return verifyMode;
     }
 
     //-------------------------------------------------------------------

@@ -380,8 +380,7 @@ public partial class SfoMainView : UserControl
 	// get item from key
 	protected ListViewItem FindItem(string key)
 	{
-		ListViewItem list_item = this.lview.Items[key];
-		return list_item;
+		return this.lview.Items[key];
 	}
 	//
 	//

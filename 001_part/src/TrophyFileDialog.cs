@@ -417,14 +417,12 @@ public partial class TrophyFileDialog : Form
 
     private TreeNode GetRootNode()
     {
-        TreeNode root = tviewMain.Nodes[0];
-        return root;
+        return tviewMain.Nodes[0];
     }
 
     private TreeNode GetGroupNode(int index)
     {
-        TreeNode groupNode = GetRootNode().Nodes[index];
-        return groupNode;
+        return GetRootNode().Nodes[index];
     }
 
     /// <summary>
@@ -432,51 +430,43 @@ public partial class TrophyFileDialog : Form
     /// </summary>
     private TreeNode GetTrophyNode(int index)
     {
-        TreeNode trophyNode = GetNodeById((uint)(index & 0xff) | 0x00030000);
-        return trophyNode;
+        return GetNodeById((uint)(index & 0xff) | 0x00030000);
     }
 
     private TreeNode GetGroupTrophyNode(int group, int index)
     {
-        TreeNode trophyNode = GetGroupNode(group).Nodes[index];
-        return trophyNode;
+        return GetGroupNode(group).Nodes[index];
     }
 
     private TreeNode GetSelectedNode()
     {
-        TreeNode selected = tviewMain.SelectedNode;
-        return selected;
+        return tviewMain.SelectedNode;
     }
 
     // get node data
     private NodeTag GetNodeTag(TreeNode node)
     {
-        NodeTag tag = (NodeTag)node.Tag;
-        return tag;
+        return (NodeTag)node.Tag;
     }
 
     private NodeTag GetNodeTagById(uint id)
     {
-        NodeTag tag = GetNodeTag(GetNodeById(id));
-        return tag;
+        return GetNodeTag(GetNodeById(id));
     }
 
     private RootTag GetRootTag()
     {
-        RootTag tag = (RootTag)GetRootNode().Tag;
-        return tag;
+        return (RootTag)GetRootNode().Tag;
     }
 
     private LanguageTag GetGroupTag(int index)
     {
-        LanguageTag tag = (LanguageTag)GetGroupNode(index).Tag;
-        return tag;
+        return (LanguageTag)GetGroupNode(index).Tag;
     }
 
     private TrophyTag GetTrophyTag(int index)
     {
-        TrophyTag tag = (TrophyTag)GetTrophyNode(index).Tag;
-        return tag;
+        return (TrophyTag)GetTrophyNode(index).Tag;
     }
 
     /// <summary>
@@ -484,14 +474,12 @@ public partial class TrophyFileDialog : Form
     /// </summary>
     private TrophyTag GetGroupTrophyTag(int group, int index)
     {
-        TrophyTag tag = null;
-        return tag;
+        return null;
     }
 
     private NodeTag GetSelectedTag()
     {
-        NodeTag tag = GetNodeTag(GetSelectedNode());
-        return tag;
+        return GetNodeTag(GetSelectedNode());
     }
 
     // make node number
@@ -523,8 +511,7 @@ public partial class TrophyFileDialog : Form
 
     private uint GetSelectedNodeId()
     {
-        uint id = GetNodeId(GetSelectedNode());
-        return id;
+        return GetNodeId(GetSelectedNode());
     }
 
     // change number type
@@ -561,20 +548,17 @@ public partial class TrophyFileDialog : Form
 
     private int GetRootListIndex()
     {
-        int listIndex = GetListIndex(0x00010000);
-        return listIndex;
+        return GetListIndex(0x00010000);
     }
 
     private int GetGroupListIndex(int group)
     {
-        int listIndex = GetListIndex((uint)(group & 0xff) | 0x00020000);
-        return listIndex;
+        return GetListIndex((uint)(group & 0xff) | 0x00020000);
     }
 
     private int GetTrophyListIndex(int trophy)
     {
-        int listIndex = GetListIndex((uint)(trophy & 0xff) | 0x00030000);
-        return listIndex;
+        return GetListIndex((uint)(trophy & 0xff) | 0x00030000);
     }
 
     /// <summary>
@@ -792,8 +776,7 @@ public partial class TrophyFileDialog : Form
 
     private bool IsModified()
     {
-        bool result = modified;
-        return result;
+        return modified;
     }
 
     // discard with confirmation
