@@ -316,11 +316,11 @@ public partial class AppUtilities
 
 
 
-	public static string GetFormattedErrorCode(int Width)
+	public static string GetFormattedErrorCode(int Code)
 
 	{
 
-		return string.Format(NativeMethods.LoadResourceString(2147520518u), Width);
+		return string.Format(NativeMethods.LoadResourceString(2147520518u), Code);
 
 	}
 

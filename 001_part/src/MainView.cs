@@ -418,8 +418,8 @@ public partial class MainView : UserControl
 
         if (fsentry == null) { NativeMethods.Assert(0, 0); }
 
-        // Attribute 64 holds the source path on disk; an entry without it has nothing to open.
-        if (!NativeMethods.HasAttribute(fsentry, 64u)) {
+        // An entry without a source path on disk has nothing to open.
+        if (!NativeMethods.HasAttribute(fsentry, NativeMethods.AttributeSourcePath)) {
             // Only entries fetched through GetDirectoryEntry are released. Entries from the layout
             // lists point into chunk data and are not released.
             if (lview == lviewDir) {
@@ -428,7 +428,7 @@ public partial class MainView : UserControl
             return;
         }
 
-        PathHandle* origPath = (PathHandle*)NativeMethods.GetAttribute(fsentry, 64u);
+        PathHandle* origPath = (PathHandle*)NativeMethods.GetAttribute(fsentry, NativeMethods.AttributeSourcePath);
         // The path is copied into a managed string before the entry is released, because the
         // native text may not outlive the release.
         name = new string(NativeMethods.GetPathText(origPath));
