@@ -915,7 +915,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 	}
 
 	private static unsafe void CopyBitmap(ChunkBitmap* dest, ChunkBitmap* src) {
-		Module1.ᜀ((void*)dest, (void*)src, 8u);
+		Module1.ᜀ(dest, src, 8u);
 	}
 
 	/// <summary>
