@@ -91,6 +91,7 @@ public static unsafe class Module1
 
 	/// <summary>The most chunks a project of the type code can have (the count box takes three digits).</summary>
 	public static int get_file_count(uint typeCode) { return 999; }
+	public static int aqo(uint typeCode) { return get_file_count(typeCode); }
 	/// <summary>The chunk-limit profile of a type code, and the chunks recommended for it.</summary>
 	public static uint ᜈ(uint typeCode) { return typeCode; }
 	public static int ᜆ(uint profile) { return 256; }

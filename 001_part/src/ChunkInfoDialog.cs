@@ -548,7 +548,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 	private unsafe string NewChunkLabel() {
 		string label = null;
 
-		for (int n = 0; n < Module1.get_file_count(_titleId); n++)
+		for (int n = 0; n < Module1.aqo(_titleId); n++)
 		{
 			bool exists = false;
 			if (n == 0)
@@ -1931,7 +1931,7 @@ public unsafe partial class ChunkInfoDialog : Form {
 
 		int i = 0, i2 = 0, count = 0, start = 0;
 		int newNum = dialog.GetChunkCount();
-		if ((newNum <= 0) || (Module1.get_file_count(_titleId) < newNum) || (newNum == _chunkCount)) { dialog.Dispose(); return; }
+		if ((newNum <= 0) || (Module1.aqo(_titleId) < newNum) || (newNum == _chunkCount)) { dialog.Dispose(); return; }
 		bool add = false, createUnused = dialog.IsCreateUnusedChecked();
 		dialog.Dispose();
 
